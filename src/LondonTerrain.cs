@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Good devices get two split materials. Other devices get a single small-device material.
+/// </summary>
+public class LondonTerrain :MonoBehaviour
+{
+		void Awake(){
+		if(GameData.isGoodDevice){
+		Material[] Mats=new Material[2];
+		for(int i=0;i<Mats.Length;i++){
+		Mats[i]=Resources.Load("Materails/London_terrain"+(i+1)) as Material;
+		}
+		gameObject.renderer.sharedMaterials=Mats;
+		}else{
+		gameObject.renderer.sharedMaterial=Resources.Load("Materails/London_terrainSmallDevices") as Material;
+		}
+	}
+	
+	
+	
+}

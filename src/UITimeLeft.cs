@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// Countdown derived from the elapsed time, clamped at 0.
+/// </summary>
+public class UITimeLeft : MonoBehaviour {
+
+    float maxTime = 10;
+    public static float timeLeft = 10 ;
+
+
+	// Use this for initialization
+    void Start()
+    {
+        // This reads the current battle task in Start, so the task must already be set when the
+        // scene loads.
+        maxTime = TaskData.battleTask[TaskData.currentBattleTask].maxTime;
+        timeLeft = maxTime;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        // After game over the last value stays on screen.
+        if (GameManager.gameOver)
+        {
+            return;
+        }
+
+
+        timeLeft = maxTime - UITimeCount.hasPassedTime;
+        if (timeLeft < 0)
+        {
+            timeLeft = 0;
+        }
+
+        // Ring missions use UITimeCount instead.
+        if (PlayingMethod.method != PlayingMethod.Method.BattlePassRing) 
+        {
+            if (Time.frameCount % 5 == 0)
+            {
+
+                int minute = (int)timeLeft / 60;
+                int second = (int)(timeLeft) % 60;
+                int millisecond = (int)(timeLeft * 100) % 100;
+
+                string minuteString = minute.ToString("00");
+                string secondString = second.ToString("00");
+                string millisecondString = millisecond.ToString("00");
+
+                gameObject.guiText.text = minuteString + ":" + secondString + ":" + millisecondString;
+            }
+        }
+	
+	}
+
+    public void reset()
+    {
+        // This resets only the cached value. The next Update recomputes it from
+        // UITimeCount.hasPassedTime.
+        timeLeft = maxTime;
+    }
+}
