@@ -289,7 +289,7 @@ public class PlaneShowGameManager : MonoBehaviour {
             case GameState.State.HomePage:
 				uicontroller.HomePage();
 				
-				if(GameState.preState == GameState.State.None)
+				if(GameState.preState == GameState.State.NULL)
 				{
 					if(!GameData.isFirstPlay)
 					{						

@@ -120,7 +120,7 @@ public class TaskData : MonoBehaviour {
 	public static void getTaskLineNum(int randomStart,int randomEnd,bool isPassengerLineNum)
 	{
 		//for tutorial
-		if(!GameData.readHasPassTurtorial(Tutorial.Flight_Training) || !GameData.readHasPassTurtorial(Tutorial.Attack_Training))
+		if(!GameData.readHasPassTurtorial((int)TurtorialType.HintEnterPassenger) || !GameData.readHasPassTurtorial((int)TurtorialType.EnterBattlePlane))
 		{
 			// Until both tutorials are passed, fixed tutorial rows are used, and the random pick
 			// is skipped.

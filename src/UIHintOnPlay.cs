@@ -63,7 +63,7 @@ public class UIHintOnPlay : MonoBehaviour {
 					}
 					else
 					{
-						GameManager.instance.buyCoin();
+						GameManager.instance.uiCtrl.buyCoin();
 						// Without enough coins the game stays frozen at timeScale 0 while the coin
 						// shop is shown, and the hint flag stays set.
 						Time.timeScale = 0;
@@ -93,7 +93,7 @@ public class UIHintOnPlay : MonoBehaviour {
 					}
 					else
 					{
-						GameManager.instance.buyCoin();
+						GameManager.instance.uiCtrl.buyCoin();
 						Time.timeScale = 0;
 					}
 				}
@@ -119,7 +119,7 @@ public class UIHintOnPlay : MonoBehaviour {
 					}
 					else
 					{
-						GameManager.instance.buyCoin();
+						GameManager.instance.uiCtrl.buyCoin();
 						Time.timeScale = 0;
 					}
 				}
@@ -183,7 +183,7 @@ public class UIHintOnPlay : MonoBehaviour {
 					}
 					else
 					{
-						GameManager.instance.buyCoin();
+						GameManager.instance.uiCtrl.buyCoin();
 						Time.timeScale = 0;
 					}
 				}
@@ -206,7 +206,7 @@ public class UIHintOnPlay : MonoBehaviour {
 					}
 					else
 					{
-						GameManager.instance.buyCoin();
+						GameManager.instance.uiCtrl.buyCoin();
 						Time.timeScale = 0;
 					}
 				}
