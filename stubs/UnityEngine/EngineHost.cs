@@ -23,7 +23,7 @@ namespace UnityEngine
 		/// <summary>Builds the objects of the named scene; Application.LoadLevel ends up here.</summary>
 		public static Action<string> SceneBuilder;
 		public static string CurrentScene { get; private set; }
-		public static bool QuitRequested { get; internal set; }
+		public static bool QuitRequested { get; set; }
 		/// <summary>Exceptions thrown by the scripts: logged and kept, and the frame goes on, as in Unity.</summary>
 		public static readonly List<string> Errors = new List<string>();
 		public static Action<string> LogWriter = Console.WriteLine;

@@ -154,12 +154,13 @@ namespace UnityEngine
 		/// <summary>
 		/// Binds each empty public Component, GameObject or Transform field (and array or List of them)
 		/// to the object named as the field: first among the component's descendants, then anywhere
-		/// in the tree of root. Used for prefabs, and by the host for the scenes it builds.
+		/// in the given trees. Used for prefabs, and by the host for the scenes it builds.
 		/// </summary>
-		public static void Bind(GameObject root)
+		public static void Bind(params GameObject[] roots)
 		{
 			Dictionary<string, List<GameObject>> all = new Dictionary<string, List<GameObject>>();
-			Index(root, all);
+			foreach (GameObject root in roots) Index(root, all);
+			foreach (GameObject root in roots)
 			foreach (GameObject go in Tree(root))
 				foreach (Component c in go.components)
 				{

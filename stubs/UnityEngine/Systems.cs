@@ -31,14 +31,15 @@ namespace UnityEngine
 	{
 		internal static Touch[] touches = new Touch[0];
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
-		internal static bool mouseDown, mouseUp, mouseHeld;
+		static Vector3 lastMouse;
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static Vector3 mousePosition { get; internal set; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
+		/// <summary>As on a phone, the mouse follows the first touch.</summary>
+		public static Vector3 mousePosition { get { if (touches.Length > 0) lastMouse = touches[0].position; return lastMouse; } }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Began; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && touches.Length > 0 && (touches[0].phase == TouchPhase.Ended || touches[0].phase == TouchPhase.Canceled); }
+		public static bool GetMouseButton(int button) { return button == 0 && touches.Length > 0; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }

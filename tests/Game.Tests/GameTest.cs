@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -25,14 +28,37 @@ public abstract class GameTest : IDisposable
 	{
 		EngineHost.Reset();
 		EngineHost.LogWriter = null;
-		foreach (Type t in typeof(GameData).Assembly.GetTypes())
-			foreach (Type s in new[] { t, t.BaseType != null && t.BaseType.IsGenericType ? t.BaseType : null })
+		if (initial == null)
 		{
-			if (s == null || s.ContainsGenericParameters) continue;
-			foreach (FieldInfo f in s.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (s.TypeInitializer != null) s.TypeInitializer.Invoke(null, null);
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameData).Assembly.GetTypes())
+				foreach (Type s in new[] { t, t.BaseType != null && t.BaseType.IsGenericType ? t.BaseType : null })
+				{
+					if (s == null || s.ContainsGenericParameters) continue;
+					RuntimeHelpers.RunClassConstructor(s.TypeHandle);
+					foreach (FieldInfo f in s.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral) initial[f] = Copy(f.GetValue(null));
+				}
 		}
+		foreach (KeyValuePair<FieldInfo, object> kv in initial)
+		{
+			if (!kv.Key.IsInitOnly) kv.Key.SetValue(null, Copy(kv.Value));
+			else if (kv.Value is Array) Array.Copy((Array)kv.Value, (Array)kv.Key.GetValue(null), ((Array)kv.Value).Length);
+		}
+	}
+
+	static Dictionary<FieldInfo, object> initial;
+
+	static object Copy(object value)
+	{
+		if (value is Array) return ((Array)value).Clone();
+		if (value is IList && value.GetType().IsGenericType)
+		{
+			IList list = (IList)Activator.CreateInstance(value.GetType());
+			foreach (object o in (IList)value) list.Add(o);
+			return list;
+		}
+		return value;
 	}
 
 	public void Dispose()

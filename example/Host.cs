@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// The host: does the part of Unity and of the phone. It builds the objects of each scene the
+/// scripts load, runs frames, and turns typed commands into input.
+/// </summary>
+public static class Host
+{
+	/// <summary>Scene builders by scene name; each builds that scene's objects.</summary>
+	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
+	{
+	};
+
+	public static void Start(string scene)
+	{
+		EngineHost.SceneBuilder = name =>
+		{
+			Action build;
+			if (!Scenes.TryGetValue(name, out build)) throw new InvalidOperationException("no scene " + name);
+			build();
+		};
+		EngineHost.LoadScene(scene);
+	}
+
+	/// <summary>Runs one command line and returns what it prints.</summary>
+	public static string Execute(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return "";
+		switch (words[0])
+		{
+			case "frames": EngineHost.Frames(int.Parse(words[1])); return "";
+			case "touch": return Touch(words[1]);
+			case "key":
+				EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+				EngineHost.Frames(2);
+				return "";
+			case "focus": EngineHost.SendFocus(bool.Parse(words[1])); EngineHost.Frame(); return "";
+			case "tilt":
+				string[] xy = words[1].Split(',');
+				EngineHost.SetAcceleration(new Vector3(Float(xy[0]), Float(xy[1]), 0));
+				return "";
+			case "trigger":
+				GameObject target = Find(words[2]), other = Find(words[3]);
+				if (target == null || other == null) return "no active object " + (target == null ? words[2] : words[3]);
+				EngineHost.SendTrigger(target, other, words[1] == "enter");
+				EngineHost.Frame();
+				return "";
+			case "look": return Look();
+			case "state": return State();
+			case "quit": EngineHost.QuitRequested = true; return "";
+		}
+		return "unknown command: " + words[0];
+	}
+
+	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static GameObject Find(string name)
+	{
+		List<GameObject> found = EngineHost.FindActive(name);
+		return found.Count > 0 ? found[found.Count - 1] : null;
+	}
+
+	/// <summary>A finger down then up on the centre of the active Button of that name.</summary>
+	public static string Touch(string name)
+	{
+		Button button = null;
+		foreach (GameObject go in EngineHost.FindActive(name))
+			if (go.GetComponent<Button>() != null) button = go.GetComponent<Button>();
+		if (button == null) return "no active button " + name;
+		Rect cam = button.BtCamera != null ? button.BtCamera.rect : new Rect(0, 0, 1, 1);
+		Vector3 p = button.transform.position;
+		Rect inset = button.guiTexture.pixelInset;
+		float x0 = (cam.x + p.x * cam.width) * Screen.width, y0 = (cam.y + p.y * cam.height) * Screen.height;
+		Vector2 centre = new Vector2(
+			(x0 * button.leftScale + (x0 + inset.width) * button.rightScale) / 2 + inset.x,
+			(y0 * button.bottomScale + (y0 + inset.height) * button.topScale) / 2 + inset.y);
+		EngineHost.SetTouches(new Touch(centre, TouchPhase.Began));
+		EngineHost.Frame();
+		EngineHost.SetTouches(new Touch(centre, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
+
+	/// <summary>The stand-in for the screen: texts of the active GUITexts, names of the active Buttons.</summary>
+	public static string Look()
+	{
+		StringBuilder texts = new StringBuilder(), buttons = new StringBuilder();
+		foreach (GameObject go in EngineHost.LiveObjects())
+		{
+			if (!go.activeInHierarchy) continue;
+			GUIText text = go.guiText;
+			if (text != null && text.enabled && text.text.Length > 0) texts.Append(go.name).Append(": ").Append(text.text.Replace("\n", " ")).Append('\n');
+			if (go.GetComponent<Button>() != null) buttons.Append(buttons.Length > 0 ? " " : "").Append(go.name);
+		}
+		return texts + "buttons: " + buttons;
+	}
+
+	public static string State()
+	{
+		return string.Format("state={0} scene={1} gold={2} money={3} energy={4} level={5} exp={6}",
+			GameState.state, EngineHost.CurrentScene, GameData.gold, GameData.money, GameData.currentEnergy, GameData.player_level, GameData.exp);
+	}
+
+	/// <summary>A scene object, made inactive so that every Awake of the scene runs when it is switched on.</summary>
+	public static GameObject Root(List<GameObject> scene, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.active = false;
+		foreach (Type t in components) go.AddComponent(t);
+		scene.Add(go);
+		return go;
+	}
+
+	/// <summary>A child object under parent, with its components.</summary>
+	public static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	/// <summary>Wires the fields by name (as prefabs are), then switches every scene object on.</summary>
+	public static void Activate(List<GameObject> scene)
+	{
+		Prefab.Bind(scene.ToArray());
+		foreach (GameObject go in scene) go.active = true;
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>Starts the game in its first scene and reads commands from a file or standard input.</summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		Host.Start("1.PlaneShow");
+		EngineHost.Frames(30);
+		string line;
+		while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
+		{
+			if (args.Length > 0) Console.WriteLine("> " + line);
+			string output = Host.Execute(line);
+			if (output.Length > 0) Console.WriteLine(output);
+		}
+	}
+}
