@@ -13,6 +13,7 @@ public static class Host
 	/// <summary>Scene builders by scene name; each builds that scene's objects.</summary>
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
+		{ "1.PlaneShow", MenuScene.Build },
 	};
 
 	public static void Start(string scene)

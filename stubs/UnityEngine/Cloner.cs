@@ -14,6 +14,7 @@ namespace UnityEngine
 
 		internal static Object Instantiate(Object original)
 		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject go = original as GameObject ?? (original as Component)?.gameObject;
 			if (go == null)
 			{
