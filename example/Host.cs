@@ -14,6 +14,10 @@ public static class Host
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
 		{ "1.PlaneShow", MenuScene.Build },
+		{ "5.Loading", PreviewScenes.BuildLoading },
+		{ "2.TaskPreview", PreviewScenes.BuildTaskPreview },
+		{ "TempButton", PreviewScenes.BuildLevelList },
+		{ "test", PreviewScenes.BuildAirportDistances },
 	};
 
 	public static void Start(string scene)
@@ -66,12 +70,15 @@ public static class Host
 		return found.Count > 0 ? found[found.Count - 1] : null;
 	}
 
-	/// <summary>A finger down then up on the centre of the active Button of that name.</summary>
+	/// <summary>A finger down then up on the centre of the active Button of that name (or else labelled so by its GUIText).</summary>
 	public static string Touch(string name)
 	{
 		Button button = null;
 		foreach (GameObject go in EngineHost.FindActive(name))
 			if (go.GetComponent<Button>() != null) button = go.GetComponent<Button>();
+		if (button == null)
+			foreach (GameObject go in EngineHost.LiveObjects())
+				if (go.activeInHierarchy && go.GetComponent<Button>() != null && go.guiText != null && go.guiText.text == name) button = go.GetComponent<Button>();
 		if (button == null) return "no active button " + name;
 		Rect cam = button.BtCamera != null ? button.BtCamera.rect : new Rect(0, 0, 1, 1);
 		Vector3 p = button.transform.position;
