@@ -35,7 +35,7 @@ public class PlaneData : MonoBehaviour
 	public static String GetPassengerName(int planeID)
 	{
 		// Each plane takes a block of 11 lines: its header line at (id-1)*10+id, followed by ten
-		// level lines. Plane 2 has its header on line 13 and level 3 on line 16.
+		// level lines. Plane 2 has its header on line 12 and level 3 on line 15.
 		String planeData = PassengerPlaneOriginData.Split('\n')[(planeID - 1) * 10 + planeID];
 		String planelist = planeData.Split(',')[1];
 		return planelist;

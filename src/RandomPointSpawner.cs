@@ -122,6 +122,7 @@ public class RandomPointSpawner : MonoBehaviour
                             part_data = part_data.Split('(')[1];
                             part_data = part_data.Split(')')[0];
                             result[k] = new Vector3(float.Parse(part_data.Split(',')[0]), height, float.Parse(part_data.Split(',')[2]));
+                            resultID[k] = data_n;
                         }
                     }
                 }
