@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Scene "1.PlaneShow", the menu: the managers, cameras and hangar models the menu scripts find in
-/// their scene. The panels themselves come from prefabs in Resources/UI/Home.
+/// their scene, and the scene's instance of the Home prefab. The panels themselves come from
+/// prefabs in Resources/UI/Home.
 /// </summary>
 public static class MenuScene
 {
@@ -13,18 +14,10 @@ public static class MenuScene
 		// First: its Start loads the tables and saved data that the other scripts' Start read.
 		PlaneShowGameManager gm = Host.Root(scene, "PlaneShowGameManager", typeof(PlaneShowGameManager)).GetComponent<PlaneShowGameManager>();
 
-		GameObject main = Host.Root(scene, "Main Camera", typeof(Camera), typeof(HomeCamera));
-		main.tag = "MainCamera";
-		HomeCamera home = main.GetComponent<HomeCamera>();
-		home.originPos = new Vector3[] { new Vector3(-12, 3, -20), new Vector3(12, 3, -20), new Vector3(0, 6, -25) };
-		home.rockDistance = 6;
-		home.moveSpeed = 1;
-		home.visionTime = 8;
-		GameObject hint = Host.Root(scene, "Hint Camera", typeof(Camera));
-
+		// The hangar rig holds the main camera: CameraManager takes it off for the home page and
+		// puts it back for the hangar.
 		GameObject rig = Host.Root(scene, "PlaneShowCamera", typeof(PlaneShowCamera));
 		PlaneShowCamera show = rig.GetComponent<PlaneShowCamera>();
-		show.planeshowCamera = main.transform;
 		show.passengerOriginPos = new Vector3(0, 2, 0);
 		show.passengerOriginAngle = new Vector3(0, 30, 0);
 		show.battleOriginPos = new Vector3(40, 2, 0);
@@ -40,6 +33,23 @@ public static class MenuScene
 		Host.Child(rig, "passengerTarget").transform.position = new Vector3(0, 1, 0);
 		Host.Child(rig, "battleTarget").transform.position = new Vector3(40, 1, 0);
 
+		GameObject main = Host.Child(rig, "Main Camera", typeof(Camera), typeof(HomeCamera));
+		main.tag = "MainCamera";
+		HomeCamera home = main.GetComponent<HomeCamera>();
+		home.originPos = new Vector3[] { new Vector3(-12, 3, -20), new Vector3(12, 3, -20), new Vector3(0, 6, -25) };
+		home.rockDistance = 6;
+		home.moveSpeed = 1;
+		home.visionTime = 8;
+		show.planeshowCamera = main.transform;
+		GameObject hint = Host.Root(scene, "Hint Camera", typeof(Camera));
+
+		// The sea, sky and airliner of the home page: the scene's instance of the Home prefab.
+		GameObject homeScene = (GameObject)Object.Instantiate(Resources.Load("gameResource/Home"));
+		homeScene.name = "Home";
+		homeScene.active = false;
+		scene.Add(homeScene);
+		home.plane = homeScene.transform.FindChild("A330");
+
 		GameObject models = Host.Root(scene, "planeManager", typeof(UIPlaneManager));
 		for (int i = 0; i < GameData.passengerPlaneNum; i++)
 			Host.Child(models, "passengerPlanes[" + i + "]", typeof(Renderer)).transform.position = new Vector3(0, 0, 0);
@@ -47,14 +57,16 @@ public static class MenuScene
 			Host.Child(models, "battlePlanes[" + i + "]", typeof(Renderer)).transform.position = new Vector3(40, 0, 0);
 		models.SetActiveRecursively(false);
 
-		Host.Root(scene, "uicontroller", typeof(UIPlanShowController));
+		UIPlanShowController uictrl = Host.Root(scene, "uicontroller", typeof(UIPlanShowController)).GetComponent<UIPlanShowController>();
+		show.uictrl = uictrl;
 		gm.planeShowCamera = show;
 		gm.mainCamera = main.GetComponent<Camera>();
 		gm.hintCamera = hint.GetComponent<Camera>();
 		Host.Root(scene, "slide", typeof(ScreenSlide)).GetComponent<ScreenSlide>().rightTopPos = new Vector2(1, 1);
 		Host.Root(scene, "gesture", typeof(GestureRecognition));
 		Host.Root(scene, "CameraManager", typeof(CameraManager)).GetComponent<CameraManager>().mainCamera = main.transform;
-		Host.Root(scene, "SceneManagerOnPlaneShow", typeof(SceneManagerOnPlaneShow));
+		Host.Root(scene, "SceneManagerOnPlaneShow", typeof(SceneManagerOnPlaneShow)).GetComponent<SceneManagerOnPlaneShow>().home = homeScene;
+		// The flash sale lasts two days; its reminder is set for six hours before the end.
 		Host.Root(scene, "SaleTiming", typeof(SaleTiming)).GetComponent<SaleTiming>().allTime = 48;
 		Host.Root(scene, "EnergyTiming", typeof(EnergyTiming));
 		Host.Root(scene, "PlaneMaintainTiming", typeof(PlaneMaintainTiming));

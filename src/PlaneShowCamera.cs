@@ -297,11 +297,9 @@ public class PlaneShowCamera : MonoBehaviour {
 
 		transform.position = new Vector3(tempPosx, transform.position.y, transform.position.z);
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x, tempAngley, transform.eulerAngles.z);
-		// This tolerance is ten times tighter than the battle swap's 0.1, so this direction takes
-		// longer to settle.
-		if(Mathf.Abs(transform.position.x - passengerOriginPos.x) < 0.01f)
+		if(Mathf.Abs(transform.position.x - passengerOriginPos.x) < 0.1f)
 		{
-			if(Mathf.Abs(transform.eulerAngles.y - passengerOriginAngle.y) < 0.01f)
+			if(Mathf.Abs(transform.eulerAngles.y - passengerOriginAngle.y) < 0.1f)
 			{
 				isChangePlane = false;
 				isPassengerPlane = true;

@@ -168,10 +168,7 @@ public class PlaneShowGameManager : MonoBehaviour {
 		int y = System.DateTime.Now.Year;
 		int m = System.DateTime.Now.Month;
 		int d = System.DateTime.Now.Day;
-		// Date digits are joined without padding, so different days can give the same number. For
-		// example, 1 November and 11 January both give the same string.
-		string time = y.ToString() + m.ToString() + d.ToString();
-		int currentDate = int.Parse(time);
+		int currentDate = y*10000+m*100+d;
         // is a new day
 		if(currentDate != GameData.readCurrentDate())
 		{

@@ -440,11 +440,11 @@ public class UIMyPlane : MonoBehaviour
 				finishMaintain.isClick=false;		//点完成按钮则首先购买扣钱，并将飞机的状态消除与数据的改变
 				//得到剩余的时间进行扣钱 此处不能使用GameData.passengerMaintainNeedTime来计算，因为这个过程有可能是调出维修窗口后再进行计时的
 				float timeLeft = PlaneMaintainTiming.instance.GetPassengerTimeLeft(tempPassengerPlane);
-				// Cost is one gold per full 180 s remaining. If that rounds down to 0 while time
-				// is still left, the charge becomes 1. Example: 400 s gives 2, and 100 s gives 1.
+				// Cost is one gold per full 180 s remaining, plus 1 whenever time remains, as
+				// shown. Example: 400 s gives 3, and 100 s gives 1.
 				int goldNum = (int)timeLeft /180;			//180s =3min!=3*60=180s，因此是13秒的时候已经算3min，因此需要进一
 				if(goldNum <0) goldNum  =0;
-				if(goldNum==0 && timeLeft>0) goldNum=1;
+				if(timeLeft>0) goldNum++;
 				// A cost of 0 (time already up) still passes this check, completes the repair and
 				// deducts nothing.
 				if(GameData.readGold()>=goldNum)
