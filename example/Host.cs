@@ -55,6 +55,7 @@ public static class Host
 				EngineHost.SendTrigger(target, other, words[1] == "enter");
 				EngineHost.Frame();
 				return "";
+			case "swipe": return Swipe(Point(words[1]), Point(words[2]));
 			case "look": return Look();
 			case "state": return State();
 			case "quit": EngineHost.QuitRequested = true; return "";
@@ -63,6 +64,29 @@ public static class Host
 	}
 
 	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>"x,y" in screen fractions, as a point in pixels.</summary>
+	static Vector2 Point(string s)
+	{
+		string[] xy = s.Split(',');
+		return new Vector2(Float(xy[0]) * Screen.width, Float(xy[1]) * Screen.height);
+	}
+
+	/// <summary>A finger put down at one point, drawn to another over five frames, then lifted.</summary>
+	public static string Swipe(Vector2 from, Vector2 to)
+	{
+		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
+		EngineHost.Frame();
+		for (int i = 1; i <= 5; i++)
+		{
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, to, i / 5f), TouchPhase.Moved));
+			EngineHost.Frame();
+		}
+		EngineHost.SetTouches(new Touch(to, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
 
 	static GameObject Find(string name)
 	{

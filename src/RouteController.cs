@@ -39,9 +39,7 @@ public class RouteController : MonoBehaviour {
 
 	public void setRoute(int cursor,Transform obj)
 	{
-		// Only the first 100 of the 200 markers are ever shown here, and other cursors are
-		// ignored.
-		if(cursor<100)
+		if(cursor<routeNum)
 		{
 			route[cursor].gameObject.SetActiveRecursively(true);
 			route[cursor].transform.position = obj.transform.position;
