@@ -14,6 +14,7 @@ public static class Host
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
 		{ "1.PlaneShow", MenuScene.Build },
+		{ "4.level1", FlightScenes.Passenger },
 	};
 
 	public static void Start(string scene)
