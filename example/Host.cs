@@ -15,6 +15,7 @@ public static class Host
 	{
 		{ "1.PlaneShow", MenuScene.Build },
 		{ "4.level1", FlightScenes.Passenger },
+		{ "5.Loading", FlightScenes.Loading },
 	};
 
 	public static void Start(string scene)
@@ -52,6 +53,9 @@ public static class Host
 				EngineHost.SendTrigger(target, other, words[1] == "enter");
 				EngineHost.Frame();
 				return "";
+			case "drag":
+				string[] to = words[2].Split(',');
+				return Drag(words[1], new Vector2(Float(to[0]), Float(to[1])), words.Length > 3 ? int.Parse(words[3]) : 1);
 			case "look": return Look();
 			case "state": return State();
 			case "quit": EngineHost.QuitRequested = true; return "";
@@ -61,10 +65,42 @@ public static class Host
 
 	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	/// <summary>The last active object of that name; "name#N" picks the N-th (from 0, in creation order).</summary>
 	static GameObject Find(string name)
 	{
+		int hash = name.LastIndexOf('#'), index;
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out index))
+		{
+			List<GameObject> some = EngineHost.FindActive(name.Substring(0, hash));
+			return index < some.Count ? some[index] : null;
+		}
 		List<GameObject> found = EngineHost.FindActive(name);
 		return found.Count > 0 ? found[found.Count - 1] : null;
+	}
+
+	/// <summary>
+	/// A finger down on the centre of the active GUITexture of that name (a stick, a lever), moved
+	/// to the screen point (0..1), held there for the given frames, then lifted.
+	/// </summary>
+	public static string Drag(string name, Vector2 to, int frames)
+	{
+		GameObject go = Find(name);
+		if (go == null || go.guiTexture == null) return "no active picture " + name;
+		Rect inset = go.guiTexture.pixelInset;
+		Vector2 from = new Vector2(go.transform.position.x * Screen.width + inset.x + inset.width / 2, go.transform.position.y * Screen.height + inset.y + inset.height / 2);
+		Vector2 end = new Vector2(to.x * Screen.width, to.y * Screen.height);
+		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
+		EngineHost.Frame();
+		EngineHost.SetTouches(new Touch(end, TouchPhase.Moved));
+		EngineHost.Frame();
+		for (int i = 1; i < frames; i++)
+		{
+			EngineHost.SetTouches(new Touch(end, TouchPhase.Stationary));
+			EngineHost.Frame();
+		}
+		EngineHost.SetTouches(new Touch(end, TouchPhase.Ended));
+		EngineHost.Frame();
+		return "";
 	}
 
 	/// <summary>A finger down then up on the centre of the active Button of that name.</summary>
