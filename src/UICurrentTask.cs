@@ -57,9 +57,7 @@ public class UICurrentTask : MonoBehaviour {
 			
 			if(energyOk){
 				if (TaskData.isPassengerTask){
-					// The maintenance check uses the battle-plane reader even for the passenger
-					// plane id.
-					if(GameData.readIsBattlePlaneMaintaining(GameData.readPassengerPlaneId())
+					if(GameData.readIsPassengerPlaneMaintaining(GameData.readPassengerPlaneId())
 						||GameData.readPassengerPlaneDurability(GameData.readPassengerPlaneId())<=0){
 						planeOK=false;
 						PlaneShowGameManager.instance.HintDurability();
