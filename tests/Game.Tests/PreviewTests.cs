@@ -68,7 +68,8 @@ public class PreviewTests : GameTest
 	public void FirstRunPreviewShowsOnlyTheTutorialFlightAndItsRouteIsDrawnToTheEnd()
 	{
 		ToPreview();
-		Assert.Equal(1, EngineHost.FindActive("taskTitle[0]").Count + EngineHost.FindActive("taskTitle[1]").Count);
+		Assert.Single(EngineHost.FindActive("taskTitle[0]"));
+		Assert.Empty(EngineHost.FindActive("taskTitle[1]"));
 		Assert.Equal(4, TaskData.passengerTask[0].levelID);
 		// the first leg, Madrid to Palau, takes more than 100 route steps
 		int shown = 0;
