@@ -66,9 +66,9 @@ public class PlaneShowGameManager : MonoBehaviour {
             }
 
             long leaveTime = System.DateTime.Now.Ticks / 10000000;
-            // Refill runs only when the current time is earlier than the stored leave time, so in
-            // the normal case where time has moved forward it is skipped.
-            if (leaveTime < GameData.readLeaveTime())
+            // Refill runs when the player comes back, that is when the current time is not earlier
+            // than the stored leave time.
+            if (leaveTime >= GameData.readLeaveTime())
             {
                 if (GameData.readEnergy() < 10)
                 {
@@ -179,6 +179,23 @@ public class PlaneShowGameManager : MonoBehaviour {
 			GameData.currentDate = currentDate;
 			GameData.setCurrentDate(currentDate);
 			GameData.setHasGetTodayReward(false);
+			// the day's three daily tasks, their targets, unclaimed, and the day's counters at 0
+			GameData.setTodayTask(DailyTask.GenerateDailyTaskId());
+			GameData.setTodayTaskData(DailyTask.GenerateDailyTaskData());
+			for(int i=1;i<=3;i++)
+			{
+				GameData.setIsGetDailyTaskReward(i,false);
+			}
+			GameData.setTodaySuccessNum(0);
+			GameData.setTodayPassengerDis(0);
+			GameData.setTodayPassRingNum(0);
+			GameData.setTodayPerfectNum(0);
+			GameData.setTodaySpecialNum(0);
+			GameData.setTodayMaintainNum(0);
+			GameData.setTodayUpgradeNum(0);
+			GameData.setTodayBattleTaskNum(0);
+			GameData.setTodayPassengerLandNum(0);
+			GameData.setTodayBuyEnergyNum(0);
 			GameData.saveData();
 		}
 		else
@@ -376,6 +393,7 @@ public class PlaneShowGameManager : MonoBehaviour {
 			case GameState.State.SelectTask:
 				break;
 			case GameState.State.DailyTask:
+				uicontroller.DailyTask();
 				break;
 			case GameState.State.CurrentTask:
 				break;

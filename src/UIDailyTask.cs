@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Three daily tasks; each row shows capped progress and a claim button that is only enabled when
-/// the goal is met and unclaimed.
+/// the goal is met and unclaimed. Close returns to the state the panel was opened from.
 /// </summary>
 public class UIDailyTask : MonoBehaviour {
     public Button[] getReward = new Button[3];
@@ -17,7 +17,32 @@ public class UIDailyTask : MonoBehaviour {
     public GUIText moneyValue;
     public GUIText goldValue;
 
+    public Button close;
+    public static UIDailyTask instance;
+
+    void Awake()
+    {
+        instance = this;
+        for (int i = 0; i < 3; i++)
+        {
+            getReward[i].BtCamera = PlaneShowGameManager.instance.mainCamera;
+        }
+        close.BtCamera = PlaneShowGameManager.instance.mainCamera;
+    }
+
+    void OnDestroy()
+    {
+        instance = null;
+    }
+
     void Update() {
+        if (close.isClick)
+        {
+            close.isClick = false;
+            Hide();
+            PlaneShowGameManager.instance.SetState(GameState.preState);
+            return;
+        }
         for (int i = 0; i < 3; i++)
         {
             if (getReward[i].isClick)

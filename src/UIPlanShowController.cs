@@ -24,6 +24,7 @@ public class UIPlanShowController : MonoBehaviour {
 	public UIPersonalInfo uiperson;
 	public UIRate uirate;
 	public UIDailyReward uidailyreward;
+	public UIDailyTask uidailytask;
 	public UISale uisale;
 	public UIExit uiexit;
 	public UIHintOnTask uihint;
@@ -1074,6 +1075,44 @@ public class UIPlanShowController : MonoBehaviour {
 		//清除一些没有用过的内存
 		Resources.UnloadUnusedAssets();	
 		System.GC.Collect();
+	}
+	
+	/// <summary>
+	/// Opened from the top bar, as the daily reward is: the panels under the bar are closed and
+	/// only the task panel's buttons take input; its close button returns to the previous state.
+	/// </summary>
+	public void DailyTask()
+	{
+		if(UIPlaneShow.instance!=null)
+		{
+			UIPlaneShow.instance.Hide();
+			UIPlaneShow.instance=null;
+		}
+		if(UIPlanShowPublic.instance!=null)
+		{
+			UIPlanShowPublic.instance.Hide();
+			UIPlanShowPublic.instance=null;
+		}
+		if(UIMyPlane.instance!=null)
+		{
+			UIMyPlane.instance.Hide();
+			UIMyPlane.instance=null;
+		}
+		if(UIShop.instance!=null)
+		{
+			UIShop.instance.Hide();
+			UIShop.instance=null;
+		}
+		if(UIDailyTask.instance==null)
+		{
+			uidailytask = Instantiate(Resources.Load("UI/Home/UIDailyTask"))as UIDailyTask;
+		}
+		if(UIDailyTask.instance!=null)
+		{
+			disableBtExcept(UIDailyTask.instance.transform);
+			UIDailyTask.instance.transform.parent=transform;
+			UIDailyTask.instance.Show();
+		}
 	}
 	
 	//点击出现了优惠界面,根据优惠出现的方式，可能会disable其他的界面.

@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Top bar of the menu: the player's gold and money, and the settings, profile and shop buttons.
+/// Top bar of the menu: the player's gold and money, and the settings, profile, shop and daily task
+/// buttons.
 /// </summary>
 public class UIPlanShowPublic : MonoBehaviour {
 	public GUIText goldValue;
@@ -11,6 +12,7 @@ public class UIPlanShowPublic : MonoBehaviour {
 	public Button setting;
 	public Button personalInfo;
 	public Button shop;
+	public Button dailyTask;
 	
 	public List<Button> allBts = new List<Button>();
 	
@@ -21,6 +23,7 @@ public class UIPlanShowPublic : MonoBehaviour {
 		setting.BtCamera = PlaneShowGameManager.instance.mainCamera;
 		personalInfo.BtCamera = PlaneShowGameManager.instance.mainCamera;
 		shop.BtCamera = PlaneShowGameManager.instance.mainCamera;
+		dailyTask.BtCamera = PlaneShowGameManager.instance.mainCamera;
 		allBts.AddRange(GetComponentsInChildren<Button>(true));
 	}
 	
@@ -43,6 +46,11 @@ public class UIPlanShowPublic : MonoBehaviour {
 		{
 			shop.isClick = false;
 			PlaneShowGameManager.instance.SetState(GameState.State.Shop);
+		}
+		else if(dailyTask.isClick)
+		{
+			dailyTask.isClick = false;
+			PlaneShowGameManager.instance.SetState(GameState.State.DailyTask);
 		}
 	}
 	
