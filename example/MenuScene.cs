@@ -84,7 +84,10 @@ public static class MenuScene
 		Host.Child(tutorial, "ojHand", typeof(GUITexture), typeof(Animation)).active = false;
 		GameObject holder = Host.Child(tutorial, "ojDescribeHolder");
 		Host.Child(holder, "txtDescribe", typeof(GUIText));
-		Host.Child(holder, "txtTouchToContinue", typeof(GUIText)).GetComponent<GUIText>().text = "Touch to continue";
 		holder.SetActiveRecursively(false);
+		// Beside the text box, not in it: only the steps that close on any tap switch it on.
+		GameObject touch = Host.Child(tutorial, "txtTouchToContinue", typeof(GUIText));
+		touch.GetComponent<GUIText>().text = "Touch to continue";
+		touch.active = false;
 	}
 }

@@ -181,7 +181,7 @@ public class UIDailyReward : MonoBehaviour {
                     if (!GameData.readHasGetPlaneReward())
                     {
                         GameData.isPassengerPlaneBuy[6] = 1;
-                        GameData.setIsPassengerPlaneBuy(6, 1);
+                        GameData.setIsPassengerPlaneBuy(7, 1);
                         GameData.setHasGetPlaneReward(true);
                         if (AudioController.instance != null) {
                             AudioController.instance.play(AudioType.Get);

@@ -69,6 +69,7 @@ public class UIEnergy : MonoBehaviour {
                 GameData.gold -= fullyGold;
 
                 GameData.setGold(GameData.gold);
+                GameData.setTodayBuyEnergyNum(GameData.readTodayBuyEnegyNum() + 1);
                 Platform.flurryEvent_onIterm(1);
                 GameData.saveData();
                 if (AudioController.instance != null) {
