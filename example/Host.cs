@@ -51,6 +51,7 @@ public static class Host
 				EngineHost.SendTrigger(target, other, words[1] == "enter");
 				EngineHost.Frame();
 				return "";
+			case "drag": return Drag(Point(words[1]), Point(words[2]));
 			case "look": return Look();
 			case "state": return State();
 			case "quit": EngineHost.QuitRequested = true; return "";
@@ -60,19 +61,51 @@ public static class Host
 
 	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	/// <summary>"x,y" in screen fractions, as pixels.</summary>
+	static Vector2 Point(string s)
+	{
+		string[] xy = s.Split(',');
+		return new Vector2(Float(xy[0]) * Screen.width, Float(xy[1]) * Screen.height);
+	}
+
+	/// <summary>A finger down at from, moved to to over ten frames, then lifted.</summary>
+	public static string Drag(Vector2 from, Vector2 to)
+	{
+		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
+		EngineHost.Frame();
+		for (int i = 1; i <= 10; i++)
+		{
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, to, i / 10f), TouchPhase.Moved));
+			EngineHost.Frame();
+		}
+		EngineHost.SetTouches(new Touch(to, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
+
 	static GameObject Find(string name)
 	{
 		List<GameObject> found = EngineHost.FindActive(name);
 		return found.Count > 0 ? found[found.Count - 1] : null;
 	}
 
-	/// <summary>A finger down then up on the centre of the active Button of that name.</summary>
+	/// <summary>
+	/// A finger down then up on the centre of the active Button of that name; with no such Button,
+	/// on the spot where the main camera shows the active object of that name (a plane model).
+	/// </summary>
 	public static string Touch(string name)
 	{
 		Button button = null;
 		foreach (GameObject go in EngineHost.FindActive(name))
 			if (go.GetComponent<Button>() != null) button = go.GetComponent<Button>();
-		if (button == null) return "no active button " + name;
+		if (button == null)
+		{
+			GameObject shown = Find(name);
+			if (shown == null || shown.renderer == null || Camera.main == null) return "no active button " + name;
+			Vector3 spot = Camera.main.WorldToScreenPoint(shown.transform.position);
+			return Tap(new Vector2(spot.x, spot.y));
+		}
 		Rect cam = button.BtCamera != null ? button.BtCamera.rect : new Rect(0, 0, 1, 1);
 		Vector3 p = button.transform.position;
 		Rect inset = button.guiTexture.pixelInset;
@@ -80,6 +113,11 @@ public static class Host
 		Vector2 centre = new Vector2(
 			(x0 * button.leftScale + (x0 + inset.width) * button.rightScale) / 2 + inset.x,
 			(y0 * button.bottomScale + (y0 + inset.height) * button.topScale) / 2 + inset.y);
+		return Tap(centre);
+	}
+
+	static string Tap(Vector2 centre)
+	{
 		EngineHost.SetTouches(new Touch(centre, TouchPhase.Began));
 		EngineHost.Frame();
 		EngineHost.SetTouches(new Touch(centre, TouchPhase.Ended));

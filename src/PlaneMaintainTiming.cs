@@ -54,7 +54,7 @@ public class PlaneMaintainTiming : MonoBehaviour {
 	/// </summary>
 	public float GetPassengerTimeLeft(int planeId)
 	{
-		passengerMaintainTiming[planeId - 1].timeLeft = passengerMaintainTiming[planeId - 1].allTime - GetPassengerPassedTime( planeId );
+		passengerMaintainTiming[planeId - 1].timeLeft = GameData.passengerMaintainNeedTime[planeId - 1] - GetPassengerPassedTime( planeId );
 		if(passengerMaintainTiming[planeId - 1].timeLeft < 0)
 		{
 			passengerMaintainTiming[planeId - 1].timeLeft = 0;
@@ -64,7 +64,7 @@ public class PlaneMaintainTiming : MonoBehaviour {
 	
 	public float GetBattleTimeLeft(int planeId)
 	{
-		battleMaintainTiming[planeId - 1].timeLeft = battleMaintainTiming[planeId - 1].allTime - GetBattlePassedTime( planeId );
+		battleMaintainTiming[planeId - 1].timeLeft = GameData.battleMaintainNeedTime[planeId - 1] - GetBattlePassedTime( planeId );
 		if(battleMaintainTiming[planeId - 1].timeLeft < 0)
 		{
 			battleMaintainTiming[planeId - 1].timeLeft = 0;
