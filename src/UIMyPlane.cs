@@ -724,6 +724,8 @@ public class UIMyPlane : MonoBehaviour
 				GameData.battleMaintainNeedTime[tempBattlePlane-1]=(int)PlaneMaintainTiming.instance.battleMaintainTiming[tempBattlePlane-1].allTime;
 				GameData.setBattleMaintainNeedTime(tempBattlePlane,GameData.battleMaintainNeedTime[tempBattlePlane-1]);
 				
+				GameData.todayMaintainNum++;
+				GameData.setTodayMaintainNum(GameData.todayMaintainNum);
 				GameData.saveData();
 				PlaneMaintainTiming.instance.StartBattleCountTime(tempBattlePlane);
 				if(GameData.isNotification) {

@@ -197,6 +197,18 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void BattlePlaneRepairCountsForTheDayAsAPassengerRepairDoes()
+	{
+		Returning(() => GameData.setBattlePlaneDurability(1, 1));
+		ToMyPlane();
+		Host.Touch("toBattlePlane");
+		Settle();
+		Host.Touch("maintain");
+		Assert.True(GameData.readIsBattlePlaneMaintaining(1));
+		Assert.Equal(1, GameData.readTodayMaintainNum());
+	}
+
+	[Fact]
 	public void BrokenPlaneBlocksTheTaskUntilRepairedOrSentToMyPlane()
 	{
 		Returning(() => { GameData.setPassengerPlaneDurability(1, 0); GameData.setGold(100); });
