@@ -56,8 +56,8 @@ public static class Host
 				EngineHost.SendTrigger(target, other, words[1] == "enter");
 				EngineHost.Frame();
 				return "";
-			case "swipe": return Swipe(Point(words[1]), Point(words[2]));
 			case "drag":
+				if (words[1].Contains(",")) return Drag(Point(words[1]), Point(words[2]));
 				string[] to = words[2].Split(',');
 				return Drag(words[1], new Vector2(Float(to[0]), Float(to[1])), words.Length > 3 ? int.Parse(words[3]) : 1);
 			case "look": return Look();
@@ -69,21 +69,21 @@ public static class Host
 
 	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	/// <summary>"x,y" in screen fractions, as a point in pixels.</summary>
+	/// <summary>"x,y" in screen fractions, as pixels.</summary>
 	static Vector2 Point(string s)
 	{
 		string[] xy = s.Split(',');
 		return new Vector2(Float(xy[0]) * Screen.width, Float(xy[1]) * Screen.height);
 	}
 
-	/// <summary>A finger put down at one point, drawn to another over five frames, then lifted.</summary>
-	public static string Swipe(Vector2 from, Vector2 to)
+	/// <summary>A finger down at from, moved to to over ten frames, then lifted.</summary>
+	public static string Drag(Vector2 from, Vector2 to)
 	{
 		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
 		EngineHost.Frame();
-		for (int i = 1; i <= 5; i++)
+		for (int i = 1; i <= 10; i++)
 		{
-			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, to, i / 5f), TouchPhase.Moved));
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, to, i / 10f), TouchPhase.Moved));
 			EngineHost.Frame();
 		}
 		EngineHost.SetTouches(new Touch(to, TouchPhase.Ended));
@@ -130,7 +130,11 @@ public static class Host
 		return "";
 	}
 
-	/// <summary>A finger down then up on the centre of the active Button of that name (or else labelled so by its GUIText).</summary>
+	/// <summary>
+	/// A finger down then up on the centre of the active Button of that name, or else labelled so by
+	/// its GUIText; with no such Button, on the spot where the main camera shows the active object of
+	/// that name (a plane model).
+	/// </summary>
 	public static string Touch(string name)
 	{
 		Button button = null;
@@ -139,7 +143,13 @@ public static class Host
 		if (button == null)
 			foreach (GameObject go in EngineHost.LiveObjects())
 				if (go.activeInHierarchy && go.GetComponent<Button>() != null && go.guiText != null && go.guiText.text == name) button = go.GetComponent<Button>();
-		if (button == null) return "no active button " + name;
+		if (button == null)
+		{
+			GameObject shown = Find(name);
+			if (shown == null || shown.renderer == null || Camera.main == null) return "no active button " + name;
+			Vector3 spot = Camera.main.WorldToScreenPoint(shown.transform.position);
+			return Tap(new Vector2(spot.x, spot.y));
+		}
 		Rect cam = button.BtCamera != null ? button.BtCamera.rect : new Rect(0, 0, 1, 1);
 		Vector3 p = button.transform.position;
 		Rect inset = button.guiTexture.pixelInset;
@@ -147,6 +157,11 @@ public static class Host
 		Vector2 centre = new Vector2(
 			(x0 * button.leftScale + (x0 + inset.width) * button.rightScale) / 2 + inset.x,
 			(y0 * button.bottomScale + (y0 + inset.height) * button.topScale) / 2 + inset.y);
+		return Tap(centre);
+	}
+
+	static string Tap(Vector2 centre)
+	{
 		EngineHost.SetTouches(new Touch(centre, TouchPhase.Began));
 		EngineHost.Frame();
 		EngineHost.SetTouches(new Touch(centre, TouchPhase.Ended));

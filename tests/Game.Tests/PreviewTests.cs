@@ -51,7 +51,7 @@ public class PreviewTests : GameTest
 			Assert.Equal(i % 2 == 0 ? TaskData.passengerTask[i / 2].title : TaskData.battleTask[i / 2].title, Text("taskTitle[" + i + "]"));
 
 		int durability = GameData.readBattlePlaneDurability(1);
-		Host.Execute("swipe 0.8,0.5 0.2,0.5");
+		Host.Execute("drag 0.8,0.5 0.2,0.5");
 		EngineHost.Frames(15);
 		Host.Touch("startgame");
 		Assert.False(TaskData.isPassengerTask);
@@ -97,9 +97,9 @@ public class PreviewTests : GameTest
 		// button 95 is below the screen until two swipes up bring it into view
 		Host.Touch("95");
 		Assert.Equal("TempButton", EngineHost.CurrentScene);
-		Host.Execute("swipe 0.5,0.3 0.5,0.7");
+		Host.Execute("drag 0.5,0.3 0.5,0.7");
 		EngineHost.Frames(10);
-		Host.Execute("swipe 0.5,0.3 0.5,0.7");
+		Host.Execute("drag 0.5,0.3 0.5,0.7");
 		EngineHost.Frames(10);
 		Host.Touch("95");
 		Assert.Equal(95, TaskData.passengerTask[TaskData.currentPassengerTask].levelID);
