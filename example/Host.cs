@@ -15,6 +15,7 @@ public static class Host
 	{
 		{ "1.PlaneShow", MenuScene.Build },
 		{ "4.level1", FlightScenes.Passenger },
+		{ "3.level2", BattleScene.Build },
 	};
 
 	public static void Start(string scene)
