@@ -19,6 +19,7 @@ public static class Host
 		{ "TempButton", PreviewScenes.BuildLevelList },
 		{ "test", PreviewScenes.BuildAirportDistances },
 		{ "4.level1", FlightScenes.Passenger },
+		{ "3.level2", BattleScene.Build },
 	};
 
 	public static void Start(string scene)
@@ -60,6 +61,9 @@ public static class Host
 				if (words[1].Contains(",")) return Drag(Point(words[1]), Point(words[2]));
 				string[] to = words[2].Split(',');
 				return Drag(words[1], new Vector2(Float(to[0]), Float(to[1])), words.Length > 3 ? int.Parse(words[3]) : 1);
+			case "tap":
+				string[] at = words[1].Split(',');
+				return Tap(new Vector2(Float(at[0]) * Screen.width, Float(at[1]) * Screen.height));
 			case "look": return Look();
 			case "state": return State();
 			case "quit": EngineHost.QuitRequested = true; return "";
@@ -130,6 +134,17 @@ public static class Host
 		return "";
 	}
 
+	/// <summary>A finger down then up on that screen point (pixels), wherever it falls.</summary>
+	public static string Tap(Vector2 point)
+	{
+		EngineHost.SetTouches(new Touch(point, TouchPhase.Began));
+		EngineHost.Frame();
+		EngineHost.SetTouches(new Touch(point, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
+
 	/// <summary>
 	/// A finger down then up on the centre of the active Button of that name, or else labelled so by
 	/// its GUIText; with no such Button, on the spot where the main camera shows the active object of
@@ -158,16 +173,6 @@ public static class Host
 			(x0 * button.leftScale + (x0 + inset.width) * button.rightScale) / 2 + inset.x,
 			(y0 * button.bottomScale + (y0 + inset.height) * button.topScale) / 2 + inset.y);
 		return Tap(centre);
-	}
-
-	static string Tap(Vector2 centre)
-	{
-		EngineHost.SetTouches(new Touch(centre, TouchPhase.Began));
-		EngineHost.Frame();
-		EngineHost.SetTouches(new Touch(centre, TouchPhase.Ended));
-		EngineHost.Frame();
-		EngineHost.Frame();
-		return "";
 	}
 
 	/// <summary>The stand-in for the screen: texts of the active GUITexts, names of the active Buttons.</summary>

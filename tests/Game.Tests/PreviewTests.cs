@@ -61,6 +61,9 @@ public class PreviewTests : GameTest
 		Assert.Equal(1, GameData.readTodayBattleTaskNum());
 		for (int i = 0; i < 60 && EngineHost.CurrentScene == "2.TaskPreview"; i++) EngineHost.Frame();
 		Assert.Equal("5.Loading", EngineHost.CurrentScene);
+		EngineHost.Frame();
+		Assert.Equal("3.level2", EngineHost.CurrentScene);
+		EngineHost.Frames(5);
 		Assert.Empty(EngineHost.Errors);
 	}
 
