@@ -123,9 +123,8 @@ public class UITask : MonoBehaviour
                 EnergyTiming.instance.StartCountTime();
 
 
-                // Converted to milliseconds. Seconds since level load are also taken off, and the
-                // result is clamped at 0.
-                long nextfreetime = GameData.energyNeedTime * 1000L - (long)Time.timeSinceLevelLoad * 1000L;
+                // Converted to milliseconds, and clamped at 0.
+                long nextfreetime = GameData.energyNeedTime * 1000L;
                 if (nextfreetime < 0)
                 {
                     nextfreetime = 0;

@@ -17,6 +17,7 @@ public class PreviewTests : GameTest
 		for (int i = 0; i < TurtorialManager.TurtorialCount; i++) GameData.setHasPassTurtorial(i, true);
 		GameData.setIsfirstPlay(false);
 		GameData.setHasBuySale(true);
+		GameData.setNotification(true);
 		Platform.setDailyBonusDay();
 		GameData.saveData();
 		Restart();
@@ -39,6 +40,8 @@ public class PreviewTests : GameTest
 	public void PreviewOffersThreeTasksOfEachKindForTheLevelAndStartFliesTheChosenOne()
 	{
 		ReturningPlayer();
+		List<string> log = new List<string>();
+		EngineHost.LogWriter = log.Add;
 		ToPreview();
 		// level 5 is the band of rows 18..43: two tasks of each kind from it, the third from below it
 		int[] passengerRows = TaskData.passengerTask.Select(t => t.levelID).ToArray(), battleRows = TaskData.battleTask.Select(t => t.levelID).ToArray();
@@ -52,13 +55,15 @@ public class PreviewTests : GameTest
 
 		int durability = GameData.readBattlePlaneDurability(1);
 		Host.Execute("drag 0.8,0.5 0.2,0.5");
-		EngineHost.Frames(15);
+		EngineHost.Frames(90);
 		Host.Touch("startgame");
 		Assert.False(TaskData.isPassengerTask);
 		Assert.Equal(0, TaskData.currentBattleTask);
 		Assert.Equal(9, GameData.readEnergy());
 		Assert.Equal(durability - 1, GameData.readBattlePlaneDurability(1));
 		Assert.Equal(1, GameData.readTodayBattleTaskNum());
+		// the energy-full notification is due when the refill time runs out, however long the player looked
+		Assert.Contains("activity: notification 0 in " + GameData.energyNeedTime * 1000L + ": " + Platform.notification[0], log);
 		for (int i = 0; i < 60 && EngineHost.CurrentScene == "2.TaskPreview"; i++) EngineHost.Frame();
 		Assert.Equal("5.Loading", EngineHost.CurrentScene);
 		EngineHost.Frame();
