@@ -79,7 +79,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// A finger down on the centre of the active GUITexture of that name (a stick, a lever), moved
+	/// A finger down on the centre of the active GUITexture of that name (a stick, a lever), slid
 	/// to the screen point (0..1), held there for the given frames, then lifted.
 	/// </summary>
 	public static string Drag(string name, Vector2 to, int frames)
@@ -91,8 +91,13 @@ public static class Host
 		Vector2 end = new Vector2(to.x * Screen.width, to.y * Screen.height);
 		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
 		EngineHost.Frame();
-		EngineHost.SetTouches(new Touch(end, TouchPhase.Moved));
-		EngineHost.Frame();
+		// In steps of at most 16 pixels, as a finger slides, so the picture followed stays under it.
+		int steps = Mathf.Max(1, Mathf.CeilToInt(Vector2.Distance(from, end) / 16));
+		for (int i = 1; i <= steps; i++)
+		{
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, end, (float)i / steps), TouchPhase.Moved));
+			EngineHost.Frame();
+		}
 		for (int i = 1; i < frames; i++)
 		{
 			EngineHost.SetTouches(new Touch(end, TouchPhase.Stationary));

@@ -57,10 +57,7 @@ public class TargetArrow : MonoBehaviour {
 			{
 				isDown = true;
 				isUp = false;
-				// On passing the top it snaps back to the origin height and then descends from
-				// there, so the downward pass exits at once and the arrow effectively climbs
-				// repeatedly from the origin.
-				currentPosy = arrowOriginPos.y;
+				currentPosy = arrowOriginPos.y + translateDistance;
 			}
 		}
 
