@@ -12,9 +12,9 @@ public class BattlePlaneWheelCollider : MonoBehaviour
 		{
 			if(other.tag.CompareTo("RunWay") == 0)
 			{
-				// A touchdown counts only if landing was already requested; the flag is cleared
-				// right after.
-				if(BattlePlane.instance.isWill_landing)
+				// A touchdown from the air, or once landing was requested, puts the plane on the
+				// runway; the request is cleared right after.
+				if(!BattlePlane.instance.isOnRunway || BattlePlane.instance.isWill_landing)
 				{
 					BattlePlane.instance.setOnRunway();
 					BattlePlane.instance.setLanding();

@@ -49,7 +49,17 @@ public class BattleFlightTests : GameTest
 			"tap 0.5,0.5", "trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
 		BattlePlane plane = BattlePlane.instance;
 		FramesUntil(() => plane.isControlled, 200);
+		EngineHost.Frames(2);
 		return plane;
+	}
+
+	/// <summary>A finger held on that widget's centre for the given frames.</summary>
+	static void Hold(string name, int frames)
+	{
+		GameObject go = EngineHost.FindActive(name)[0];
+		Rect inset = go.guiTexture.pixelInset;
+		Vector2 centre = new Vector2(go.transform.position.x + (inset.x + inset.width / 2) / Screen.width, go.transform.position.y + (inset.y + inset.height / 2) / Screen.height);
+		Assert.Equal("", Host.Drag(name, centre, frames));
 	}
 
 	/// <summary>The plane as it reaches the ring: its head at the ring's centre moved sideways by offset, heading through it.</summary>
@@ -94,6 +104,71 @@ public class BattleFlightTests : GameTest
 		// the 100 exp of this task reach level 2
 		Assert.Contains("exp: EXP   +100", screen);
 		Assert.Equal(2, GameData.player_level);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void EveryMedalCollectedInTimeCompletesTheTask()
+	{
+		Fly(9);
+		BattlePlane plane = TakeOff();
+		Assert.Contains("timeCount: TASK:0/3", Host.Look());
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.True(GameManager.instance.uiCtrl.uiplayBattle.radar.gameObject.activeInHierarchy);
+			plane.transform.position = EngineHost.FindActive("star(Clone)")[0].transform.position - plane.transform.forward * 10;
+			Run("trigger enter BodyCollider star(Clone)#0", "frames 5");
+			if (i < 2) Assert.Contains("timeCount: TASK:" + (i + 1) + "/3", Host.Look());
+		}
+		Assert.True(plane.isSuccess);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 120);
+		string screen = Host.Look();
+		Assert.Contains("hitrate: Task  3 / 3", screen);
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.DoesNotContain("time:", screen);
+		Assert.Equal(money + reward, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>Down on that runway from the air, then rolled to a stop.</summary>
+	static void Land(string runway)
+	{
+		BattlePlane plane = BattlePlane.instance;
+		plane.transform.position = EngineHost.FindActive(runway)[0].transform.position + Vector3.up * 2;
+		Run("trigger enter WheelCollider " + runway);
+		FramesUntil(() => plane.fly_speed == 0, 300);
+		EngineHost.Frame();
+	}
+
+	/// <summary>Speed picked up on the runway with the boost held, then off it.</summary>
+	static void TakeOffFrom(string runway)
+	{
+		Hold("speed_up", 40);
+		Run("trigger exit WheelCollider " + runway);
+	}
+
+	[Fact]
+	public void LandingCountsOnlyAtTheRoutesNextAirportAndTheLastCompletesTheTask()
+	{
+		// the route of row 96: Palau (12) first, then Munich (6)
+		Fly(96);
+		BattlePlane plane = TakeOff();
+		Land("munichRunway");
+		Assert.Equal(0, plane.hasGotAirportNum);
+		TakeOffFrom("munichRunway");
+		Land("island5Runway");
+		Assert.Equal(1, plane.hasGotAirportNum);
+		Assert.False(GameManager.gameOver);
+		TakeOffFrom("island5Runway");
+		Land("munichRunway");
+		Assert.True(plane.isSuccess);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 120);
+		string screen = Host.Look();
+		Assert.Contains("hitrate: Distance  " + (int)plane.flyDistance, screen);
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.Equal(money + reward, GameData.money);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
