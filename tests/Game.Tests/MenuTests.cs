@@ -83,6 +83,9 @@ public class MenuTests : GameTest
 		Host.Touch("daily_reward");
 		Assert.Contains("offline", Host.Look());
 
+		Host.Touch("sale");
+		Assert.NotNull(UISale.instance);
+		Host.Touch("close");
 		Host.Touch("play");
 		Assert.Equal(GameState.State.PlaneShow, GameState.state);
 		Assert.NotNull(UIPlaneShow.instance);
@@ -152,7 +155,9 @@ public class MenuTests : GameTest
 		Host.Touch("passengerButton[11]");
 		Host.Touch("buy");
 		Assert.Equal(GameState.State.Shop, GameState.state);
+		Assert.NotNull(UIShop.instance);
 		Assert.Equal(0, GameData.readIsPassengerPlaneBuy(12));
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
@@ -224,6 +229,8 @@ public class MenuTests : GameTest
 		Host.Touch("yes");
 		Assert.True(GameData.readGold() < 100);
 		Assert.Equal(PlaneData.GetPassengerMaxDurability(1, 1), GameData.readPassengerPlaneDurability(1));
+		EngineHost.Frames(5);
+		Assert.Equal("2.TaskPreview", EngineHost.CurrentScene);
 		Assert.Empty(EngineHost.Errors);
 	}
 
