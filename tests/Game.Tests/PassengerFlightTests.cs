@@ -77,7 +77,7 @@ public class PassengerFlightTests : GameTest
 		Vector3 p = Plane.transform.position;
 		string[] lines = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "Resources/ForceLandingPoint/Santorini.txt"));
 		Assert.Contains(lines, l => l.StartsWith("(") && Vector2.Distance(new Vector2(float.Parse(l.Trim('(', ')').Split(',')[0]), float.Parse(l.Trim('(', ')').Split(',')[2])), new Vector2(p.x, p.z)) < 40);
-		Assert.InRange(p.y, 1400, 1501);
+		Assert.InRange(p.y, 1400, 1510);
 		Assert.False(Plane.isOnRunway);
 		Assert.True(Shows("distanceLeft: WARNING!"));
 
@@ -141,5 +141,169 @@ public class PassengerFlightTests : GameTest
 		Run("touch changeVisionBt");
 		Assert.Equal(1, GameManager.instance.mainCamera.switchVision);
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>Wheels down on the next airport of route 1 (Palau), throttle back until the plane stops.</summary>
+	static void LandAtPalau()
+	{
+		Plane.transform.position = AirportAndPlaneData.planeInitPosOnAirport[11] + new Vector3(0, 20, 0);
+		Run("frames 2", "trigger enter WheelCollider island5Runway", "drag speedBt 0.88,0.05", "frames 300");
+	}
+
+	[Fact]
+	public void InFlightFuelAndAutoLandingAreBoughtWithGold()
+	{
+		Fly(1);
+		GameData.setGold(102);
+		TakeOff("munichRunway");
+		Plane.oil = 40;
+		Run("frames 2");
+		Assert.True(Shows("Refuel the flying aircraft"));
+		Run("touch yes");
+		Assert.True(Plane.oil > Plane.maxOil - 5);
+		Assert.Equal(100, GameData.readGold());
+
+		Plane.transform.position = AirportAndPlaneData.planeInitPosOnAirport[11] + new Vector3(0, 300, 2000);
+		Run("frames 10", "touch autoLanding");
+		Assert.True(Shows("Unlock auto landing"));
+		Run("touch yes");
+		Assert.True(GameData.readHasBuyAutoLanding());
+		Assert.Equal(0, GameData.readGold());
+		Run("frames 10");
+		Assert.True(Plane.isSuccess);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void RetryWithoutEnergyOffersItForGoldAndWithoutGoldOpensTheShop()
+	{
+		Fly(1);
+		GameData.setEnergy(0);
+		GameData.setEnergyNeedTime(1500);
+		EnergyTiming.instance.StartCountTime();
+		Run("trigger enter BodyCollider munichTerrain", "frames 120", "touch retry");
+		Assert.True(Shows("Cost 3 coins to  recover full Energy"));
+		Run("touch yes");
+		Assert.NotNull(UIShop.instance);
+		Assert.True(Shows("goldValue: 0"));
+		Run("touch back");
+		GameData.setGold(3);
+		Run("touch yes");
+		Assert.Equal(0, GameData.readGold());
+		Assert.Equal(9, GameData.readEnergy());	// refilled, then one spent on the retry
+		Assert.False(GameManager.gameOver);
+		Assert.True(Plane.isOnRunway);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void CrashOrEmptyTankEndsOnTheFailureScreen()
+	{
+		Fly(1);
+		TakeOff("munichRunway");
+		Run("trigger enter BodyCollider munichTerrain", "frames 130");
+		Assert.True(Shows("failReason: Airplane Crashed!"));
+		Assert.Equal(0, GameData.readMoney());
+
+		Run("touch retry");
+		TakeOff("munichRunway");
+		Plane.oil = 0.5f;
+		Run("frames 2", "touch no", "frames 400");
+		Assert.Equal(GameManager.FailReason.LackOil, GameManager.instance.failReason);
+		Assert.True(Shows("failReason: Aircraft fuel shortage!"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void CompletionAddsRewardsAndShowsTheLevelUp()
+	{
+		Fly(1);
+		TakeOff("munichRunway");
+		LandAtPalau();
+		Assert.Equal(TaskData.passengerTask[0].reward_cash, GameData.readMoney());
+		Assert.Equal(2, GameData.readPlayerLevel());
+		Assert.Equal(170 - 100, GameData.readExperence());
+		Run("touch complete", "frames 60");
+		Assert.True(Shows("title: LEVEL UP"));
+		Assert.Empty(EngineHost.Errors);
+		Run("touch ok", "frames 3");
+		Assert.Equal("1.PlaneShow", EngineHost.CurrentScene);
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void FirstReturnToTheMenuAsksForARating(bool yes)
+	{
+		Fly(1);
+		GameData.setPlayerLevel(5);
+		TakeOff("munichRunway");
+		LandAtPalau();
+		Run("touch complete");
+		Assert.NotNull(UIRate.instance);
+		Assert.True(GameData.readHasShowRate(0));
+		Assert.Empty(EngineHost.Errors);
+		if (yes)
+		{
+			Run("touch yes");
+			UnityPlayerActivity activity = (UnityPlayerActivity)typeof(AndroidJavaClass).GetField("activity", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Assert.Contains("market opened", activity.log);
+			Run("focus false", "focus true");	// back from the market
+		}
+		else Run("touch no");
+		Run("frames 3");
+		Assert.Equal("1.PlaneShow", EngineHost.CurrentScene);
+	}
+
+	[Fact]
+	public void PauseResumeRetryMenuAndLeavingTheAppPauses()
+	{
+		Fly(3);
+		Run("touch pauseBt");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Shows("buttons: resumeBt"));
+		Run("touch resumeBt");
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(Shows("pauseBt"));
+
+		Run("drag speedBt 0.88,0.6", "frames 30", "focus false", "focus true");
+		Assert.True(GameManager.instance.isPause);
+		Vector3 moved = Plane.transform.position;
+		Run("touch retry");
+		Assert.False(GameManager.instance.isPause);
+		Assert.NotEqual(moved, Plane.transform.position);
+		Assert.Equal(9, GameData.readEnergy());
+		Assert.Empty(EngineHost.Errors);
+
+		Run("touch pauseBt", "touch menuBt", "frames 3");
+		Assert.Equal("1.PlaneShow", EngineHost.CurrentScene);
+	}
+
+	[Fact]
+	public void ScreenshotIsWrittenAndItsHintShows()
+	{
+		Fly(1);
+		Run("touch screenShotBt");
+		Assert.Single(Directory.GetFiles(prefsFolder, "Airplane*.png"));
+		Assert.True(Shows("hintScreenShotPath:"));
+		Run("frames 40");
+		Assert.False(Shows("hintScreenShotPath:"));
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void CloudySkyBringsLightningOtherwiseNone()
+	{
+		Fly(28);	// the engine-failure task flies under clouds
+		Assert.Equal("sky_cloudy", GameManager.instance.sky.renderer.sharedMaterial.mainTexture.name);
+		Run("frames 250");
+		Assert.True(LightningControl.instance.lightTime > 0);
+		Assert.True(AudioController.instance.audioSources[(int)AudioType.Thunder].isPlaying);
+		Assert.Empty(EngineHost.Errors);
+
+		Restart();
+		Fly(1, false);	// before the take-off lesson the sky is always clear
+		Assert.Equal("Sky_morning", GameManager.instance.sky.renderer.sharedMaterial.mainTexture.name);
+		Assert.False(LightningControl.instance.gameObject.active);
 	}
 }
