@@ -14,8 +14,12 @@ public static class Host
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
 		{ "1.PlaneShow", MenuScene.Build },
+		{ "5.Loading", PreviewScenes.BuildLoading },
+		{ "2.TaskPreview", PreviewScenes.BuildTaskPreview },
+		{ "TempButton", PreviewScenes.BuildLevelList },
+		{ "test", PreviewScenes.BuildAirportDistances },
 		{ "4.level1", FlightScenes.Passenger },
-		{ "5.Loading", FlightScenes.Loading },
+		{ "3.level2", BattleScene.Build },
 	};
 
 	public static void Start(string scene)
@@ -54,8 +58,12 @@ public static class Host
 				EngineHost.Frame();
 				return "";
 			case "drag":
+				if (words[1].Contains(",")) return Drag(Point(words[1]), Point(words[2]));
 				string[] to = words[2].Split(',');
 				return Drag(words[1], new Vector2(Float(to[0]), Float(to[1])), words.Length > 3 ? int.Parse(words[3]) : 1);
+			case "tap":
+				string[] at = words[1].Split(',');
+				return Tap(new Vector2(Float(at[0]) * Screen.width, Float(at[1]) * Screen.height));
 			case "look": return Look();
 			case "state": return State();
 			case "quit": EngineHost.QuitRequested = true; return "";
@@ -64,6 +72,29 @@ public static class Host
 	}
 
 	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>"x,y" in screen fractions, as pixels.</summary>
+	static Vector2 Point(string s)
+	{
+		string[] xy = s.Split(',');
+		return new Vector2(Float(xy[0]) * Screen.width, Float(xy[1]) * Screen.height);
+	}
+
+	/// <summary>A finger down at from, moved to to over ten frames, then lifted.</summary>
+	public static string Drag(Vector2 from, Vector2 to)
+	{
+		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
+		EngineHost.Frame();
+		for (int i = 1; i <= 10; i++)
+		{
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, to, i / 10f), TouchPhase.Moved));
+			EngineHost.Frame();
+		}
+		EngineHost.SetTouches(new Touch(to, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
 
 	/// <summary>The last active object of that name; "name#N" picks the N-th (from 0, in creation order).</summary>
 	static GameObject Find(string name)
@@ -108,13 +139,37 @@ public static class Host
 		return "";
 	}
 
-	/// <summary>A finger down then up on the centre of the active Button of that name.</summary>
+	/// <summary>A finger down then up on that screen point (pixels), wherever it falls.</summary>
+	public static string Tap(Vector2 point)
+	{
+		EngineHost.SetTouches(new Touch(point, TouchPhase.Began));
+		EngineHost.Frame();
+		EngineHost.SetTouches(new Touch(point, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
+
+	/// <summary>
+	/// A finger down then up on the centre of the active Button of that name, or else labelled so by
+	/// its GUIText; with no such Button, on the spot where the main camera shows the active object of
+	/// that name (a plane model).
+	/// </summary>
 	public static string Touch(string name)
 	{
 		Button button = null;
 		foreach (GameObject go in EngineHost.FindActive(name))
 			if (go.GetComponent<Button>() != null) button = go.GetComponent<Button>();
-		if (button == null) return "no active button " + name;
+		if (button == null)
+			foreach (GameObject go in EngineHost.LiveObjects())
+				if (go.activeInHierarchy && go.GetComponent<Button>() != null && go.guiText != null && go.guiText.text == name) button = go.GetComponent<Button>();
+		if (button == null)
+		{
+			GameObject shown = Find(name);
+			if (shown == null || shown.renderer == null || Camera.main == null) return "no active button " + name;
+			Vector3 spot = Camera.main.WorldToScreenPoint(shown.transform.position);
+			return Tap(new Vector2(spot.x, spot.y));
+		}
 		Rect cam = button.BtCamera != null ? button.BtCamera.rect : new Rect(0, 0, 1, 1);
 		Vector3 p = button.transform.position;
 		Rect inset = button.guiTexture.pixelInset;
@@ -122,12 +177,7 @@ public static class Host
 		Vector2 centre = new Vector2(
 			(x0 * button.leftScale + (x0 + inset.width) * button.rightScale) / 2 + inset.x,
 			(y0 * button.bottomScale + (y0 + inset.height) * button.topScale) / 2 + inset.y);
-		EngineHost.SetTouches(new Touch(centre, TouchPhase.Began));
-		EngineHost.Frame();
-		EngineHost.SetTouches(new Touch(centre, TouchPhase.Ended));
-		EngineHost.Frame();
-		EngineHost.Frame();
-		return "";
+		return Tap(centre);
 	}
 
 	/// <summary>The stand-in for the screen: texts of the active GUITexts, names of the active Buttons.</summary>

@@ -1,0 +1,174 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The battle flight, scene "3.level2", played through the host as a player does.</summary>
+public class BattleFlightTests : GameTest
+{
+	/// <summary>
+	/// What the menu loads, then battle slot 0 filled from that row of taskData as TaskPreview
+	/// leaves it, and the flight scene. The tutorial hints have been seen before.
+	/// </summary>
+	static void Fly(int line)
+	{
+		PlaneShowGameManager.isDebuging = false;
+		PlaneData.BattlePlaneDataInit();
+		PlaneData.PassengerPlaneDataInit();
+		DailyTask.Init();
+		PlayerLevel.Init();
+		GameData.Init();
+		for (int i = 0; i < TurtorialManager.TurtorialCount; i++) GameData.setHasPassTurtorial(i, true);
+		GameData.setHasTutorialBattleFlyCount(5);
+		GameData.saveData();
+		GameData.Init();
+		TaskData.Init();
+		TaskData.battlelineNum = new int[] { line, line, line };
+		TaskData.GetBattleTask();
+		TaskData.isPassengerTask = false;
+		TaskData.SetCurrentBattleTask(0);
+		PlayingMethod.method = (PlayingMethod.Method)TaskData.battleTask[0].taskID;
+		Host.Start("3.level2");
+		EngineHost.Frames(2);
+	}
+
+	static void Run(params string[] commands)
+	{
+		foreach (string c in commands) Assert.Equal("", Host.Execute(c));
+	}
+
+	static void FramesUntil(System.Func<bool> done, int max)
+	{
+		for (int i = 0; i < max && !done(); i++) EngineHost.Frame();
+		Assert.True(done());
+	}
+
+	/// <summary>Along the carrier's deck: the turn mark, the fly mark, a tap there, off the deck; then the climb.</summary>
+	static BattlePlane TakeOff()
+	{
+		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10",
+			"tap 0.5,0.5", "trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
+		BattlePlane plane = BattlePlane.instance;
+		FramesUntil(() => plane.isControlled, 200);
+		EngineHost.Frames(2);
+		return plane;
+	}
+
+	/// <summary>A finger held on that widget's centre for the given frames.</summary>
+	static void Hold(string name, int frames)
+	{
+		GameObject go = EngineHost.FindActive(name)[0];
+		Rect inset = go.guiTexture.pixelInset;
+		Vector2 centre = new Vector2(go.transform.position.x + (inset.x + inset.width / 2) / Screen.width, go.transform.position.y + (inset.y + inset.height / 2) / Screen.height);
+		Assert.Equal("", Host.Drag(name, centre, frames));
+	}
+
+	/// <summary>The plane as it reaches the ring: its head at the ring's centre moved sideways by offset, heading through it.</summary>
+	static void Reach(Transform ring, float offset)
+	{
+		Transform plane = BattlePlane.instance.transform;
+		plane.rotation = ring.rotation;
+		plane.position = ring.position + ring.right * offset - ring.forward * 6.2f;
+	}
+
+	[Fact]
+	public void TakeOffThenEveryRingIsGradedAndTheCourseFlownWithinMasterTimeEarnsTheAceBonus()
+	{
+		Fly(8);
+		BattlePlane plane = TakeOff();
+		EngineHost.Frames(45);
+		Assert.Contains("timeCount: 00:01:", Host.Look());
+		// offsets from the ring's centre: perfect, great, good, bad, not through it (miss), perfect
+		float?[] offsets = { 0, 8, 11, 13, null, 0 };
+		string[] grades = { "perfect", "great", "good", "bad", "miss", "perfect" };
+		float[] added = { -1, 0, 0, 2, 4 };
+		UIPlayBattle play = GameManager.instance.uiCtrl.uiplayBattle;
+		List<GameObject> rings = GameManager.instance.ringCtrl.rings;
+		Assert.Equal(6, rings.Count);
+		for (int i = 0; i < rings.Count; i++)
+		{
+			Reach(rings[i].transform, offsets[i] ?? 30);
+			if (offsets[i] != null) Run("trigger enter BodyCollider " + (i < 5 ? "ringHoop#0" : "ring_final"));
+			float before = UITimeCount.hasPassedTime;
+			FramesUntil(() => RingController.hasGoByCount == i + 1, 30);
+			EngineHost.Frame();
+			Assert.Equal(grades[i], play.passringResult.texture.name);
+			if (i < 5) Assert.InRange(UITimeCount.hasPassedTime - before, added[i], added[i] + 0.5f);
+		}
+		Assert.True(plane.isSuccess && plane.isMasterLevel);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 120);
+		string screen = Host.Look();
+		Assert.Contains("cash: +" + (int)(reward * 1.5f), screen);
+		Assert.Contains("aceValue: " + (int)(reward * 0.5f), screen);
+		Assert.Equal(money + (int)(reward * 1.5f), GameData.money);
+		// the 100 exp of this task reach level 2
+		Assert.Contains("exp: EXP   +100", screen);
+		Assert.Equal(2, GameData.player_level);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void EveryMedalCollectedInTimeCompletesTheTask()
+	{
+		Fly(9);
+		BattlePlane plane = TakeOff();
+		Assert.Contains("timeCount: TASK:0/3", Host.Look());
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.True(GameManager.instance.uiCtrl.uiplayBattle.radar.gameObject.activeInHierarchy);
+			plane.transform.position = EngineHost.FindActive("star(Clone)")[0].transform.position - plane.transform.forward * 10;
+			Run("trigger enter BodyCollider star(Clone)#0", "frames 5");
+			if (i < 2) Assert.Contains("timeCount: TASK:" + (i + 1) + "/3", Host.Look());
+		}
+		Assert.True(plane.isSuccess);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 120);
+		string screen = Host.Look();
+		Assert.Contains("hitrate: Task  3 / 3", screen);
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.DoesNotContain("time:", screen);
+		Assert.Equal(money + reward, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	/// <summary>Down on that runway from the air, then rolled to a stop.</summary>
+	static void Land(string runway)
+	{
+		BattlePlane plane = BattlePlane.instance;
+		plane.transform.position = EngineHost.FindActive(runway)[0].transform.position + Vector3.up * 2;
+		Run("trigger enter WheelCollider " + runway);
+		FramesUntil(() => plane.fly_speed == 0, 300);
+		EngineHost.Frame();
+	}
+
+	/// <summary>Speed picked up on the runway with the boost held, then off it.</summary>
+	static void TakeOffFrom(string runway)
+	{
+		Hold("speed_up", 40);
+		Run("trigger exit WheelCollider " + runway);
+	}
+
+	[Fact]
+	public void LandingCountsOnlyAtTheRoutesNextAirportAndTheLastCompletesTheTask()
+	{
+		// the route of row 96: Palau (12) first, then Munich (6)
+		Fly(96);
+		BattlePlane plane = TakeOff();
+		Land("munichRunway");
+		Assert.Equal(0, plane.hasGotAirportNum);
+		TakeOffFrom("munichRunway");
+		Land("island5Runway");
+		Assert.Equal(1, plane.hasGotAirportNum);
+		Assert.False(GameManager.gameOver);
+		TakeOffFrom("island5Runway");
+		Land("munichRunway");
+		Assert.True(plane.isSuccess);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 120);
+		string screen = Host.Look();
+		Assert.Contains("hitrate: Distance  " + (int)plane.flyDistance, screen);
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.Equal(money + reward, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+}
