@@ -76,14 +76,6 @@ public static class FlightScenes
 		return c;
 	}
 
-	/// <summary>Scene "5.Loading", passed through on the way between scenes: its script loads the next one.</summary>
-	public static void Loading()
-	{
-		List<GameObject> scene = new List<GameObject>();
-		Host.Root(scene, "Loading", typeof(Loading));
-		Host.Activate(scene);
-	}
-
 	/// <summary>A button on the play screen: its own rectangle, hit-tested through the UI camera.</summary>
 	public static Button Button(GameObject parent, string name, float x, float y, float w, float h, Camera camera)
 	{
