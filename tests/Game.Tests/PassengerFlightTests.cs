@@ -116,6 +116,17 @@ public class PassengerFlightTests : GameTest
 	}
 
 	[Fact]
+	public void FirstFlightShowsTheEntryHintsBeforeTheTaskHint()
+	{
+		Fly(4, false);	// the tutorial flight, a landing task
+		Assert.Equal(TurtorialType.HintEnterPassenger, TurtorialManager.instance.currentTurtorial);
+		Run("tap 0.5,0.5");
+		Assert.True(GameData.readHasPassTurtorial((int)TurtorialType.HintEnterPassenger));	// the task list waits for it
+		Assert.Equal(TurtorialType.HintSpeedBt, TurtorialManager.instance.currentTurtorial);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void ControlsSteerAsSetAndTheViewsCycle()
 	{
 		Fly(1);
