@@ -55,6 +55,8 @@ public class MenuPanelTests : GameTest
 		Assert.Equal(10, GameData.readEnergy());
 		Assert.Equal(40 - 20, GameData.readGold());
 		Assert.Equal(1, GameData.readTodayBuyEnegyNum());
+		EngineHost.Frames(3);
+		Assert.Equal("2.TaskPreview", EngineHost.CurrentScene);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -77,17 +79,19 @@ public class MenuPanelTests : GameTest
 	{
 		GameData.setEnergy(3);
 		GameData.setEnergyNeedTime(7 * 1200);
-		Host.Start("1.PlaneShow");
-		EngineHost.Frames(10);
-
+		GameData.setHasHintNotification(true);
+		ToHangar();
 		GameData.setStartCountTime(Now - 3000);
 		Host.Execute("focus false");
 		Host.Execute("focus true");
 		Assert.Equal(5, GameData.readEnergy());
 
+		Host.Touch("task");
+		for (int i = 0; i < 5 && EngineHost.CurrentScene != "5.Loading"; i++) EngineHost.Frame();
 		GameData.setStartCountTime(Now - 3 * 3600);
-		Host.Execute("focus false");
-		Host.Execute("focus true");
+		EngineHost.SendFocus(false);
+		EngineHost.SendFocus(true);
+		Assert.Equal("5.Loading", EngineHost.CurrentScene);
 		Assert.Equal(10, GameData.readEnergy());
 	}
 
