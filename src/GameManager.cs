@@ -196,12 +196,6 @@ public class GameManager : MonoBehaviour
             }
             Platform.flurryEvent_onEnterGame(TaskData.battleTask[TaskData.currentBattleTask].levelID);
         }
-        // A task hint waits while the entry hint above runs: replacing it would leave the entry
-        // hint never passed, and the task list keeps the tutorial flight until it is.
-        if (MonoInstance<TurtorialManager>.instance.isInTurtorial)
-        {
-            return;
-        }
         // These hint calls do not check the tutorial instance for null, unlike the ones above.
         if (PlayingMethod.method == PlayingMethod.Method.BattleCollectMedal
             || PlayingMethod.method == PlayingMethod.Method.PassengerCollectMedal)

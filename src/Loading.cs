@@ -43,9 +43,9 @@ public class Loading : MonoBehaviour
 			long currentTime = DateTime.Now.Ticks/ 10000000;
 			long enterTime = GameData.readLeaveTime();
 			
-			// Energy is restored when the player comes back (now is not earlier than the stored
-			// leave time), and only while energy is below the cap of 10.
-			if(currentTime >= enterTime && GameData.readEnergy() < 10)
+			// Energy is restored only when the stored leave time is later than now, and only while
+			// energy is below the cap of 10.
+			if(currentTime < enterTime && GameData.readEnergy() < 10)
 			{
 				// Remaining wait equals the needed time minus what elapsed between count start and
 				// leave; at zero or less, energy is filled to 10.

@@ -66,9 +66,9 @@ public class PlaneShowGameManager : MonoBehaviour {
             }
 
             long leaveTime = System.DateTime.Now.Ticks / 10000000;
-            // Refill runs when the player comes back, that is when the current time is not earlier
-            // than the stored leave time.
-            if (leaveTime >= GameData.readLeaveTime())
+            // Refill runs only when the current time is earlier than the stored leave time, so in
+            // the normal case where time has moved forward it is skipped.
+            if (leaveTime < GameData.readLeaveTime())
             {
                 if (GameData.readEnergy() < 10)
                 {

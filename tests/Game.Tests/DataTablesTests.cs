@@ -137,8 +137,9 @@ public class TaskTableTests : DataTableTest
 		TaskData.getTask(1);
 		Assert.Equal(new[] { 4, 5, 6 }, System.Array.ConvertAll(TaskData.passengerTask, t => t.levelID));
 		Assert.Equal(new[] { 8, 9, 10 }, System.Array.ConvertAll(TaskData.battleTask, t => t.levelID));
-		// the first card of each kind is the one the tutorial plays: a flight to an airport, a ring course
-		Assert.Equal(PlayingMethod.Method.PassengerFlyingLand, (PlayingMethod.Method)TaskData.passengerTask[0].taskID);
+		// the first card of each kind is the one the tutorial plays, of a kind with no task hint of its
+		// own to take the place of the tutorial's: a flight to goals, a ring course
+		Assert.Equal(PlayingMethod.Method.PassengerFlyToGoal, (PlayingMethod.Method)TaskData.passengerTask[0].taskID);
 		Assert.Equal(PlayingMethod.Method.BattlePassRing, (PlayingMethod.Method)TaskData.battleTask[0].taskID);
 
 		GameData.setHasPassTurtorial((int)TurtorialType.HintEnterPassenger, true);

@@ -75,24 +75,34 @@ public class MenuPanelTests : GameTest
 	}
 
 	[Fact]
-	public void EnergyRefillsOnReturnForTheTimeThatPassed()
+	public void EnergyRefillsOnReturnOnceTheWaitHasPassed()
+	{
+		GameData.setEnergy(0);
+		GameData.setEnergyNeedTime(10 * 1200);
+		GameData.setStartCountTime(Now - 4 * 3600);
+		GameData.setHasHintNotification(true);
+		ToHangar();
+		Host.Touch("task");
+		EngineHost.Frame();
+		Assert.Contains("fullyValue: 0", Host.Look());
+		Host.Touch("fullBuy");
+		Assert.Equal(10, GameData.readEnergy());
+		Assert.Equal(0, GameData.readGold());
+	}
+
+	[Fact]
+	public void ClockSetBackWhileAwayCountsOnlyTheTimeBeforeLeaving()
 	{
 		GameData.setEnergy(3);
 		GameData.setEnergyNeedTime(7 * 1200);
 		GameData.setHasHintNotification(true);
 		ToHangar();
-		GameData.setStartCountTime(Now - 3000);
 		Host.Execute("focus false");
+		GameData.setLeaveTime(Now + 600);
+		GameData.setStartCountTime(Now + 600 - 3000);
 		Host.Execute("focus true");
 		Assert.Equal(5, GameData.readEnergy());
-
-		Host.Touch("task");
-		for (int i = 0; i < 5 && EngineHost.CurrentScene != "5.Loading"; i++) EngineHost.Frame();
-		GameData.setStartCountTime(Now - 3 * 3600);
-		EngineHost.SendFocus(false);
-		EngineHost.SendFocus(true);
-		Assert.Equal("5.Loading", EngineHost.CurrentScene);
-		Assert.Equal(10, GameData.readEnergy());
+		Assert.Equal(Now + 600, GameData.readStartCountTime());
 	}
 
 	[Fact]

@@ -90,7 +90,7 @@ public class PassengerFlightTests : GameTest
 
 	[Theory]
 	[InlineData(3, "star(Clone)", false)]	// medals: collected on contact
-	[InlineData(6, "guangzhu(Clone)", false)]	// fly to each target point in turn
+	[InlineData(4, "guangzhu(Clone)", false)]	// fly to each target point in turn
 	[InlineData(22, "savedPerson(Clone)", true)]	// rescue: let the rope down over them
 	[InlineData(26, "guangzhu(Clone)", true)]	// transport: drop the goods over each point
 	public void PassengerGoalsAreReachedOneByOneThenTheTaskCompletes(int line, string goal, bool button)

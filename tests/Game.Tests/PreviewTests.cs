@@ -73,20 +73,12 @@ public class PreviewTests : GameTest
 	}
 
 	[Fact]
-	public void FirstRunPreviewShowsOnlyTheTutorialFlightAndItsRouteIsDrawnToTheEnd()
+	public void FirstRunPreviewShowsOnlyTheTutorialFlight()
 	{
 		ToPreview();
 		Assert.Single(EngineHost.FindActive("taskTitle[0]"));
 		Assert.Empty(EngineHost.FindActive("taskTitle[1]"));
 		Assert.Equal(4, TaskData.passengerTask[0].levelID);
-		// the first leg, Madrid to Palau, takes more than 100 route steps
-		int shown = 0;
-		for (int i = 0; i < 130; i++)
-		{
-			EngineHost.Frame();
-			shown = System.Math.Max(shown, EngineHost.FindActive("UI_point(Clone)").Count);
-		}
-		Assert.True(shown > 100, "route markers shown: " + shown);
 
 		Host.Touch("startgame");
 		Assert.True(GameData.readHasPassTurtorial((int)TurtorialType.PreviewStart));
@@ -94,6 +86,23 @@ public class PreviewTests : GameTest
 		EngineHost.Frames(40);
 		Assert.Equal("4.level1", EngineHost.CurrentScene);
 		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ALongRouteIsDrawnToItsEnd()
+	{
+		ToPreview();
+		// row 63 flies Tokyo, Tahiti, Dubai: a route of more than 100 steps
+		TaskData.passengerlineNum = new[] { 63, 5, 4 };
+		TaskData.GetPassengerTask();
+		UITask.instance.setCurrentTask(0);
+		int shown = 0;
+		for (int i = 0; i < 200; i++)
+		{
+			EngineHost.Frame();
+			shown = System.Math.Max(shown, EngineHost.FindActive("UI_point(Clone)").Count);
+		}
+		Assert.True(shown > 100, "route markers shown: " + shown);
 	}
 
 	[Fact]
