@@ -64,7 +64,7 @@ namespace UnityEngine
 			}
 			for (Type t = src.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-					if (!f.IsInitOnly && !f.IsNotSerialized) f.SetValue(dst, Remap(f.GetValue(src), map));
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(dst, Remap(f.GetValue(src), map));
 		}
 
 		static object Remap(object value, Dictionary<object, object> map)
