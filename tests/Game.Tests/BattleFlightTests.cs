@@ -171,4 +171,37 @@ public class BattleFlightTests : GameTest
 		Assert.Equal(money + reward, GameData.money);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void RocketsLockedOnEveryTargetDestroyThemAndCompleteTheTask()
+	{
+		Fly(25);
+		BattlePlane plane = TakeOff();
+		Run("touch changeVision");
+		RocketManager rockets = RocketManager.instance;
+		Button launch = GameManager.instance.uiCtrl.uiplayBattle.launchRocketBt;
+		for (int i = 0; i < 2; i++)
+		{
+			// low over the sea, heading for the target 600 ahead
+			Transform target = EngineHost.FindActive("bazi(Clone)")[0].transform;
+			plane.transform.rotation = Quaternion.identity;
+			plane.transform.position = target.position + new Vector3(0, 5, -600);
+			// locked on: the reticle turns red
+			FramesUntil(() => rockets.reticle.color.Equals(rockets.lockColor) && launch.isAccepetInput, 90);
+			Run("touch launchRocketBt");
+			Transform rocket = EngineHost.FindActive("Rocket(Clone)")[0].transform;
+			FramesUntil(() => Vector3.Distance(rocket.position, target.position) < 60, 30);
+			Run("trigger enter Rocket(Clone) bazi(Clone)#0");
+			Assert.False(target.gameObject.activeInHierarchy);
+			if (i == 0) Assert.Contains("timeCount: TASK:1/2", Host.Look());
+		}
+		Assert.True(plane.isSuccess);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 200);
+		string screen = Host.Look();
+		Assert.Contains("hitrate: Task  2 / 2", screen);
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.Equal(money + reward, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
