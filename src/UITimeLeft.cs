@@ -10,10 +10,10 @@ public class UITimeLeft : MonoBehaviour {
 
 
 	// Use this for initialization
-    void Start()
+    void Awake()
     {
-        // This reads the current battle task in Start, so the task must already be set when the
-        // scene loads.
+        // Read when the scene loads (the task is set before), not on the first Start: the clock is
+        // switched off until take-off, while BattlePlane already reads timeLeft.
         maxTime = TaskData.battleTask[TaskData.currentBattleTask].maxTime;
         timeLeft = maxTime;
     }

@@ -204,4 +204,49 @@ public class BattleFlightTests : GameTest
 		Assert.Equal(money + reward, GameData.money);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void NoTapAtTheFlyMarkCrashesIntoTheSeaAndRetryPutsThePlaneBackOnTheDeck()
+	{
+		Fly(8);
+		BattlePlane plane = BattlePlane.instance;
+		Vector3 deck = plane.transform.position;
+		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10",
+			"trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
+		FramesUntil(() => GameManager.gameOver, 300);
+		Assert.True(plane.transform.position.y <= 0 && !plane.gameObject.activeInHierarchy);
+		FramesUntil(() => UIComplete.instance != null, 120);
+		Assert.Contains("failReason: Airplane Crashed!", Host.Look());
+		Assert.Equal(0, GameData.money);
+		// once the panel has slid down
+		Run("frames 30", "touch retry");
+		Assert.Equal(9, GameData.currentEnergy);
+		Assert.True(Vector3.Distance(deck, plane.transform.position) < 1);
+		Assert.True(plane.gameObject.activeInHierarchy && plane.isAutoMove && !GameManager.gameOver);
+		Assert.True(GameManager.instance.flyTrigger.activeInHierarchy && GameManager.instance.turnTrigger.activeInHierarchy);
+		Assert.Equal("TargetRing", GameManager.instance.ringCtrl.rings[0].tag);
+		TakeOff();
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void RunningOutOfTimeFailsTheTaskAndTheNextTimedFlightStartsWithItsWholeTime()
+	{
+		Fly(9);
+		TakeOff();
+		// the player has flown about for all but the last moment of the time limit
+		UITimeCount.hasPassedTime = TaskData.battleTask[0].maxTime - 0.2f;
+		FramesUntil(() => GameManager.gameOver, 10);
+		FramesUntil(() => UIComplete.instance != null, 60);
+		Assert.Contains("failReason: You are out of time quest failed!", Host.Look());
+		// later the player flies the landing task of row 10
+		TaskData.battlelineNum[1] = 10;
+		TaskData.GetBattleTask();
+		TaskData.SetCurrentBattleTask(1);
+		Host.Start("3.level2");
+		EngineHost.Frames(5);
+		Assert.False(GameManager.gameOver);
+		Assert.Equal(TaskData.battleTask[1].maxTime, UITimeLeft.timeLeft);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
