@@ -14,9 +14,12 @@ public static class Host
 	public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>
 	{
 		{ "1.PlaneShow", MenuScene.Build },
+		{ "5.Loading", PreviewScenes.BuildLoading },
+		{ "2.TaskPreview", PreviewScenes.BuildTaskPreview },
+		{ "TempButton", PreviewScenes.BuildLevelList },
+		{ "test", PreviewScenes.BuildAirportDistances },
 		{ "4.level1", FlightScenes.Passenger },
 		{ "3.level2", BattleScene.Build },
-		{ "5.Loading", FlightScenes.Loading },
 	};
 
 	public static void Start(string scene)
@@ -55,6 +58,7 @@ public static class Host
 				EngineHost.Frame();
 				return "";
 			case "drag":
+				if (words[1].Contains(",")) return Drag(Point(words[1]), Point(words[2]));
 				string[] to = words[2].Split(',');
 				return Drag(words[1], new Vector2(Float(to[0]), Float(to[1])), words.Length > 3 ? int.Parse(words[3]) : 1);
 			case "tap":
@@ -68,6 +72,29 @@ public static class Host
 	}
 
 	static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	/// <summary>"x,y" in screen fractions, as pixels.</summary>
+	static Vector2 Point(string s)
+	{
+		string[] xy = s.Split(',');
+		return new Vector2(Float(xy[0]) * Screen.width, Float(xy[1]) * Screen.height);
+	}
+
+	/// <summary>A finger down at from, moved to to over ten frames, then lifted.</summary>
+	public static string Drag(Vector2 from, Vector2 to)
+	{
+		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
+		EngineHost.Frame();
+		for (int i = 1; i <= 10; i++)
+		{
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, to, i / 10f), TouchPhase.Moved));
+			EngineHost.Frame();
+		}
+		EngineHost.SetTouches(new Touch(to, TouchPhase.Ended));
+		EngineHost.Frame();
+		EngineHost.Frame();
+		return "";
+	}
 
 	/// <summary>The last active object of that name; "name#N" picks the N-th (from 0, in creation order).</summary>
 	static GameObject Find(string name)
@@ -83,7 +110,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// A finger down on the centre of the active GUITexture of that name (a stick, a lever), moved
+	/// A finger down on the centre of the active GUITexture of that name (a stick, a lever), slid
 	/// to the screen point (0..1), held there for the given frames, then lifted.
 	/// </summary>
 	public static string Drag(string name, Vector2 to, int frames)
@@ -95,8 +122,13 @@ public static class Host
 		Vector2 end = new Vector2(to.x * Screen.width, to.y * Screen.height);
 		EngineHost.SetTouches(new Touch(from, TouchPhase.Began));
 		EngineHost.Frame();
-		EngineHost.SetTouches(new Touch(end, TouchPhase.Moved));
-		EngineHost.Frame();
+		// In steps of at most 16 pixels, as a finger slides, so the picture followed stays under it.
+		int steps = Mathf.Max(1, Mathf.CeilToInt(Vector2.Distance(from, end) / 16));
+		for (int i = 1; i <= steps; i++)
+		{
+			EngineHost.SetTouches(new Touch(Vector2.Lerp(from, end, (float)i / steps), TouchPhase.Moved));
+			EngineHost.Frame();
+		}
 		for (int i = 1; i < frames; i++)
 		{
 			EngineHost.SetTouches(new Touch(end, TouchPhase.Stationary));
@@ -118,13 +150,26 @@ public static class Host
 		return "";
 	}
 
-	/// <summary>A finger down then up on the centre of the active Button of that name.</summary>
+	/// <summary>
+	/// A finger down then up on the centre of the active Button of that name, or else labelled so by
+	/// its GUIText; with no such Button, on the spot where the main camera shows the active object of
+	/// that name (a plane model).
+	/// </summary>
 	public static string Touch(string name)
 	{
 		Button button = null;
 		foreach (GameObject go in EngineHost.FindActive(name))
 			if (go.GetComponent<Button>() != null) button = go.GetComponent<Button>();
-		if (button == null) return "no active button " + name;
+		if (button == null)
+			foreach (GameObject go in EngineHost.LiveObjects())
+				if (go.activeInHierarchy && go.GetComponent<Button>() != null && go.guiText != null && go.guiText.text == name) button = go.GetComponent<Button>();
+		if (button == null)
+		{
+			GameObject shown = Find(name);
+			if (shown == null || shown.renderer == null || Camera.main == null) return "no active button " + name;
+			Vector3 spot = Camera.main.WorldToScreenPoint(shown.transform.position);
+			return Tap(new Vector2(spot.x, spot.y));
+		}
 		Rect cam = button.BtCamera != null ? button.BtCamera.rect : new Rect(0, 0, 1, 1);
 		Vector3 p = button.transform.position;
 		Rect inset = button.guiTexture.pixelInset;
@@ -132,12 +177,7 @@ public static class Host
 		Vector2 centre = new Vector2(
 			(x0 * button.leftScale + (x0 + inset.width) * button.rightScale) / 2 + inset.x,
 			(y0 * button.bottomScale + (y0 + inset.height) * button.topScale) / 2 + inset.y);
-		EngineHost.SetTouches(new Touch(centre, TouchPhase.Began));
-		EngineHost.Frame();
-		EngineHost.SetTouches(new Touch(centre, TouchPhase.Ended));
-		EngineHost.Frame();
-		EngineHost.Frame();
-		return "";
+		return Tap(centre);
 	}
 
 	/// <summary>The stand-in for the screen: texts of the active GUITexts, names of the active Buttons.</summary>
