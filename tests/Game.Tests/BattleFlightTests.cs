@@ -53,13 +53,13 @@ public class BattleFlightTests : GameTest
 		return plane;
 	}
 
-	/// <summary>A finger held on that widget's centre for the given frames.</summary>
-	static void Hold(string name, int frames)
+	/// <summary>A finger on that widget's centre, slid by (dx, dy) screen units and held there for the given frames.</summary>
+	static void Hold(string name, int frames, float dx = 0, float dy = 0)
 	{
 		GameObject go = EngineHost.FindActive(name)[0];
 		Rect inset = go.guiTexture.pixelInset;
 		Vector2 centre = new Vector2(go.transform.position.x + (inset.x + inset.width / 2) / Screen.width, go.transform.position.y + (inset.y + inset.height / 2) / Screen.height);
-		Assert.Equal("", Host.Drag(name, centre, frames));
+		Assert.Equal("", Host.Drag(name, centre + new Vector2(dx, dy), frames));
 	}
 
 	/// <summary>The plane as it reaches the ring: its head at the ring's centre moved sideways by offset, heading through it.</summary>
@@ -247,6 +247,69 @@ public class BattleFlightTests : GameTest
 		EngineHost.Frames(5);
 		Assert.False(GameManager.gameOver);
 		Assert.Equal(TaskData.battleTask[1].maxTime, UITimeLeft.timeLeft);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SteeringFollowsTheStickOrTheTiltChosenInThePausePanel()
+	{
+		Fly(9);
+		BattlePlane plane = TakeOff();
+		Transform board = BattleJoyStick.instance.transform;
+		// the stick to the right: the plane banks and turns right, the cockpit's stick leans over
+		Hold("joyControlBt", 20, 0.1f);
+		Assert.InRange(plane.transform.eulerAngles.y, 5, 90);
+		Assert.InRange(plane.transform.eulerAngles.z, 270, 355);
+		Assert.InRange(board.eulerAngles.z, 300, 340);
+		// pulled down: the nose comes up and the plane climbs
+		float height = plane.transform.position.y;
+		Hold("joyControlBt", 20, 0, -0.1f);
+		Assert.InRange(plane.transform.eulerAngles.x, 300, 355);
+		Assert.True(plane.transform.position.y > height + 5);
+		Run("touch pause", "touch gravitySwitchBt", "touch resumeBt");
+		Assert.Empty(EngineHost.FindActive("joyControlBt"));
+		Assert.Empty(EngineHost.FindActive("joy"));
+		// the phone tilted to the left: the plane turns left
+		float heading = plane.transform.eulerAngles.y;
+		Run("tilt -0.5,0.4", "frames 20");
+		Assert.Equal(-1, plane.direct_control.x);
+		Assert.InRange(Mathf.DeltaAngle(heading, plane.transform.eulerAngles.y), -40, -3);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheBoostSpeedsUpAndTheViewButtonCyclesTheFourCameraViews()
+	{
+		Fly(9);
+		BattlePlane plane = TakeOff();
+		EngineHost.Frames(30);
+		BattlePlaneCamera camera = GameManager.instance.battleCamera;
+		UIPlayBattle play = GameManager.instance.uiCtrl.uiplayBattle;
+		// held, the boost speeds the plane up and view 1 falls back; let go, the plane slows
+		float cruise = plane.showSpeed;
+		Hold("speed_up", 30);
+		float boosted = plane.showSpeed;
+		Assert.InRange(boosted, cruise + 40, cruise + 55);
+		Assert.True(camera.distance > 25);
+		EngineHost.Frames(30);
+		Assert.InRange(plane.showSpeed, boosted - 20, boosted - 10);
+		Transform cam = camera.transform, p = plane.transform;
+		Assert.True(p.InverseTransformPoint(cam.position).z < -10);
+		// 2: ahead of the plane, looking its way
+		Run("touch changeVision");
+		Assert.True(p.InverseTransformPoint(cam.position).z > 10);
+		// 3: beside it, no steering and no boost
+		Run("touch changeVision");
+		Assert.Equal(3, camera.switchVision);
+		Assert.True(p.InverseTransformPoint(cam.position).x < -10);
+		Assert.False(play.joyControlBt.enabled || play.speed_up.gameObject.activeInHierarchy);
+		// 4: the cockpit, looking along the nose
+		Run("touch changeVision");
+		Assert.True(play.forthVision.gameObject.activeInHierarchy && play.joyControlBt.enabled);
+		Assert.True(Quaternion.Angle(cam.rotation, p.rotation) < 1);
+		Run("touch changeVision");
+		Assert.Equal(1, camera.switchVision);
+		Assert.False(play.forthVision.gameObject.activeInHierarchy);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
