@@ -95,12 +95,12 @@ public class BattleFlightTests : GameTest
 			if (i < 5) Assert.InRange(UITimeCount.hasPassedTime - before, added[i], added[i] + 0.5f);
 		}
 		Assert.True(plane.isSuccess && plane.isMasterLevel);
-		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash, ace = TaskData.battleTask[0].masterReward_cash;
 		FramesUntil(() => UIComplete.instance != null, 120);
 		string screen = Host.Look();
-		Assert.Contains("cash: +" + (int)(reward * 1.5f), screen);
-		Assert.Contains("aceValue: " + (int)(reward * 0.5f), screen);
-		Assert.Equal(money + (int)(reward * 1.5f), GameData.money);
+		Assert.Contains("cash: +" + (reward + ace), screen);
+		Assert.Contains("aceValue: " + ace, screen);
+		Assert.Equal(money + reward + ace, GameData.money);
 		// the 100 exp of this task reach level 2
 		Assert.Contains("exp: EXP   +100", screen);
 		Assert.Equal(2, GameData.player_level);
