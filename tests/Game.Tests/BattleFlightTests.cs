@@ -312,4 +312,37 @@ public class BattleFlightTests : GameTest
 		Assert.False(play.forthVision.gameObject.activeInHierarchy);
 		Assert.Empty(EngineHost.Errors);
 	}
+
+	[Fact]
+	public void TheRingCourseFlownOverTheTimeLimitFailsWithTheTargetTime()
+	{
+		Fly(8);
+		BattlePlane plane = TakeOff();
+		// the player has dawdled past the limit of 00:42:46 before the last ring
+		UITimeCount.hasPassedTime = 43;
+		List<GameObject> rings = GameManager.instance.ringCtrl.rings;
+		Reach(rings[rings.Count - 1].transform, 0);
+		FramesUntil(() => GameManager.gameOver, 40);
+		Assert.False(plane.isSuccess);
+		FramesUntil(() => UIComplete.instance != null, 90);
+		// 43 s and 4 s for each of the six rings missed
+		Assert.Contains("failReason: Target time:  00:42:46 Your time:    01:07:", Host.Look());
+		Assert.Equal(0, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void PauseStopsTheBattleClockAndResumeRunsItOn()
+	{
+		Fly(9);
+		TakeOff();
+		Run("touch pause");
+		float clock = UITimeCount.hasPassedTime;
+		Run("frames 30");
+		Assert.Equal(clock, UITimeCount.hasPassedTime);
+		Assert.Contains("title: PAUSED", Host.Look());
+		Run("touch resumeBt", "frames 30");
+		Assert.InRange(UITimeCount.hasPassedTime, clock + 0.9f, clock + 1.2f);
+		Assert.Empty(EngineHost.Errors);
+	}
 }
