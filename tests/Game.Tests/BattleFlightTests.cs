@@ -53,13 +53,13 @@ public class BattleFlightTests : GameTest
 		return plane;
 	}
 
-	/// <summary>A finger held on that widget's centre for the given frames.</summary>
-	static void Hold(string name, int frames)
+	/// <summary>A finger on that widget's centre, slid by (dx, dy) screen units and held there for the given frames.</summary>
+	static void Hold(string name, int frames, float dx = 0, float dy = 0)
 	{
 		GameObject go = EngineHost.FindActive(name)[0];
 		Rect inset = go.guiTexture.pixelInset;
 		Vector2 centre = new Vector2(go.transform.position.x + (inset.x + inset.width / 2) / Screen.width, go.transform.position.y + (inset.y + inset.height / 2) / Screen.height);
-		Assert.Equal("", Host.Drag(name, centre, frames));
+		Assert.Equal("", Host.Drag(name, centre + new Vector2(dx, dy), frames));
 	}
 
 	/// <summary>The plane as it reaches the ring: its head at the ring's centre moved sideways by offset, heading through it.</summary>
@@ -95,12 +95,12 @@ public class BattleFlightTests : GameTest
 			if (i < 5) Assert.InRange(UITimeCount.hasPassedTime - before, added[i], added[i] + 0.5f);
 		}
 		Assert.True(plane.isSuccess && plane.isMasterLevel);
-		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash, ace = TaskData.battleTask[0].masterReward_cash;
 		FramesUntil(() => UIComplete.instance != null, 120);
 		string screen = Host.Look();
-		Assert.Contains("cash: +" + (int)(reward * 1.5f), screen);
-		Assert.Contains("aceValue: " + (int)(reward * 0.5f), screen);
-		Assert.Equal(money + (int)(reward * 1.5f), GameData.money);
+		Assert.Contains("cash: +" + (reward + ace), screen);
+		Assert.Contains("aceValue: " + ace, screen);
+		Assert.Equal(money + reward + ace, GameData.money);
 		// the 100 exp of this task reach level 2
 		Assert.Contains("exp: EXP   +100", screen);
 		Assert.Equal(2, GameData.player_level);
@@ -169,6 +169,180 @@ public class BattleFlightTests : GameTest
 		Assert.Contains("hitrate: Distance  " + (int)plane.flyDistance, screen);
 		Assert.Contains("cash: +" + reward, screen);
 		Assert.Equal(money + reward, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void RocketsLockedOnEveryTargetDestroyThemAndCompleteTheTask()
+	{
+		Fly(25);
+		BattlePlane plane = TakeOff();
+		Run("touch changeVision");
+		RocketManager rockets = RocketManager.instance;
+		Button launch = GameManager.instance.uiCtrl.uiplayBattle.launchRocketBt;
+		for (int i = 0; i < 2; i++)
+		{
+			// low over the sea, heading for the target 600 ahead
+			Transform target = EngineHost.FindActive("bazi(Clone)")[0].transform;
+			plane.transform.rotation = Quaternion.identity;
+			plane.transform.position = target.position + new Vector3(0, 5, -600);
+			// locked on: the reticle turns red
+			FramesUntil(() => rockets.reticle.color.Equals(rockets.lockColor) && launch.isAccepetInput, 90);
+			Run("touch launchRocketBt");
+			Transform rocket = EngineHost.FindActive("Rocket(Clone)")[0].transform;
+			FramesUntil(() => Vector3.Distance(rocket.position, target.position) < 60, 30);
+			Run("trigger enter Rocket(Clone) bazi(Clone)#0");
+			Assert.False(target.gameObject.activeInHierarchy);
+			if (i == 0) Assert.Contains("timeCount: TASK:1/2", Host.Look());
+		}
+		Assert.True(plane.isSuccess);
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, 200);
+		string screen = Host.Look();
+		Assert.Contains("hitrate: Task  2 / 2", screen);
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.Equal(money + reward, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void NoTapAtTheFlyMarkCrashesIntoTheSeaAndRetryPutsThePlaneBackOnTheDeck()
+	{
+		Fly(8);
+		BattlePlane plane = BattlePlane.instance;
+		Vector3 deck = plane.transform.position;
+		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10",
+			"trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
+		FramesUntil(() => GameManager.gameOver, 300);
+		Assert.True(plane.transform.position.y <= 0 && !plane.gameObject.activeInHierarchy);
+		FramesUntil(() => UIComplete.instance != null, 120);
+		Assert.Contains("failReason: Airplane Crashed!", Host.Look());
+		Assert.Equal(0, GameData.money);
+		// once the panel has slid down
+		Run("frames 30", "touch retry");
+		Assert.Equal(9, GameData.currentEnergy);
+		Assert.True(Vector3.Distance(deck, plane.transform.position) < 1);
+		Assert.True(plane.gameObject.activeInHierarchy && plane.isAutoMove && !GameManager.gameOver);
+		Assert.True(GameManager.instance.flyTrigger.activeInHierarchy && GameManager.instance.turnTrigger.activeInHierarchy);
+		Assert.Equal("TargetRing", GameManager.instance.ringCtrl.rings[0].tag);
+		TakeOff();
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void RunningOutOfTimeFailsTheTaskAndTheNextTimedFlightStartsWithItsWholeTime()
+	{
+		Fly(9);
+		TakeOff();
+		// the player has flown about for all but the last moment of the time limit
+		UITimeCount.hasPassedTime = TaskData.battleTask[0].maxTime - 0.2f;
+		FramesUntil(() => GameManager.gameOver, 10);
+		FramesUntil(() => UIComplete.instance != null, 60);
+		Assert.Contains("failReason: You are out of time quest failed!", Host.Look());
+		// later the player flies the landing task of row 10
+		TaskData.battlelineNum[1] = 10;
+		TaskData.GetBattleTask();
+		TaskData.SetCurrentBattleTask(1);
+		Host.Start("3.level2");
+		EngineHost.Frames(5);
+		Assert.False(GameManager.gameOver);
+		Assert.Equal(TaskData.battleTask[1].maxTime, UITimeLeft.timeLeft);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void SteeringFollowsTheStickOrTheTiltChosenInThePausePanel()
+	{
+		Fly(9);
+		BattlePlane plane = TakeOff();
+		Transform board = BattleJoyStick.instance.transform;
+		// the stick to the right: the plane banks and turns right, the cockpit's stick leans over
+		Hold("joyControlBt", 20, 0.1f);
+		Assert.InRange(plane.transform.eulerAngles.y, 5, 90);
+		Assert.InRange(plane.transform.eulerAngles.z, 270, 355);
+		Assert.InRange(board.eulerAngles.z, 300, 340);
+		// pulled down: the nose comes up and the plane climbs
+		float height = plane.transform.position.y;
+		Hold("joyControlBt", 20, 0, -0.1f);
+		Assert.InRange(plane.transform.eulerAngles.x, 300, 355);
+		Assert.True(plane.transform.position.y > height + 5);
+		Run("touch pause", "touch gravitySwitchBt", "touch resumeBt");
+		Assert.Empty(EngineHost.FindActive("joyControlBt"));
+		Assert.Empty(EngineHost.FindActive("joy"));
+		// the phone tilted to the left: the plane turns left
+		float heading = plane.transform.eulerAngles.y;
+		Run("tilt -0.5,0.4", "frames 20");
+		Assert.Equal(-1, plane.direct_control.x);
+		Assert.InRange(Mathf.DeltaAngle(heading, plane.transform.eulerAngles.y), -40, -3);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheBoostSpeedsUpAndTheViewButtonCyclesTheFourCameraViews()
+	{
+		Fly(9);
+		BattlePlane plane = TakeOff();
+		EngineHost.Frames(30);
+		BattlePlaneCamera camera = GameManager.instance.battleCamera;
+		UIPlayBattle play = GameManager.instance.uiCtrl.uiplayBattle;
+		// held, the boost speeds the plane up and view 1 falls back; let go, the plane slows
+		float cruise = plane.showSpeed;
+		Hold("speed_up", 30);
+		float boosted = plane.showSpeed;
+		Assert.InRange(boosted, cruise + 40, cruise + 55);
+		Assert.True(camera.distance > 25);
+		EngineHost.Frames(30);
+		Assert.InRange(plane.showSpeed, boosted - 20, boosted - 10);
+		Transform cam = camera.transform, p = plane.transform;
+		Assert.True(p.InverseTransformPoint(cam.position).z < -10);
+		// 2: ahead of the plane, looking its way
+		Run("touch changeVision");
+		Assert.True(p.InverseTransformPoint(cam.position).z > 10);
+		// 3: beside it, no steering and no boost
+		Run("touch changeVision");
+		Assert.Equal(3, camera.switchVision);
+		Assert.True(p.InverseTransformPoint(cam.position).x < -10);
+		Assert.False(play.joyControlBt.enabled || play.speed_up.gameObject.activeInHierarchy);
+		// 4: the cockpit, looking along the nose
+		Run("touch changeVision");
+		Assert.True(play.forthVision.gameObject.activeInHierarchy && play.joyControlBt.enabled);
+		Assert.True(Quaternion.Angle(cam.rotation, p.rotation) < 1);
+		Run("touch changeVision");
+		Assert.Equal(1, camera.switchVision);
+		Assert.False(play.forthVision.gameObject.activeInHierarchy);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void TheRingCourseFlownOverTheTimeLimitFailsWithTheTargetTime()
+	{
+		Fly(8);
+		BattlePlane plane = TakeOff();
+		// the player has dawdled past the limit of 00:42:46 before the last ring
+		UITimeCount.hasPassedTime = 43;
+		List<GameObject> rings = GameManager.instance.ringCtrl.rings;
+		Reach(rings[rings.Count - 1].transform, 0);
+		FramesUntil(() => GameManager.gameOver, 40);
+		Assert.False(plane.isSuccess);
+		FramesUntil(() => UIComplete.instance != null, 90);
+		// 43 s and 4 s for each of the six rings missed
+		Assert.Contains("failReason: Target time:  00:42:46 Your time:    01:07:", Host.Look());
+		Assert.Equal(0, GameData.money);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void PauseStopsTheBattleClockAndResumeRunsItOn()
+	{
+		Fly(9);
+		TakeOff();
+		Run("touch pause");
+		float clock = UITimeCount.hasPassedTime;
+		Run("frames 30");
+		Assert.Equal(clock, UITimeCount.hasPassedTime);
+		Assert.Contains("title: PAUSED", Host.Look());
+		Run("touch resumeBt", "frames 30");
+		Assert.InRange(UITimeCount.hasPassedTime, clock + 0.9f, clock + 1.2f);
 		Assert.Empty(EngineHost.Errors);
 	}
 }
