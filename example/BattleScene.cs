@@ -116,27 +116,12 @@ public static class BattleScene
 		p.reticle.pixelInset = new Rect(0, 0, 96, 96);
 
 		// Joystick (its board in the cockpit, joy) or tilt: one shows, as GameData.isGravityContrl says.
-		JoyStickCtrlBt stick = Host.Child(root, "joyControlBt", typeof(GUITexture), typeof(JoyStickCtrlBt)).GetComponent<JoyStickCtrlBt>();
-		stick.guiTexture.pixelInset = new Rect(0, 0, 80, 80);
-		stick.passengerPlaneJoyPos = stick.battlePlaneJoyPos = new Vector3(0.15f, 0.2f, 0);
-		stick.leftRightDistance = 0.1f;
-		stick.x_axis_sensitivity = 0.01f;
-		stick.y_axis_sensitivity = 0.01f;
-		stick.y_axis_switch = true;
-		stick.isForceFollow = true;
-		stick.nomalScale = stick.activeScale = Vector3.one;
-		stick.normalColor = new Color32(128, 128, 128, 128);
-		stick.activedColor = new Color32(64, 64, 64, 128);
+		JoyStickCtrlBt stick = FlightScenes.Stick(root);
 		GameObject joy = Host.Child(root, "joy", typeof(BattleJoyStick), typeof(Renderer));
 		joy.GetComponent<BattleJoyStick>().guiJoy = stick;
 		joy.GetComponent<BattleJoyStick>().rotated_speed = 60;
 		p.joy = joy;
-		GravityCtrlButton tilt = Host.Child(root, "gravityControlBt", typeof(GravityCtrlButton)).GetComponent<GravityCtrlButton>();
-		tilt.minDeviceAngle = 0.1f;
-		tilt.maxDeviceAngle = 0.5f;
-		tilt.middleX = -0.5f;
-		tilt.xSensity = 0.1f;
-		tilt.xMaxChange = 0.4f;
+		GravityCtrlButton tilt = FlightScenes.Tilt(root);
 		ui.gravityCtrl = p.gravityControlBt = tilt;
 		ui.joyCtrl = p.joyControlBt = stick;
 		// A tap anywhere while the plane is at the fly mark makes it take off.

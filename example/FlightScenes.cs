@@ -154,23 +154,8 @@ public static class FlightScenes
 
 		// Joystick (joy holds it) and tilt: one shows, as GameData.isGravityContrl says.
 		GameObject joy = Host.Child(play, "joy");
-		JoyStickCtrlBt stick = Host.Child(joy, "joyControlBt", typeof(GUITexture), typeof(JoyStickCtrlBt)).GetComponent<JoyStickCtrlBt>();
-		stick.guiTexture.pixelInset = new Rect(0, 0, 80, 80);
-		stick.passengerPlaneJoyPos = stick.battlePlaneJoyPos = new Vector3(0.15f, 0.2f, 0);
-		stick.leftRightDistance = 0.1f;
-		stick.x_axis_sensitivity = 0.01f;
-		stick.y_axis_sensitivity = 0.01f;
-		stick.y_axis_switch = true;
-		stick.isForceFollow = true;
-		stick.nomalScale = stick.activeScale = Vector3.one;
-		stick.normalColor = new Color32(128, 128, 128, 128);
-		stick.activedColor = new Color32(64, 64, 64, 128);
-		GravityCtrlButton tilt = Host.Child(play, "gravityControlBt", typeof(GravityCtrlButton)).GetComponent<GravityCtrlButton>();
-		tilt.minDeviceAngle = 0.1f;
-		tilt.maxDeviceAngle = 0.5f;
-		tilt.middleX = -0.5f;
-		tilt.xSensity = 0.1f;
-		tilt.xMaxChange = 0.4f;
+		JoyStickCtrlBt stick = Stick(joy);
+		GravityCtrlButton tilt = Tilt(play);
 		ui.gravityCtrl = tilt;
 		ui.joyCtrl = p.joyControlBt = stick;
 
@@ -238,5 +223,34 @@ public static class FlightScenes
 		Button(arrive, "arriveGoal", 0.45f, 0.3f, 100, 60, cam);
 		Host.Child(arrive, "bottom", typeof(GUITexture));
 		return p;
+	}
+
+	/// <summary>The on-screen joystick, as both flight screens hold it.</summary>
+	public static JoyStickCtrlBt Stick(GameObject parent)
+	{
+		JoyStickCtrlBt stick = Host.Child(parent, "joyControlBt", typeof(GUITexture), typeof(JoyStickCtrlBt)).GetComponent<JoyStickCtrlBt>();
+		stick.guiTexture.pixelInset = new Rect(0, 0, 80, 80);
+		stick.passengerPlaneJoyPos = stick.battlePlaneJoyPos = new Vector3(0.15f, 0.2f, 0);
+		stick.leftRightDistance = 0.1f;
+		stick.x_axis_sensitivity = 0.01f;
+		stick.y_axis_sensitivity = 0.01f;
+		stick.y_axis_switch = true;
+		stick.isForceFollow = true;
+		stick.nomalScale = stick.activeScale = Vector3.one;
+		stick.normalColor = new Color32(128, 128, 128, 128);
+		stick.activedColor = new Color32(64, 64, 64, 128);
+		return stick;
+	}
+
+	/// <summary>The tilt control, as both flight screens hold it.</summary>
+	public static GravityCtrlButton Tilt(GameObject parent)
+	{
+		GravityCtrlButton tilt = Host.Child(parent, "gravityControlBt", typeof(GravityCtrlButton)).GetComponent<GravityCtrlButton>();
+		tilt.minDeviceAngle = 0.1f;
+		tilt.maxDeviceAngle = 0.5f;
+		tilt.middleX = -0.5f;
+		tilt.xSensity = 0.1f;
+		tilt.xMaxChange = 0.4f;
+		return tilt;
 	}
 }
