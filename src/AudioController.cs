@@ -54,13 +54,6 @@ public class AudioController : MonoInstance<AudioController>
     // 播放相应的音频
 	public void play(AudioType audioType)
     {
-        // AddSpeed and MaxSpeed requests are ignored here, so those two never play through this
-        // method.
-        if(audioType == AudioType.AddSpeed || audioType == AudioType.MaxSpeed)
-        {
-            return;
-        }
-        
         // The AudioType value is the index into audioSources, so the enum order must match the
         // inspector order.
         int nidx = (int) audioType;

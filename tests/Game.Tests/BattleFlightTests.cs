@@ -310,6 +310,18 @@ public class BattleFlightTests : GameTest
 		Run("touch changeVision");
 		Assert.Equal(1, camera.switchVision);
 		Assert.False(play.forthVision.gameObject.activeInHierarchy);
+		// pressed, the boost sounds its acceleration, then its top speed
+		AudioSource[] sounds = MonoInstance<AudioController>.instance.audioSources;
+		Rect inset = play.speed_up.guiTexture.pixelInset;
+		Vector2 at = new Vector2(play.speed_up.transform.position.x * Screen.width + inset.x + inset.width / 2, play.speed_up.transform.position.y * Screen.height + inset.y + inset.height / 2);
+		EngineHost.SetTouches(new Touch(at, TouchPhase.Began));
+		EngineHost.Frame();
+		for (int i = 0; i < 2; i++)
+		{
+			EngineHost.SetTouches(new Touch(at, TouchPhase.Stationary));
+			EngineHost.Frame();
+		}
+		Assert.True(sounds[(int)AudioType.AddSpeed].isPlaying && sounds[(int)AudioType.MaxSpeed].isPlaying);
 		Assert.Empty(EngineHost.Errors);
 	}
 
