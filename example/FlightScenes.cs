@@ -215,7 +215,7 @@ public static class FlightScenes
 		// The button to let down a rope or drop the goods over a goal, and its bar in view 4.
 		GameObject arrive = Host.Child(play, "arriveGoal", typeof(UIarriveGoalBtCtrl));
 		UIarriveGoalBtCtrl a = arrive.GetComponent<UIarriveGoalBtCtrl>();
-		arrive.transform.position = a.hidePos = new Vector3(0, 0.3f, 0);
+		a.hidePos = new Vector3(0, 0.3f, 0);
 		a.showPos = Vector3.zero;
 		a.btShowPosInSecondVision = new Vector3(0.45f, 0.3f, 0);
 		a.btShowPosInForthVision = new Vector3(0.45f, 0.4f, 0);

@@ -317,16 +317,14 @@ public class GameManager : MonoBehaviour
             uiCtrl.uiplayPassenger.logo.gameObject.SetActiveRecursively(true);
         }
 
-        // The name has no zero padding, so different times can give the same name, for example
-        // month 1 day 11 and month 11 day 1.
         string temp = "Airplane"
             +System.DateTime.Now.Year
             +string.Empty
-            +System.DateTime.Now.Month
-            +System.DateTime.Now.Day
-            +System.DateTime.Now.Hour
-            +System.DateTime.Now.Minute
-            +System.DateTime.Now.Second;
+            +System.DateTime.Now.Month.ToString("00")
+            +System.DateTime.Now.Day.ToString("00")
+            +System.DateTime.Now.Hour.ToString("00")
+            +System.DateTime.Now.Minute.ToString("00")
+            +System.DateTime.Now.Second.ToString("00");
         string imageName = string.Empty;
 
         if (Application.platform == RuntimePlatform.Android)

@@ -47,10 +47,8 @@ public class UIarriveGoalBtCtrl : MonoBehaviour {
   
   	// Use this for initialization
   	
-  	void start () {
+  	void Start () {
   	
-  		// Lower-case "start" is not a Unity message, so Unity never calls this on its own and the
-  		// start position comes only from whoever calls it.
   		transform.position = hidePos;
   	
   	}

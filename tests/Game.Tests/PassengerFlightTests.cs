@@ -97,11 +97,13 @@ public class PassengerFlightTests : GameTest
 	{
 		Fly(line);
 		int n = GoalController.goalNum;
-		if (line == 6)
+		if (line == 4)
 		{
 			Run("trigger enter BodyCollider " + goal);	// the last one: not yet the current target
 			Assert.True(Shows("distanceLeft: TASK:0/" + n));
 		}
+		UIarriveGoalBtCtrl arrive = GameManager.instance.uiCtrl.uiplayPassenger.arriveGoal;
+		Assert.Equal(arrive.hidePos, arrive.transform.position);	// the button waits out of sight
 		for (int i = 0; i < n; i++)
 		{
 			Assert.True(Shows("distanceLeft: TASK:" + i + "/" + n));
@@ -116,9 +118,9 @@ public class PassengerFlightTests : GameTest
 	}
 
 	[Fact]
-	public void FirstFlightShowsTheEntryHintsBeforeTheTaskHint()
+	public void FirstFlightShowsTheEntryHints()
 	{
-		Fly(4, false);	// the tutorial flight, a landing task
+		Fly(4, false);	// the tutorial flight, to goals
 		Assert.Equal(TurtorialType.HintEnterPassenger, TurtorialManager.instance.currentTurtorial);
 		Run("tap 0.5,0.5");
 		Assert.True(GameData.readHasPassTurtorial((int)TurtorialType.HintEnterPassenger));	// the task list waits for it
@@ -295,7 +297,8 @@ public class PassengerFlightTests : GameTest
 	{
 		Fly(1);
 		Run("touch screenShotBt");
-		Assert.Single(Directory.GetFiles(prefsFolder, "Airplane*.png"));
+		// Airplane and the time as yyyyMMddHHmmss, so no two moments share a name
+		Assert.Matches(@"Airplane\d{14}\.png$", Assert.Single(Directory.GetFiles(prefsFolder, "Airplane*.png")));
 		Assert.True(Shows("hintScreenShotPath:"));
 		Run("frames 40");
 		Assert.False(Shows("hintScreenShotPath:"));
