@@ -96,9 +96,9 @@ public class UIDailyReward : MonoBehaviour {
                 hasSetRect = true;
             }
 
-            // Width speed is scaled by the height/width ratio so the pulse keeps the button's
-            // aspect; e.g. 182/127 * speed for the small buttons.
-            scaleSpeedy = minHeight * scaleSpeedx / minWidth;
+            // Width speed is scaled by the width/height ratio so the pulse keeps the button's
+            // aspect; e.g. 127/182 * speed for the small buttons.
+            scaleSpeedy = minWidth * scaleSpeedx / minHeight;
             float x = getBt[currentDay].guiTexture.pixelInset.x;
             float y = getBt[currentDay].guiTexture.pixelInset.y;
             float height = getBt[currentDay].guiTexture.pixelInset.height;

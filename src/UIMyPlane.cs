@@ -829,13 +829,13 @@ public class UIMyPlane : MonoBehaviour
 							GameData.setIsBattlePlaneMaintaining(tempBattlePlane,false);
 						}
 					}
-					// A repair that has run out of time is cleared here. This branch does not call
-					// saveData.
+					// A repair that has run out of time is cleared here.
 					float battleLeftTime = PlaneMaintainTiming.instance.GetBattleTimeLeft(tempBattlePlane);
 					if(battleLeftTime <=0)
 					{
 						GameData.isBattlePlaneMaintain[tempBattlePlane-1]=false;
 						GameData.setIsBattlePlaneMaintaining(tempBattlePlane,false);
+						GameData.saveData();
 					}
 					int minute= (int)battleLeftTime/60;
 					int sec=(int)battleLeftTime%60;
@@ -934,9 +934,9 @@ public class UIMyPlane : MonoBehaviour
 		//按钮的运动控制
 		if(slide.isEnter)
 		{
-			// Pulls the target toward the strip's position. The gap is truncated to a whole unit
-			// before the 0.2 scaling. Example: a gap of 1.3 becomes 1, so the target moves by 1.
-			targetPosx = targetPosx - (int)(targetPosx - planeBt.transform.position.x) / 0.2f * 0.2f;
+			// Pulls the target toward the strip's position in whole 0.2 steps. Example: a gap of 1.3
+			// becomes 6 steps, so the target moves by 1.2.
+			targetPosx = targetPosx - (int)((targetPosx - planeBt.transform.position.x) / 0.2f) * 0.2f;
 		}
 		// Drags of 5 pixels or less are ignored. A real drag clears the hover flags of every plane
 		// button.
