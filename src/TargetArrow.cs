@@ -25,8 +25,8 @@ public class TargetArrow : MonoBehaviour {
 	
 	void Update () 
 	{
-		// The origin is read once on the first Update rather than in Start, so the radar singleton
-		// only has to exist by the first frame.
+		// The origin is read in Update rather than in Start, so the radar singleton only has to
+		// exist by the first frame, and the arrow follows the radar to each next airport.
 		if(!hasSetOriginPos)
 		{
             if (!TaskData.isPassengerTask)
@@ -36,7 +36,6 @@ public class TargetArrow : MonoBehaviour {
             else {
                 arrowOriginPos = Radar.instance.arrowOriginPos;
             }
-			hasSetOriginPos = true;
 		}
 
 		currentPosy = myTransform.position.y;
