@@ -76,7 +76,7 @@ public class BattlePlane : AirPlane
     float diff1;
     float diff2;
     float wantedHeight;
-    Vector2 previousToPlane;
+    Vector3 previousToPlane;
     Vector2 previousToCurrent;
     public float showSpeed;
     Vector3 previousToTarget;
@@ -819,6 +819,8 @@ public class BattlePlane : AirPlane
         isControlled = false;
         Fly_mark = false;
         isOnRunway = true;
+        isWill_landing = false;
+        isLanding = false;
         isAutoMove = true;
         // The plane starts yawed 8 degrees and isAutoTurn later eases this back to zero.
         originAngley = -8;
