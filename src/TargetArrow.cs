@@ -16,8 +16,6 @@ public class TargetArrow : MonoBehaviour {
 	private float currentPosy;
 	private float currentAngley;
 
-	private bool hasSetOriginPos = false;
-
 	void Start () 
 	{
 		myTransform = transform;
@@ -27,16 +25,13 @@ public class TargetArrow : MonoBehaviour {
 	{
 		// The origin is read in Update rather than in Start, so the radar singleton only has to
 		// exist by the first frame, and the arrow follows the radar to each next airport.
-		if(!hasSetOriginPos)
-		{
-            if (!TaskData.isPassengerTask)
-            {
-                arrowOriginPos = BattleRadar.instance.arrowOriginPos;
-            }
-            else {
-                arrowOriginPos = Radar.instance.arrowOriginPos;
-            }
-		}
+        if (!TaskData.isPassengerTask)
+        {
+            arrowOriginPos = BattleRadar.instance.arrowOriginPos;
+        }
+        else {
+            arrowOriginPos = Radar.instance.arrowOriginPos;
+        }
 
 		currentPosy = myTransform.position.y;
 		if(isDown)
