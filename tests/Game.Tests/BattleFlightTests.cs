@@ -42,6 +42,17 @@ public class BattleFlightTests : GameTest
 		Assert.True(done());
 	}
 
+	/// <summary>The completion screen after a success: the task's cash reward shown and added to money.</summary>
+	static string CompletionWithReward(int frames)
+	{
+		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
+		FramesUntil(() => UIComplete.instance != null, frames);
+		string screen = Host.Look();
+		Assert.Contains("cash: +" + reward, screen);
+		Assert.Equal(money + reward, GameData.money);
+		return screen;
+	}
+
 	/// <summary>Along the carrier's deck: the turn mark, the fly mark, a tap there, off the deck; then the climb.</summary>
 	static BattlePlane TakeOff()
 	{
@@ -121,13 +132,9 @@ public class BattleFlightTests : GameTest
 			if (i < 2) Assert.Contains("timeCount: TASK:" + (i + 1) + "/3", Host.Look());
 		}
 		Assert.True(plane.isSuccess);
-		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
-		FramesUntil(() => UIComplete.instance != null, 120);
-		string screen = Host.Look();
+		string screen = CompletionWithReward(120);
 		Assert.Contains("hitrate: Task  3 / 3", screen);
-		Assert.Contains("cash: +" + reward, screen);
 		Assert.DoesNotContain("time:", screen);
-		Assert.Equal(money + reward, GameData.money);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -163,12 +170,8 @@ public class BattleFlightTests : GameTest
 		TakeOffFrom("island5Runway");
 		Land("munichRunway");
 		Assert.True(plane.isSuccess);
-		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
-		FramesUntil(() => UIComplete.instance != null, 120);
-		string screen = Host.Look();
+		string screen = CompletionWithReward(120);
 		Assert.Contains("hitrate: Distance  " + (int)plane.flyDistance, screen);
-		Assert.Contains("cash: +" + reward, screen);
-		Assert.Equal(money + reward, GameData.money);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -196,12 +199,8 @@ public class BattleFlightTests : GameTest
 			if (i == 0) Assert.Contains("timeCount: TASK:1/2", Host.Look());
 		}
 		Assert.True(plane.isSuccess);
-		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash;
-		FramesUntil(() => UIComplete.instance != null, 200);
-		string screen = Host.Look();
+		string screen = CompletionWithReward(200);
 		Assert.Contains("hitrate: Task  2 / 2", screen);
-		Assert.Contains("cash: +" + reward, screen);
-		Assert.Equal(money + reward, GameData.money);
 		Assert.Empty(EngineHost.Errors);
 	}
 
