@@ -66,7 +66,7 @@ public static class Host
 				return Tap(new Vector2(Float(at[0]) * Screen.width, Float(at[1]) * Screen.height));
 			case "look": return Look();
 			case "state": return State();
-			case "quit": EngineHost.QuitRequested = true; return "";
+			case "quit": Application.Quit(); return "";
 		}
 		return "unknown command: " + words[0];
 	}

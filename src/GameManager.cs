@@ -541,6 +541,11 @@ public class GameManager : MonoBehaviour
                 }
                     GameData.success_number++;
                     GameData.setSuccessNumber(GameData.success_number);
+                    GameData.todaySuccessNumber++;
+                    GameData.setTodaySuccessNum(GameData.todaySuccessNumber);
+                    // flyDistance is in metres; the daily goal counts kilometres.
+                    GameData.todayPassengerDis += (int)(PassengerPlane.instance.flyDistance / 1000);
+                    GameData.setTodayPassengerDis(GameData.todayPassengerDis);
 
                 uiCtrl.uiplayPassenger.SetVision(3); 
                 
@@ -555,6 +560,8 @@ public class GameManager : MonoBehaviour
             {
                 GameData.success_number++;
                 GameData.setSuccessNumber(GameData.success_number);
+                GameData.todaySuccessNumber++;
+                GameData.setTodaySuccessNum(GameData.todaySuccessNumber);
                 if (PlayingMethod.method != PlayingMethod.Method.BattleFighting)
                 {
                     if (isOriginComplete)

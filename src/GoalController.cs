@@ -139,6 +139,9 @@ public class GoalController : MonoBehaviour
             goals[i] = Instantiate(Resources.Load("gameResource/" + goalName)) as GameObject;
             goals[i].transform.position = spawnPoints[i];
         }
+        // The new goals are searched at once, not through an index left by an earlier flight.
+        idOfMinDistance = 0;
+        hasPassedTime = countTimeInterval;
         init();
     }
 

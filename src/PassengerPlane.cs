@@ -409,6 +409,8 @@ public class PassengerPlane : AirPlane {
 		if(isOnRunway && fly_speed < 0.01f && !isSuccess)
 		{
 			isSuccess = true;
+			GameData.todayPassengerLandNum++;
+			GameData.setTodayPassengerLandNum(GameData.todayPassengerLandNum);
 			GameManager.instance.Complete(1f);
 		}
 	}

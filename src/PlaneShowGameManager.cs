@@ -116,7 +116,7 @@ public class PlaneShowGameManager : MonoBehaviour {
     /// <summary>
     /// Runs once per process, not per scene load, since the flag is static.
     /// </summary>
-    private static void globalInit()
+    public static void globalInit()
     {
         if (hasGlobalInit == true)
             return;

@@ -175,6 +175,8 @@ public class Radar : MonoBehaviour {
                 // When cursor reaches airportNum the last airport has been reached and the level
                 // is completed instead of getting a new target.
                 cursor++;
+                GameData.todayPassengerLandNum++;
+                GameData.setTodayPassengerLandNum(GameData.todayPassengerLandNum);
                 if (cursor < airportNum)
                 {
                     if (MonoInstance<AudioController>.instance != null)

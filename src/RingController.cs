@@ -307,6 +307,8 @@ public class RingController : MonoBehaviour
 	{
 		//change target
 		hasGoByCount++;
+		GameData.todayPassRingNum++;
+		GameData.setTodayPassRingNum(GameData.todayPassRingNum);
 		// Marks the next ring as target; the final ring's prefab shows the target texture on its
 		// "ring_final" child.
 		if(hasGoByCount<ringCount-1)

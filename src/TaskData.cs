@@ -44,7 +44,7 @@ public class TaskData : MonoBehaviour {
 	/// Start point for combat mission spawns and for the distance of goal point routes in missions
 	/// 9 and 10.
 	/// </summary>
-	static Vector3 battlePlaneInitPos = new Vector3(5.38f,38.07f,-151.53f);
+	public static Vector3 battlePlaneInitPos = new Vector3(5.38f,38.07f,-151.53f);
 
 	public static void Init()
 	{

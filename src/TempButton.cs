@@ -39,6 +39,9 @@ public class TempButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// As the menu's start: the touched task is flown, not the debug one, with the game data loaded.
+		PlaneShowGameManager.isDebuging = false;
+		PlaneShowGameManager.globalInit();
 		
 		for(int i = 0; i < levelCount; i++)
 		{
@@ -437,6 +440,8 @@ public class TempButton : MonoBehaviour {
 			{
 				TaskData.battleTask[TaskData.currentBattleTask].goalNum = int.Parse(amount);
 			}
+			// Medal and attack flights fly to goal points, placed as TaskData places them.
+			TaskData.battleTask[TaskData.currentBattleTask].goalsPoint = RandomPointSpawner.pointSpawnInBattle(TaskData.battlePlaneInitPos, TaskData.battleTask[TaskData.currentBattleTask].goalNum, tempMethodID == 10 ? 0f : 1000f, 5000f, 1000f);
 		}
 		
 	

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Upgrade pop-up of the hangar: shows the level of the plane on display and the price of the next
+/// Upgrade pop-up of the hangar: shows the level of the plane My Plane shows and the price of the next
 /// level. Yes pays it, in gold below 200 and in money from 200 as UIMyPlane shows it, and raises
 /// the level; without enough the shop opens and the pop-up comes back with the hangar.
 /// </summary>
@@ -43,17 +43,17 @@ public class UIPlaneLevelUpPopWindow : MonoBehaviour {
 	
 	int PlaneId()
 	{
-		return PlaneShowCamera.isPassengerPlane ? uictrl.planeManager.showingPassengerPlane : uictrl.planeManager.showingBattlePlane;
+		return UIMyPlane.instance.isPassengerShow ? UIMyPlane.instance.tempPassengerPlane : UIMyPlane.instance.tempBattlePlane;
 	}
 	
 	int PlaneLevel()
 	{
-		return PlaneShowCamera.isPassengerPlane ? GameData.readPassengerPlaneLevelId(PlaneId()) : GameData.readBattlePlaneLevelId(PlaneId());
+		return UIMyPlane.instance.isPassengerShow ? GameData.readPassengerPlaneLevelId(PlaneId()) : GameData.readBattlePlaneLevelId(PlaneId());
 	}
 	
 	int LevelUpPrice()
 	{
-		return PlaneShowCamera.isPassengerPlane ? PlaneData.GetPassengerLevelUpPrice(PlaneId(), PlaneLevel()) : PlaneData.GetBattleLevelUpPrice(PlaneId(), PlaneLevel());
+		return UIMyPlane.instance.isPassengerShow ? PlaneData.GetPassengerLevelUpPrice(PlaneId(), PlaneLevel()) : PlaneData.GetBattleLevelUpPrice(PlaneId(), PlaneLevel());
 	}
 	
 	public void show()
@@ -77,7 +77,7 @@ public class UIPlaneLevelUpPopWindow : MonoBehaviour {
 	
 	void LevelUp()
 	{
-		bool isPassenger = PlaneShowCamera.isPassengerPlane;
+		bool isPassenger = UIMyPlane.instance.isPassengerShow;
 		int id = PlaneId();
 		int newLevel = PlaneLevel() + 1;
 		int cost = LevelUpPrice();
@@ -123,7 +123,12 @@ public class UIPlaneLevelUpPopWindow : MonoBehaviour {
 		instance = null;
 		if(UIMyPlane.instance != null)
 		{
-			UIMyPlane.instance.Show();
+			// My Plane stays on the upgraded plane, even while the hangar camera still slides.
+			if(isPassenger)
+				UIMyPlane.instance.PassengerShow();
+			else
+				UIMyPlane.instance.BattleShow();
+			UIMyPlane.instance.MaintainceValueAndBackShow();
 		}
 	}
 	

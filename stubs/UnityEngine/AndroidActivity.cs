@@ -87,7 +87,8 @@ namespace UnityEngine
 		public int internalGetMoneyAmounts() { return (int)Get("money"); }
 		public void internalSaveMoneyAmounts(int money) { Set("money", money); }
 
-		public bool internalCanShowBonus() { return true; }
+		/// <summary>An offline phone (environment variable PHONE_OFFLINE=1) can't show the daily bonus.</summary>
+		public bool internalCanShowBonus() { return Environment.GetEnvironmentVariable("PHONE_OFFLINE") != "1"; }
 		public bool internalReadHasGetTodayBonus() { return Get("bonusDate") == Today; }
 		/// <summary>Day of the 7-day cycle: it moves on with each day taken and starts again after a missed day.</summary>
 		public int internalGetDailyBonusDay()

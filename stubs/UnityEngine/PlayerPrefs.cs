@@ -1,7 +1,7 @@
 // Stand-in for Unity: PlayerPrefs, kept in memory, read from a file at first use and written by
-// Save(). The file's folder is the environment variable UNITY_PREFS_DIR, so each run or test keeps
-// its own (a folder under the user's local data when unset). A null key is the empty key, as
-// Unity's native side reads a null string.
+// Save() and Application.Quit(). The file's folder is the environment variable UNITY_PREFS_DIR, so
+// each run or test keeps its own (a folder under the user's local data when unset). A null key is
+// the empty key, as Unity's native side reads a null string.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -58,7 +58,8 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static void LoadLevel(string name) { EngineHost.pendingLevel = name; }
-		public static void Quit() { EngineHost.QuitRequested = true; }
+		/// <summary>As Unity, PlayerPrefs are written when the application quits.</summary>
+		public static void Quit() { EngineHost.QuitRequested = true; PlayerPrefs.Save(); }
 
 		/// <summary>Writes a blank PNG of the screen's size: the renderer is a stand-in.</summary>
 		public static void CaptureScreenshot(string filename)

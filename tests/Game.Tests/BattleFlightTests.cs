@@ -106,6 +106,9 @@ public class BattleFlightTests : GameTest
 			if (i < 5) Assert.InRange(UITimeCount.hasPassedTime - before, added[i], added[i] + 0.5f);
 		}
 		Assert.True(plane.isSuccess && plane.isMasterLevel);
+		// each ring passed and the success count for the daily tasks
+		Assert.Equal(6, GameData.readTodayPassRingNum());
+		Assert.Equal(1, GameData.readTodaySuccessNum());
 		int money = GameData.money, reward = TaskData.battleTask[0].reward_cash, ace = TaskData.battleTask[0].masterReward_cash;
 		FramesUntil(() => UIComplete.instance != null, 120);
 		string screen = Host.Look();
@@ -135,6 +138,20 @@ public class BattleFlightTests : GameTest
 		string screen = CompletionWithReward(120);
 		Assert.Contains("hitrate: Task  3 / 3", screen);
 		Assert.DoesNotContain("time:", screen);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
+	public void ANewMedalFlightSearchesItsOwnGoalsForTheNearest()
+	{
+		Fly(14);	// four medals
+		BattlePlane plane = TakeOff();
+		plane.transform.position = GoalController.goals[3].transform.position - plane.transform.forward * 50;
+		EngineHost.Frames(70);
+		Assert.Equal(3, GoalController.minDistanceGoalIDToPlane());
+		Fly(9);	// three medals
+		TakeOff();
+		Assert.Contains("timeCount: TASK:0/3", Host.Look());
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PREFS_DIR", prefsFolder);
+		Environment.SetEnvironmentVariable("PHONE_OFFLINE", null);
 		Restart();
 	}
 

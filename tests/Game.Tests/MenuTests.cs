@@ -74,12 +74,12 @@ public class MenuTests : GameTest
 	[Fact]
 	public void HomePageOpensMoreGamesTheOfflineHintAndTheHangar()
 	{
+		Environment.SetEnvironmentVariable("PHONE_OFFLINE", "1");
 		Launch();
 		Host.Touch("moregame");
 		Assert.True(GameData.readHasHitMoreGame());
 		Assert.False(Shown("hintPoint"));
 
-		PlaneShowGameManager.canShowDailyBonus = false;
 		Host.Touch("daily_reward");
 		Assert.Contains("offline", Host.Look());
 
@@ -161,17 +161,23 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void UpgradeThroughThePopUpPaysAndRaisesTheLevel()
+	public void UpgradeThroughThePopUpPaysAndRaisesTheLevelOfThePlaneShown()
 	{
 		int price = 0;
-		Returning(() => { price = PlaneData.GetPassengerLevelUpPrice(1, 1); GameData.setMoney(price); });
+		Returning(() => { price = PlaneData.GetBattleLevelUpPrice(1, 1); GameData.setMoney(price); });
 		ToMyPlane();
+		// the fighter's tab, touched while the hangar camera still slides to it
+		Host.Touch("toBattlePlane");
 		Host.Touch("update");
+		Assert.True(PlaneShowGameManager.instance.planeShowCamera.isChangePlane);
 		Assert.Contains("price: " + price, Host.Look());
 		Host.Touch("yes");
-		Assert.Equal(2, GameData.readPassengerPlaneLevelId(1));
+		Assert.Equal(2, GameData.readBattlePlaneLevelId(1));
+		Assert.Equal(1, GameData.readPassengerPlaneLevelId(1));
 		Assert.Equal(0, GameData.readMoney());
-		Assert.Contains("levelUpPrice: " + PlaneData.GetPassengerLevelUpPrice(1, 2), Host.Look());
+		Settle();
+		Assert.False(UIMyPlane.instance.isPassengerShow);
+		Assert.Contains("levelUpPrice: " + PlaneData.GetBattleLevelUpPrice(1, 2), Host.Look());
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -199,6 +205,12 @@ public class MenuTests : GameTest
 		Assert.Equal(max, GameData.readPassengerPlaneDurability(1));
 		Assert.False(GameData.readIsPassengerPlaneMaintaining(1));
 		Assert.Empty(EngineHost.Errors);
+		// quitting at once keeps the repair in the save
+		Host.Execute("quit");
+		Restart();
+		Launch();
+		Assert.Equal(max, GameData.readPassengerPlaneDurability(1));
+		Assert.False(GameData.readIsPassengerPlaneMaintaining(1));
 	}
 
 	[Fact]

@@ -84,6 +84,7 @@ public class PassengerFlightTests : GameTest
 		Plane.transform.position = AirportAndPlaneData.planeInitPosOnAirport[9] + new Vector3(0, 20, -300);
 		Run("frames 2", "trigger enter WheelCollider island3Runway", "frames 300");
 		Assert.True(Plane.isSuccess);
+		Assert.Equal(1, GameData.readTodayPassengerLandNum());
 		Assert.True(Shows("cash: +"));
 		Assert.Empty(EngineHost.Errors);
 	}
@@ -241,6 +242,28 @@ public class PassengerFlightTests : GameTest
 		Assert.Empty(EngineHost.Errors);
 		Run("touch ok", "frames 3");
 		Assert.Equal("1.PlaneShow", EngineHost.CurrentScene);
+	}
+
+	[Fact]
+	public void CompletedFlightRaisesTheDailyTasksThePanelShows()
+	{
+		Fly(1);
+		System.DateTime today = System.DateTime.Now;
+		GameData.setCurrentDate(today.Year * 10000 + today.Month * 100 + today.Day);
+		GameData.setTodayTask(new[] { 1, 2, 9 });
+		GameData.setTodayTaskData(new[] { 3, 50, 3 });
+		Platform.setDailyBonusDay();
+		TakeOff("munichRunway");
+		Run("frames 2000");
+		LandAtPalau();
+		int km = (int)(Plane.flyDistance / 1000);
+		Assert.True(km > 0, "km flown: " + km);
+		Run("touch complete", "frames 60", "touch ok", "frames 10", "touch close", "touch dailyTask");
+		string look = Host.Look();
+		Assert.Contains("proccess[0]: 1/3", look);
+		Assert.Contains("proccess[1]: " + km + "/50", look);
+		Assert.Contains("proccess[2]: 1/3", look);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Theory]

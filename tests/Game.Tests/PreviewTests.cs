@@ -119,11 +119,18 @@ public class PreviewTests : GameTest
 		Host.Execute("drag 0.5,0.3 0.5,0.7");
 		EngineHost.Frames(10);
 		Host.Touch("95");
-		Assert.Equal(95, TaskData.passengerTask[TaskData.currentPassengerTask].levelID);
-		Assert.Equal(new[] { 6, 9 }, TaskData.passengerTask[TaskData.currentPassengerTask].airports);
 		Assert.Equal("5.Loading", EngineHost.CurrentScene);
-		EngineHost.Frame();
+		EngineHost.Frames(3);
 		Assert.Equal("4.level1", EngineHost.CurrentScene);
+		Assert.Equal(new[] { 6, 9 }, SceneLoader.airportsId);
+
+		// a battle row: the medal flight with its three medals
+		Host.Start("TempButton");
+		EngineHost.Frame();
+		Host.Touch("9");
+		EngineHost.Frames(3);
+		Assert.Equal("3.level2", EngineHost.CurrentScene);
+		Assert.Equal(3, EngineHost.FindActive("star(Clone)").Count);
 		Assert.Empty(EngineHost.Errors);
 	}
 
