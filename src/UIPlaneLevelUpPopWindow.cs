@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Upgrade pop-up of the hangar: shows the level of the plane My Plane shows and the price of the next
-/// level. Yes pays it, in gold below 200 and in money from 200 as UIMyPlane shows it, and raises
-/// the level; without enough the shop opens and the pop-up comes back with the hangar.
+/// Upgrade pop-up of the hangar: shows the level of the plane My Plane shows and the price of the
+/// next level. Yes pays it, in gold below 200 and in money from 200 as UIMyPlane shows it, and
+/// raises the level; without enough the shop opens and the pop-up comes back with the hangar.
 /// </summary>
 public class UIPlaneLevelUpPopWindow : MonoBehaviour {
 	public Button yes;
