@@ -121,15 +121,12 @@ public class UIPlaneLevelUpPopWindow : MonoBehaviour {
 		}
 		hide();
 		instance = null;
-		if(UIMyPlane.instance != null)
-		{
-			// My Plane stays on the upgraded plane, even while the hangar camera still slides.
-			if(isPassenger)
-				UIMyPlane.instance.PassengerShow();
-			else
-				UIMyPlane.instance.BattleShow();
-			UIMyPlane.instance.MaintainceValueAndBackShow();
-		}
+		// My Plane stays on the upgraded plane, even while the hangar camera still slides.
+		if(isPassenger)
+			UIMyPlane.instance.PassengerShow();
+		else
+			UIMyPlane.instance.BattleShow();
+		UIMyPlane.instance.MaintainceValueAndBackShow();
 	}
 	
 	/// <summary>
