@@ -55,6 +55,10 @@ public class GestureRecognition : MonoBehaviour
                             isMove = true;
                         }
                     }
+                    else if (touch0.phase == TouchPhase.Stationary)
+                    {
+                        deltaMove = Vector2.zero;
+                    }
                     else if (touch0.phase == TouchPhase.Ended)
                     {
                         if (isPossibleHit)

@@ -19,10 +19,14 @@ public class MonoInstance<T> : MonoBehaviour where T : MonoInstance<T>
     }
 
     /// <summary>
-    /// Destroying any instance, including a rejected duplicate, clears the shared reference.
+    /// Destroying the registered instance clears the shared reference; a rejected duplicate leaves
+    /// it as it is.
     /// </summary>
     public void OnDestroy()
     {
-        instance = null;
+        if(instance == this)
+        {
+            instance = null;
+        }
     }
 }

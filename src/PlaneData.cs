@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class PlaneData : MonoBehaviour
 {
@@ -48,7 +49,7 @@ public class PlaneData : MonoBehaviour
 		// later column.
 		String mOil = planeData.Split(',')[3];
 		
-		return float.Parse(mOil);
+		return float.Parse(mOil, CultureInfo.InvariantCulture);
 	}
 	
 	public static float GetPassengerMaxSpeed(int planeID, int levelID)
@@ -56,7 +57,7 @@ public class PlaneData : MonoBehaviour
 		String planeData = PassengerPlaneOriginData.Split('\n')[(planeID - 1)  * 10 + planeID + levelID];
 		String mSpeed = planeData.Split(',')[4];
 
-		return float.Parse(mSpeed);
+		return float.Parse(mSpeed, CultureInfo.InvariantCulture);
 	}
 	
 	public static int GetPassengerMaxDurability(int planeID, int levelID)
@@ -110,7 +111,7 @@ public class PlaneData : MonoBehaviour
 	{
 		String planeData = PassengerPlaneOriginData.Split('\n')[(planeID - 1) * 10 + planeID + levelID];
 		String mSpeed = planeData.Split(',')[9];
-		return float.Parse( mSpeed );
+		return float.Parse( mSpeed, CultureInfo.InvariantCulture );
 	}
 	
 	public static int GetPassengerMaxLevelUpTimes( int planeID )
@@ -134,7 +135,7 @@ public class PlaneData : MonoBehaviour
 		// its passenger counterpart because there is no oil column.
 		String planeData = BattlePlaneOriginData.Split('\n')[(planeID - 1) * 10 + planeID + levelID];
 		String mSpeed = planeData.Split(',')[3];
-		return float.Parse(mSpeed);
+		return float.Parse(mSpeed, CultureInfo.InvariantCulture);
 	}
 	
 	public static int GetBattleMaxDurability(int planeID, int levelID)
@@ -182,7 +183,7 @@ public class PlaneData : MonoBehaviour
 	{
 		String planeData = BattlePlaneOriginData.Split('\n')[( planeID - 1) * 10 + planeID + levelID];
 		String mSpeed = planeData.Split(',')[8];
-		return float.Parse( mSpeed );
+		return float.Parse( mSpeed, CultureInfo.InvariantCulture );
 	}
 	
 	public static int GetBattleMaxLevelUptimes( int planeID )

@@ -32,11 +32,15 @@ public class PlayAnimationWhenPause : MonoBehaviour
             return;
         }
         _instance = this;
+        lastRealTime = Time.realtimeSinceStartup;
     }
 
     void OnDestroy()
     {
-        _instance = null;
+        if(_instance == this)
+        {
+            _instance = null;
+        }
     }
 
     public void playAnimation(AnimationState anim)
@@ -63,10 +67,11 @@ public class PlayAnimationWhenPause : MonoBehaviour
         {
             if(animList[i] == anim)
             {
-                onAnimEnd(animList[i],animEndDelegateList[i]);
+                AnimtionEndMethod endMethod = animEndDelegateList[i];
                 animList.RemoveAt(i);
                 animEndDelegateList.RemoveAt(i);
                 animTimeFlagList.RemoveAt(i);
+                onAnimEnd(anim,endMethod);
                 return;
             }
         }
@@ -94,10 +99,12 @@ public class PlayAnimationWhenPause : MonoBehaviour
             // when it is a continuous animtion would not try to stop it
             if(animTimeFlagList[i] < 0 && !isContinuousAnim(animList[i]))
             {
-                onAnimEnd(animList[i],animEndDelegateList[i]);
+                AnimationState endAnim = animList[i];
+                AnimtionEndMethod endMethod = animEndDelegateList[i];
                 animList.RemoveAt(i);
                 animEndDelegateList.RemoveAt(i);
                 animTimeFlagList.RemoveAt(i);
+                onAnimEnd(endAnim,endMethod);
             }
             else
             {

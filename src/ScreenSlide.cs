@@ -57,6 +57,10 @@ public class ScreenSlide : MonoBehaviour
                             isEnter = false;
                         }
                     }
+                    else if (touch0.phase == TouchPhase.Stationary)
+                    {
+                        deltaMove = Vector2.zero;
+                    }
                     else if (touch0.phase == TouchPhase.Ended)
                     {
                         if (isPossibleHit)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Holds the mission table as one text blob and fills three passenger and three combat mission
@@ -351,7 +352,7 @@ public class TaskData : MonoBehaviour {
 			string battleTaskLine = taskData.Split('\n')[battlelineNum[i]];
 
 			string speed = battleTaskLine.Split(',')[5];
-			battleTask[i].require_speed = float.Parse(speed);
+			battleTask[i].require_speed = float.Parse(speed, CultureInfo.InvariantCulture);
 
 			if(taskID == 7)
 			{
@@ -401,7 +402,7 @@ public class TaskData : MonoBehaviour {
 				string takeTime = battleTaskLine.Split(',')[7];
 				// The limit is the base time from field 7 over speed, with 30% slack; the master
 				// time is 90% of that.
-				battleTask[i].maxTime = float.Parse(takeTime)/battleTask[i].require_speed*1.3f;
+				battleTask[i].maxTime = float.Parse(takeTime, CultureInfo.InvariantCulture)/battleTask[i].require_speed*1.3f;
 				battleTask[i].masterTime = battleTask[i].maxTime*0.9f;
 
 				string hitRate = battleTaskLine.Split(',')[8];

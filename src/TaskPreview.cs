@@ -297,11 +297,14 @@ public class TaskPreview : MonoBehaviour
 
 					timeFlag=0;
 
-					if(targetNum<(airportId.Length-1))
+					// A battle route's first leg starts at the aircraft carrier, so its airports
+					// stand one leg later than a passenger route's.
+					int leg=TaskData.isPassengerTask?targetNum:targetNum-1;
+					if(leg<(airportId.Length-1))
 					{
-						startPoint=airportIcon[airportId[targetNum]-1];
+						startPoint=airportIcon[airportId[leg]-1];
 
-						endPoint=airportIcon[airportId[targetNum+1]-1];
+						endPoint=airportIcon[airportId[leg+1]-1];
 					}
 					else
 					{

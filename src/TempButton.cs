@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Lays out 183 level buttons in rows of six and scrolls the list by swipe. A tap reads that
@@ -365,12 +366,12 @@ public class TempButton : MonoBehaviour {
 		
 		string speed = tempString.Split(',')[5];
 		
-		TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(speed);
+		TaskData.battleTask[TaskData.currentBattleTask].require_speed = float.Parse(speed, CultureInfo.InvariantCulture);
 		
 		 	string tempMaxTime = tempString.Split(',')[7];
 		 	
 		 	// Time limit = column 7 / required speed, with 30% slack. masterTime is 90% of that.
-		 	TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(tempMaxTime)/TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
+		 	TaskData.battleTask[TaskData.currentBattleTask].maxTime = float.Parse(tempMaxTime, CultureInfo.InvariantCulture)/TaskData.battleTask[TaskData.currentBattleTask].require_speed * 1.3f;
 		 	//垃圾大师级别可获得金币0.2 * 最大值，分成两段区分
 		 	TaskData.battleTask[TaskData.currentBattleTask].masterTime = TaskData.battleTask[TaskData.currentBattleTask].maxTime * 0.9f;
 		 	

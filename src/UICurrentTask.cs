@@ -38,8 +38,7 @@ public class UICurrentTask : MonoBehaviour {
 			PlaneShowGameManager.instance.SetState(GameState.State.SelectTask);
 		}else if (play.isClick){
 			play.isClick = false;
-			// The start checks run every frame while stateDetect stays set; it is never cleared
-			// here, so a failed check is retried on the following frames.
+			// The start checks run once on the next lines; a failed check waits for another press.
 			stateDetect=true;
 			
 			if(MonoInstance<TurtorialManager>.instance!=null){
@@ -47,7 +46,8 @@ public class UICurrentTask : MonoBehaviour {
 			}
 		}
 		if(stateDetect){
-			// Zero or negative energy counts as empty. The shop prompt is reopened on each retry.
+			stateDetect=false;
+			// Zero or negative energy counts as empty, and the shop prompt opens.
 			if(GameData.readEnergy()<=0){
 				energyOk=false;
 				PlaneShowGameManager.instance.BuyEnergy();

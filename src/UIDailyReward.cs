@@ -72,14 +72,14 @@ public class UIDailyReward : MonoBehaviour {
         {
             // Closing is blocked during the tutorial; the click flag stays set, so it takes effect
             // once the tutorial ends.
-            if (!TurtorialManager.instance.isInTurtorial)
+            if (TurtorialManager.instance == null || !TurtorialManager.instance.isInTurtorial)
             {
                 close.isClick = false;
                 PlaneShowGameManager.instance.SetState(GameState.preState);
             }
         }
 
-        if (!hasGetTodayBonus)
+        if (!hasGetTodayBonus && currentDay != -1)
         {
             if (!hasSetRect) {
                 // Days 0-4 and days 5-6 use buttons of different base size, so the pulse bounds
@@ -140,7 +140,7 @@ public class UIDailyReward : MonoBehaviour {
             getBt[currentDay].guiTexture.pixelInset = new Rect(x, y, width, height);
         }
        
-        if (getBt[currentDay].isClick) {
+        if (currentDay != -1 && getBt[currentDay].isClick) {
             getBt[currentDay].isClick = false;
             // The coin sound is only played once the plane reward has been taken, so on day 6 the
             // first claim plays only the "Get" sound.
@@ -238,8 +238,8 @@ public class UIDailyReward : MonoBehaviour {
         if (PlaneShowGameManager.canShowDailyBonus)
         {
             hasSetRect = false;
-            // A day of -1 skips the size setup and the clickable button, but Update still indexes
-            // getBt with it while the bonus is unclaimed.
+            // A day of -1 skips the size setup, the clickable button, today's stamp and, in Update,
+            // the pulse and the claim.
             currentDay = Platform.getDailyBonusDay();
             hasGetTodayBonus = Platform.hasGetTodayBonus();
             uictrl.isDailyReward = true;
@@ -293,13 +293,13 @@ public class UIDailyReward : MonoBehaviour {
                 getBt[i].guiTexture.color = hasGetColor;
             }
 
-            for (int i = currentDay; i < 7; i++)
+            for (int i = Mathf.Max(currentDay, 0); i < 7; i++)
             {
                 hasget[i].gameObject.active = false;
                 getBt[i].guiTexture.color = normalColor;
             }
             // An already claimed today is drawn like an earlier day.
-            if (hasGetTodayBonus)
+            if (hasGetTodayBonus && currentDay != -1)
             {
                 hasget[currentDay].gameObject.active = true;
                 hasget[currentDay].transform.localScale = new Vector3(0, 0, 1);

@@ -165,7 +165,7 @@ public class UIPlaneShow : MonoBehaviour
            	// calls to Show do not stack copies.
            	if(UIHintStartNotification.instance == null)
         	{
-				uihintStartNotification = Instantiate(Resources.Load("UI/Home/UIHintStartNotification")) as UIHintStartNotification;		
+				uihintStartNotification = (Instantiate(Resources.Load("UI/Home/UIHintStartNotification")) as GameObject).GetComponent<UIHintStartNotification>();		
         	}
 			// This checks the static instance rather than the Instantiate result, so the notice is
 			// shown whether it was created just now or already existed.

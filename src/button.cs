@@ -200,10 +200,10 @@ public class Button : MonoBehaviour {
     {
         Vector2 screenPercent = new Vector2(pos.x / Screen.width, pos.y / Screen.height);
 
-        if (    (screenPercent.x < cam.rect.xMin)
+        if (cam && (    (screenPercent.x < cam.rect.xMin)
               || (screenPercent.x > cam.rect.xMax)
               || (screenPercent.y < cam.rect.yMin)
-              || (screenPercent.y > cam.rect.yMax))
+              || (screenPercent.y > cam.rect.yMax)))
         {
             return false;
         }

@@ -34,6 +34,15 @@ public class EngineTests : GameTest
 		Assert.False(button.isClick);
 		Host.Touch("ok");
 		Assert.True(button.isClick);
+
+		// a button with no camera of its own is placed on the whole screen
+		GameObject free = new GameObject("free");
+		free.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 100, 50);
+		Button noCamera = free.AddComponent<Button>();
+		free.transform.position = new Vector3(0.1f, 0.1f, 0);
+		Host.Touch("free");
+		Assert.True(noCamera.isClick);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	static void Touch(Vector2 at)

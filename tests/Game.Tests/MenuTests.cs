@@ -44,6 +44,13 @@ public class MenuTests : GameTest
 
 	static bool Shown(string name) { return EngineHost.FindActive(name).Count > 0; }
 
+	/// <summary>One frame of a finger at (x, mid-height) in that phase.</summary>
+	static void Hold(TouchPhase phase, float x)
+	{
+		EngineHost.SetTouches(new Touch(new Vector2(x, 320), phase));
+		EngineHost.Frame();
+	}
+
 	[Fact]
 	public void FirstLaunchLoadsTheGameAndShowsTheHomePage()
 	{
@@ -109,6 +116,18 @@ public class MenuTests : GameTest
 		EngineHost.Frame();
 		Assert.True(PlaneShowGameManager.instance.planeShowCamera.isShowCurrent);
 		Assert.False(Shown("task"));
+		// a finger that drags, then holds still, turns the close-up only while it moves
+		Transform view = PlaneShowGameManager.instance.planeShowCamera.transform;
+		float before = view.eulerAngles.y;
+		Hold(TouchPhase.Began, 480);
+		Hold(TouchPhase.Moved, 560);
+		Hold(TouchPhase.Stationary, 560);
+		Hold(TouchPhase.Stationary, 560);	// the move reaches the camera a frame later
+		float held = view.eulerAngles.y;
+		Assert.NotEqual(before, held);
+		for (int i = 0; i < 5; i++) Hold(TouchPhase.Stationary, 560);
+		Assert.Equal(held, view.eulerAngles.y);
+		Hold(TouchPhase.Ended, 560);
 		Host.Touch("passengerPlanes[0]");
 		EngineHost.Frame();
 		Assert.True(Shown("task"));
@@ -122,6 +141,13 @@ public class MenuTests : GameTest
 		ToMyPlane();
 		Host.Touch("passengerButton[1]");
 		Assert.Contains("planeName: " + PlaneData.GetPassengerName(2), Host.Look());
+		// the strip slides with a finger only while it moves: held still, it stays
+		Hold(TouchPhase.Began, 480);
+		Hold(TouchPhase.Moved, 420);
+		for (int i = 0; i < 30; i++) Hold(TouchPhase.Stationary, 420);
+		Hold(TouchPhase.Ended, 420);
+		EngineHost.Frames(60);
+		Assert.Equal(-0.6f, UIMyPlane.instance.planeBt.transform.position.x, 3);
 		Host.Touch("choose");
 		Assert.Equal(GameState.State.PlaneShow, GameState.state);
 		Restart();
