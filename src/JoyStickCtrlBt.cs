@@ -277,10 +277,10 @@ public class JoyStickCtrlBt : MonoBehaviour {
 			}
 			
 		}
-		else if(touch.phase == TouchPhase.Moved)
+		else if(touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
 		{
-			// Moved phases keep only the delta since the last frame, because touchPos is updated
-			// at the end of every call.
+			// Moved and stationary phases keep only the delta since the last frame, because
+			// touchPos is updated at the end of every call; a finger held still gives zero.
 			deltaMove = touch.position - touchPos;
 		}
 		else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)

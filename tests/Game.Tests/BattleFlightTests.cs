@@ -272,6 +272,9 @@ public class BattleFlightTests : GameTest
 		Fly(9);
 		BattlePlane plane = TakeOff();
 		Transform board = BattleJoyStick.instance.transform;
+		// slid a little to the right and held still: the stick stays there, the cockpit's stick leans a little
+		Hold("joyControlBt", 20, 0.03f);
+		Assert.InRange(board.eulerAngles.z, 345, 355);
 		// the stick to the right: the plane banks and turns right, the cockpit's stick leans over
 		Hold("joyControlBt", 20, 0.1f);
 		Assert.InRange(plane.transform.eulerAngles.y, 5, 90);
