@@ -53,12 +53,13 @@ public class RocketManager : MonoBehaviour
 	
 	void Update ()
 	{
-		if(isLockGoal()&&isNormalColor)
+		bool isLock=isLockGoal();
+		if(isLock&&isNormalColor)
 		{
 			isNormalColor=false;
 			reticle.guiTexture.color=lockColor;
 		}
-		else if(!isLockGoal()&&!isNormalColor)
+		else if(!isLock&&!isNormalColor)
 		{
 			isNormalColor=true;
 			reticle.guiTexture.color=normalColor;
@@ -161,7 +162,7 @@ public class RocketManager : MonoBehaviour
     public bool isInUIVisible(Transform obj,GUITexture ui)
     {
         Vector3 screenPoint=Camera.main.WorldToScreenPoint(obj.transform.position);
-        if (obj.gameObject.active && screenPoint.x>=ui.transform.position.x*Screen.width
+        if (obj.gameObject.active && screenPoint.z>0 && screenPoint.x>=ui.transform.position.x*Screen.width
             && screenPoint.x<=ui.transform.position.x*Screen.width+ui.pixelInset.width
             && screenPoint.y>=ui.transform.position.y*Screen.height
             && screenPoint.y<=ui.transform.position.y*Screen.height+ui.pixelInset.height)

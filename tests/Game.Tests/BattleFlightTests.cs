@@ -200,13 +200,23 @@ public class BattleFlightTests : GameTest
 		Run("touch changeVision");
 		RocketManager rockets = RocketManager.instance;
 		Button launch = GameManager.instance.uiCtrl.uiplayBattle.launchRocketBt;
+		// flown across the line between the targets, so that only one is ever ahead or behind
+		List<GameObject> targets = EngineHost.FindActive("bazi(Clone)");
+		Vector3 across = Vector3.Cross(targets[1].transform.position - targets[0].transform.position, Vector3.up).normalized;
+		plane.transform.rotation = Quaternion.LookRotation(across);
+		// heading away from a target 600 behind, its mirror image in the reticle: no lock
+		plane.transform.position = targets[0].transform.position + across * 600 + Vector3.up * 5;
+		EngineHost.Frames(60);
+		Assert.False(rockets.reticle.color.Equals(rockets.lockColor));
 		for (int i = 0; i < 2; i++)
 		{
 			// low over the sea, heading for the target 600 ahead
 			Transform target = EngineHost.FindActive("bazi(Clone)")[0].transform;
-			plane.transform.rotation = Quaternion.identity;
-			plane.transform.position = target.position + new Vector3(0, 5, -600);
-			// locked on: the reticle turns red
+			plane.transform.rotation = Quaternion.LookRotation(across);
+			plane.transform.position = target.position - across * 600 + Vector3.up * 5;
+			// locked on after the aim time of a second: the reticle turns red
+			EngineHost.Frames(20);
+			Assert.False(rockets.reticle.color.Equals(rockets.lockColor));
 			FramesUntil(() => rockets.reticle.color.Equals(rockets.lockColor) && launch.isAccepetInput, 90);
 			Run("touch launchRocketBt");
 			Transform rocket = EngineHost.FindActive("Rocket(Clone)")[0].transform;
