@@ -198,6 +198,7 @@ public class UIPlayBattle : MonoBehaviour
 		if(Time.frameCount%3==0)
 		     speedValue.text = (BattlePlane.instance.showSpeed*3.6f).ToString("0000");
 		
+		bool isClickBt = changeVision.isClick || screenShot.isClick || pause.isClick;
 		if(pause.isClick||Input.GetKeyDown(KeyCode.Escape))
 		{
 			// Pause is ignored during the tutorial and after game over; the click flag then stays
@@ -234,10 +235,10 @@ public class UIPlayBattle : MonoBehaviour
 		if(BattlePlane.instance.isWillFly)
 		{
 			// While waiting for take-off, any touch on the gesture area launches the plane unless
-			// the touch is a click on the view, screenshot or pause button.
+			// the touch is on the view, screenshot or pause button, or clicked one this frame.
 			if(gesture.isHit || gesture.isEnter)
 			{
-				if(!changeVision.isClick && !screenShot.isClick && !pause.isClick)
+				if(!isClickBt && !changeVision.isEnter && !screenShot.isEnter && !pause.isEnter)
 				{
 					BattlePlane.instance.isFlySuccess = true;
 				}

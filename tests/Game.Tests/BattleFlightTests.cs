@@ -237,8 +237,10 @@ public class BattleFlightTests : GameTest
 		Fly(8);
 		BattlePlane plane = BattlePlane.instance;
 		Vector3 deck = plane.transform.position;
-		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10",
-			"trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
+		// at the fly mark the player only switches the view
+		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10", "touch changeVision");
+		Assert.Equal(2, GameManager.instance.battleCamera.switchVision);
+		Run("trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
 		FramesUntil(() => GameManager.gameOver, 300);
 		Assert.True(plane.transform.position.y <= 0 && !plane.gameObject.activeInHierarchy);
 		FramesUntil(() => UIComplete.instance != null, 120);
