@@ -59,12 +59,15 @@ public class UIbattlePlaneProcess : MonoBehaviour {
 		if(Physics.Raycast(planeHead.transform.position,transform.forward, out hit, 1000f, layer))
 		{
 			// If the ray hits nothing, startFlyDis keeps its old value, which is 0 on the first
-			// load, and k then divides by zero.
+			// load; k is then left as it was, so the bar stays at its start.
 			startFlyDis = Vector3.Distance(planeHead.position, hit.point);
 			
 		}
 		//计算斜率和偏移量
-		k = (startFlyPosx - originPosx)/ startFlyDis;
+		if(startFlyDis > 0)
+		{
+			k = (startFlyPosx - originPosx)/ startFlyDis;
+		}
 		
 		b = originPosx;
 		

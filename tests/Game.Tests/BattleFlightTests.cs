@@ -237,8 +237,12 @@ public class BattleFlightTests : GameTest
 		Fly(8);
 		BattlePlane plane = BattlePlane.instance;
 		Vector3 deck = plane.transform.position;
+		// the bar of the run to the fly mark stays short of its mark
+		Transform bar = GameManager.instance.uiCtrl.uiplayBattle.planeProcess.transform;
+		Run("trigger enter BodyCollider turnTrigger", "frames 20");
+		Assert.InRange(bar.position.x, 0, 0.3f);
 		// at the fly mark the player only switches the view
-		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10", "touch changeVision");
+		Run("trigger enter BodyCollider flyTrigger", "frames 10", "touch changeVision");
 		Assert.Equal(2, GameManager.instance.battleCamera.switchVision);
 		Run("trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
 		FramesUntil(() => GameManager.gameOver, 300);
