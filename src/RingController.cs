@@ -347,7 +347,7 @@ public class RingController : MonoBehaviour
 			}
 			rings[ringCount-1].gameObject.SetActiveRecursively(true);
 			rings[ringCount-1].transform.FindChild("ring_final").gameObject.renderer.material.mainTexture=normal_texture;
-			rings[ringCount-1].transform.FindChild("ring_final").gameObject.tag="Ring";
+			rings[ringCount-1].gameObject.tag="Ring";
 			hasGoByCount=0;
 			hit_rate=0.01f;
 			ispassring=false;

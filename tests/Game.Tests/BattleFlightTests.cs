@@ -258,6 +258,17 @@ public class BattleFlightTests : GameTest
 		Assert.True(GameManager.instance.flyTrigger.activeInHierarchy && GameManager.instance.turnTrigger.activeInHierarchy);
 		Assert.Equal("TargetRing", GameManager.instance.ringCtrl.rings[0].tag);
 		TakeOff();
+		// past five rings the final one is the target; a retry from the pause panel leaves the first ring the only target
+		List<GameObject> rings = GameManager.instance.ringCtrl.rings;
+		for (int i = 0; i < 5; i++)
+		{
+			Reach(rings[i].transform, 30);
+			FramesUntil(() => RingController.hasGoByCount == i + 1, 30);
+		}
+		Assert.Equal("TargetRing", rings[5].tag);
+		Run("touch pause", "touch retry");
+		Assert.Equal("TargetRing", rings[0].tag);
+		Assert.Equal("Ring", rings[5].tag);
 		Assert.Empty(EngineHost.Errors);
 	}
 
