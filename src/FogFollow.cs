@@ -50,5 +50,7 @@ public class FogFollow : MonoBehaviour {
 	public void Reset()
 	{
 		transform.position = originPos;
+		posx = originPos.x;
+		posz = originPos.z;
 	}
 }
