@@ -119,9 +119,13 @@ public class PassengerJoystick : MonoBehaviour
 	}
 	/// <summary>
 	/// Snaps straight to the starting pose and clears the targets, so the transform does not ease
-	/// back from wherever it was.
+	/// back from wherever it was. Before the first Update the pose is not yet captured and has not
+	/// moved, so there is nothing to reset.
 	/// </summary>
 	public void Reset(){
+		if (!hasInit) {
+			return;
+		}
 		transform.position = originPos;
 		transform.eulerAngles = originAngle;
 		wantedPosz = originPos.z;
