@@ -103,7 +103,7 @@ public class AirPlane : MonoBehaviour {
 	{
 		if(isOnRunway)
 		{
-			if(planeWheel.gameObject.renderer.enabled == false)
+			if(planeWheel != null && planeWheel.gameObject.renderer.enabled == false)
 			{
 				planeWheel.gameObject.renderer.enabled = true;
 			}
@@ -243,11 +243,12 @@ public class AirPlane : MonoBehaviour {
         SpeedControl(); 
         deltaMove = myTransform.forward * fly_speed * GameManager.deltaTime;
 		// On the runway the plane cannot climb until it is faster than minUpSpeed and pitched at
-		// least 5 degrees in Euler x, so vertical motion is dropped.
+		// least 5 degrees from level (nose-up Euler x wraps to just under 360), so vertical motion
+		// is dropped.
 		if(isOnRunway)
 		{
 			//飞机起飞速度太小或者太大
-			if(fly_speed<=minUpSpeed || transform.eulerAngles.x < 5)
+			if(fly_speed<=minUpSpeed || transform.eulerAngles.x < 5 || transform.eulerAngles.x > 355)
 			{
 				deltaMove = new Vector3(deltaMove.x,0,deltaMove.z);
 			}
