@@ -26,6 +26,7 @@ public class RocketManager : MonoBehaviour
 	public float baziHeight=50.0f;//高射炮竖直高度
 	
 	public bool flyToGoal=false;
+	private int aimFrame=-1;
 
 	void Awake()
 	{
@@ -104,7 +105,13 @@ public class RocketManager : MonoBehaviour
 			if(isInUIVisible(GoalController.goals[i].transform,reticle))
 			{
 				temp=0;
-				aimTime+=Time.deltaTime;
+				// The aim time grows once a frame, whatever the number of goals under the reticle
+				// or of lock checks.
+				if(aimFrame!=Time.frameCount)
+				{
+					aimFrame=Time.frameCount;
+					aimTime+=Time.deltaTime;
+				}
 				if(Vector3.Distance(GoalController.goals[i].transform.position,BattlePlane.instance.transform.position)<=shootDistance)
 				{
 					hasLockGoal=false;
