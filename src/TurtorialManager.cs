@@ -224,14 +224,15 @@ public class TurtorialManager : MonoInstance<TurtorialManager> {
 	}
 
 	/// <summary>
-	/// The guard makes repeated calls harmless. The analytics event runs after onTurtorialExit, so
-	/// if exit chained into a new step, the id logged is the new step's.
+	/// The guard makes repeated calls harmless. The finished step is kept before onTurtorialExit,
+	/// which may chain into a new step, so the analytics event logs the finished one.
 	/// </summary>
 	void endTurtorial(){
 		if(!isInTurtorial) return;	
-		onTurtorialExit(currentTurtorial);
+		TurtorialType type=currentTurtorial;
+		onTurtorialExit(type);
 		hasTouch=false;
-		Platform.flurryEvent_onTutorial((int)currentTurtorial);
+		Platform.flurryEvent_onTutorial((int)type);
 	}
 	
 	/// <summary>
@@ -318,7 +319,7 @@ public class TurtorialManager : MonoInstance<TurtorialManager> {
 			ojHand.gameObject.active=true;
 			ojHand.guiTexture.pixelInset=normalRect;
 			setHand2Button(GameManager.instance.uiCtrl.uiplayBattle.speed_up);
-			playAnimation(ojHand.animation,handClikAnimName);
+			playAnimation(ojHand.animation,handClikAnimName,true);
 			break;
 		case TurtorialType.HintBattleFlySuccess:
 			Time.timeScale=0;
@@ -478,15 +479,16 @@ public class TurtorialManager : MonoInstance<TurtorialManager> {
 			GameManager.instance.uiCtrl.uiplayPassenger.gravityControlBt.enabled=true;
 			GameManager.instance.uiCtrl.uiplayPassenger.joyControlBt.enabled=true;
 			GameManager.instance.uiCtrl.uiplayPassenger.speedBt.enabled=true;
-			// Only the normal radar clip is stopped; the view-4 clip is cleared by the Stop()
-			// above.
+			// Both radar clips are stopped on the pause route that started them.
 			stopAnimation(ojHand.animation,radarAnimName,true);
+			stopAnimation(ojHand.animation,radarForthVisionAnimName,true);
 			break;
 		case TurtorialType.EnterBattlePlane:
 			Time.timeScale=1f;
 			break;
 		case TurtorialType.HintBattlePlaneFlyUp:
 			Time.timeScale=1f;
+			stopAnimation(ojHand.animation,handClikAnimName,true);
 			break;
 		case TurtorialType.HintBattleFlySuccess:
 			Time.timeScale=1f;
