@@ -42,9 +42,9 @@ public class UIRate : MonoBehaviour
         else if (no.isClick || Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape and No are ignored during the tutorial.
+            no.isClick = false;
             if (!MonoInstance<TurtorialManager>.instance.isInTurtorial)
             {
-                no.isClick = false;
                 onButtonClick();
             }
         }
