@@ -26,6 +26,7 @@ public class RocketManager : MonoBehaviour
 	public float baziHeight=50.0f;//高射炮竖直高度
 	
 	public bool flyToGoal=false;
+	private int aimFrame=-1;
 
 	void Awake()
 	{
@@ -53,12 +54,13 @@ public class RocketManager : MonoBehaviour
 	
 	void Update ()
 	{
-		if(isLockGoal()&&isNormalColor)
+		bool isLock=isLockGoal();
+		if(isLock&&isNormalColor)
 		{
 			isNormalColor=false;
 			reticle.guiTexture.color=lockColor;
 		}
-		else if(!isLockGoal()&&!isNormalColor)
+		else if(!isLock&&!isNormalColor)
 		{
 			isNormalColor=true;
 			reticle.guiTexture.color=normalColor;
@@ -103,7 +105,13 @@ public class RocketManager : MonoBehaviour
 			if(isInUIVisible(GoalController.goals[i].transform,reticle))
 			{
 				temp=0;
-				aimTime+=Time.deltaTime;
+				// The aim time grows once a frame, whatever the number of goals under the reticle
+				// or of lock checks.
+				if(aimFrame!=Time.frameCount)
+				{
+					aimFrame=Time.frameCount;
+					aimTime+=Time.deltaTime;
+				}
 				if(Vector3.Distance(GoalController.goals[i].transform.position,BattlePlane.instance.transform.position)<=shootDistance)
 				{
 					hasLockGoal=false;
@@ -161,7 +169,7 @@ public class RocketManager : MonoBehaviour
     public bool isInUIVisible(Transform obj,GUITexture ui)
     {
         Vector3 screenPoint=Camera.main.WorldToScreenPoint(obj.transform.position);
-        if (obj.gameObject.active && screenPoint.x>=ui.transform.position.x*Screen.width
+        if (obj.gameObject.active && screenPoint.z>0 && screenPoint.x>=ui.transform.position.x*Screen.width
             && screenPoint.x<=ui.transform.position.x*Screen.width+ui.pixelInset.width
             && screenPoint.y>=ui.transform.position.y*Screen.height
             && screenPoint.y<=ui.transform.position.y*Screen.height+ui.pixelInset.height)

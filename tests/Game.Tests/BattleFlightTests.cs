@@ -200,13 +200,23 @@ public class BattleFlightTests : GameTest
 		Run("touch changeVision");
 		RocketManager rockets = RocketManager.instance;
 		Button launch = GameManager.instance.uiCtrl.uiplayBattle.launchRocketBt;
+		// flown across the line between the targets, so that only one is ever ahead or behind
+		List<GameObject> targets = EngineHost.FindActive("bazi(Clone)");
+		Vector3 across = Vector3.Cross(targets[1].transform.position - targets[0].transform.position, Vector3.up).normalized;
+		plane.transform.rotation = Quaternion.LookRotation(across);
+		// heading away from a target 600 behind, its mirror image in the reticle: no lock
+		plane.transform.position = targets[0].transform.position + across * 600 + Vector3.up * 5;
+		EngineHost.Frames(60);
+		Assert.False(rockets.reticle.color.Equals(rockets.lockColor));
 		for (int i = 0; i < 2; i++)
 		{
 			// low over the sea, heading for the target 600 ahead
 			Transform target = EngineHost.FindActive("bazi(Clone)")[0].transform;
-			plane.transform.rotation = Quaternion.identity;
-			plane.transform.position = target.position + new Vector3(0, 5, -600);
-			// locked on: the reticle turns red
+			plane.transform.rotation = Quaternion.LookRotation(across);
+			plane.transform.position = target.position - across * 600 + Vector3.up * 5;
+			// locked on after the aim time of a second: the reticle turns red
+			EngineHost.Frames(20);
+			Assert.False(rockets.reticle.color.Equals(rockets.lockColor));
 			FramesUntil(() => rockets.reticle.color.Equals(rockets.lockColor) && launch.isAccepetInput, 90);
 			Run("touch launchRocketBt");
 			Transform rocket = EngineHost.FindActive("Rocket(Clone)")[0].transform;
@@ -227,8 +237,14 @@ public class BattleFlightTests : GameTest
 		Fly(8);
 		BattlePlane plane = BattlePlane.instance;
 		Vector3 deck = plane.transform.position;
-		Run("trigger enter BodyCollider turnTrigger", "frames 20", "trigger enter BodyCollider flyTrigger", "frames 10",
-			"trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
+		// the bar of the run to the fly mark stays short of its mark
+		Transform bar = GameManager.instance.uiCtrl.uiplayBattle.planeProcess.transform;
+		Run("trigger enter BodyCollider turnTrigger", "frames 20");
+		Assert.InRange(bar.position.x, 0, 0.3f);
+		// at the fly mark the player only switches the view
+		Run("trigger enter BodyCollider flyTrigger", "frames 10", "touch changeVision");
+		Assert.Equal(2, GameManager.instance.battleCamera.switchVision);
+		Run("trigger exit BodyCollider flyTrigger", "trigger exit WheelCollider carrierRunway");
 		FramesUntil(() => GameManager.gameOver, 300);
 		Assert.True(plane.transform.position.y <= 0 && !plane.gameObject.activeInHierarchy);
 		FramesUntil(() => UIComplete.instance != null, 120);
@@ -242,6 +258,17 @@ public class BattleFlightTests : GameTest
 		Assert.True(GameManager.instance.flyTrigger.activeInHierarchy && GameManager.instance.turnTrigger.activeInHierarchy);
 		Assert.Equal("TargetRing", GameManager.instance.ringCtrl.rings[0].tag);
 		TakeOff();
+		// past five rings the final one is the target; a retry from the pause panel leaves the first ring the only target
+		List<GameObject> rings = GameManager.instance.ringCtrl.rings;
+		for (int i = 0; i < 5; i++)
+		{
+			Reach(rings[i].transform, 30);
+			FramesUntil(() => RingController.hasGoByCount == i + 1, 30);
+		}
+		Assert.Equal("TargetRing", rings[5].tag);
+		Run("touch pause", "touch retry");
+		Assert.Equal("TargetRing", rings[0].tag);
+		Assert.Equal("Ring", rings[5].tag);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -272,6 +299,9 @@ public class BattleFlightTests : GameTest
 		Fly(9);
 		BattlePlane plane = TakeOff();
 		Transform board = BattleJoyStick.instance.transform;
+		// slid a little to the right and held still: the stick stays there, the cockpit's stick leans a little
+		Hold("joyControlBt", 20, 0.03f);
+		Assert.InRange(board.eulerAngles.z, 345, 355);
 		// the stick to the right: the plane banks and turns right, the cockpit's stick leans over
 		Hold("joyControlBt", 20, 0.1f);
 		Assert.InRange(plane.transform.eulerAngles.y, 5, 90);
