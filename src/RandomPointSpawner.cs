@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Picks goal positions: inside a square around the center for battles, or from per-city point
@@ -73,7 +74,7 @@ public class RandomPointSpawner : MonoBehaviour
                 part_data = part_data.Split(')')[0];
                 if (n > 0)
                 {
-                    result[0] = new Vector3(float.Parse(part_data.Split(',')[0]), height, float.Parse(part_data.Split(',')[2]));
+                    result[0] = new Vector3(float.Parse(part_data.Split(',')[0], CultureInfo.InvariantCulture), height, float.Parse(part_data.Split(',')[2], CultureInfo.InvariantCulture));
                     resultID[0] = data_n;
                     // Each next point is the first unused line from minDistance up to but not
                     // including maxDistance away from the point before.
@@ -84,7 +85,7 @@ public class RandomPointSpawner : MonoBehaviour
                             part_data = split_data[i];
                             part_data = part_data.Split('(')[1];
                             part_data = part_data.Split(')')[0];
-                            Vector3 temp = new Vector3(float.Parse(part_data.Split(',')[0]), height, float.Parse(part_data.Split(',')[2]));
+                            Vector3 temp = new Vector3(float.Parse(part_data.Split(',')[0], CultureInfo.InvariantCulture), height, float.Parse(part_data.Split(',')[2], CultureInfo.InvariantCulture));
                             if ((Vector3.Distance(temp, result[k - 1]) >= minDistance) && (Vector3.Distance(temp, result[k - 1]) < maxDistance))
                             {
                                 int m = 0;
@@ -121,7 +122,7 @@ public class RandomPointSpawner : MonoBehaviour
                             part_data = split_data[data_n];
                             part_data = part_data.Split('(')[1];
                             part_data = part_data.Split(')')[0];
-                            result[k] = new Vector3(float.Parse(part_data.Split(',')[0]), height, float.Parse(part_data.Split(',')[2]));
+                            result[k] = new Vector3(float.Parse(part_data.Split(',')[0], CultureInfo.InvariantCulture), height, float.Parse(part_data.Split(',')[2], CultureInfo.InvariantCulture));
                             resultID[k] = data_n;
                         }
                     }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Loads a level's path file, places the rings and a ground path mesh, precomputes camera samples
@@ -117,9 +118,8 @@ public class RingController : MonoBehaviour
 			newInfo=text.Split(new char[]{'\n'})[i+1];
 			newInfo=newInfo.Split(new char[]{'('})[1];
 			newInfo=newInfo.Split(new char[]{')'})[0];
-			// float.Parse uses the current culture, so a comma-decimal locale would misread these
-			// values.
-			nodePos[i]=new Vector3(float.Parse(newInfo.Split(new char[]{','})[0]),float.Parse(newInfo.Split(new char[]{','})[1]),float.Parse(newInfo.Split(new char[]{','})[2]));
+			// The path file writes its numbers with a dot, read the same in every locale.
+			nodePos[i]=new Vector3(float.Parse(newInfo.Split(new char[]{','})[0], CultureInfo.InvariantCulture),float.Parse(newInfo.Split(new char[]{','})[1], CultureInfo.InvariantCulture),float.Parse(newInfo.Split(new char[]{','})[2], CultureInfo.InvariantCulture));
 		}
 		newInfo=text.Split(new char[]{'\n'})[nodeCount+1];
 		ringCount=int.Parse(newInfo);
@@ -130,14 +130,14 @@ public class RingController : MonoBehaviour
 			newInfo=text.Split(new char[]{'\n'})[i+nodeCount+2];
 			newInfo=newInfo.Split(new char[]{'('})[1];
 			newInfo=newInfo.Split(new char[]{')'})[0];
-			ringPos[i]=new Vector3(float.Parse(newInfo.Split(new char[]{','})[0]),float.Parse(newInfo.Split(new char[]{','})[1]),float.Parse(newInfo.Split(new char[]{','})[2]));
+			ringPos[i]=new Vector3(float.Parse(newInfo.Split(new char[]{','})[0], CultureInfo.InvariantCulture),float.Parse(newInfo.Split(new char[]{','})[1], CultureInfo.InvariantCulture),float.Parse(newInfo.Split(new char[]{','})[2], CultureInfo.InvariantCulture));
 		}
 		for(i=0;i<ringCount;i++)
 		{
 			newInfo=text.Split(new char[]{'\n'})[i+nodeCount+ringCount+2];
 			newInfo=newInfo.Split(new char[]{'('})[1];
 			newInfo=newInfo.Split(new char[]{')'})[0];
-			ringRot[i]=new Vector3(float.Parse(newInfo.Split(new char[]{','})[0]),float.Parse(newInfo.Split(new char[]{','})[1]),float.Parse(newInfo.Split(new char[]{','})[2]));
+			ringRot[i]=new Vector3(float.Parse(newInfo.Split(new char[]{','})[0], CultureInfo.InvariantCulture),float.Parse(newInfo.Split(new char[]{','})[1], CultureInfo.InvariantCulture),float.Parse(newInfo.Split(new char[]{','})[2], CultureInfo.InvariantCulture));
 		}
 	}
 	//Ring

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Builds the level: loads the airports for the current task, places the plane, then creates the
@@ -84,8 +85,8 @@ public class SceneLoader : MonoBehaviour {
 				xandy = xandy.Split('(')[1];
 				xandy = xandy.Split(')')[0];
 				//根据机场范围内的任意点确定飞机出现点
-				planeLoadPos = new Vector3(float.Parse(xandy.Split(',')[0]), planeOriginHeightOnForceLanding,
-				                           float.Parse(xandy.Split(',')[2]));
+				planeLoadPos = new Vector3(float.Parse(xandy.Split(',')[0], CultureInfo.InvariantCulture), planeOriginHeightOnForceLanding,
+				                           float.Parse(xandy.Split(',')[2], CultureInfo.InvariantCulture));
 			}
 		}
 	}

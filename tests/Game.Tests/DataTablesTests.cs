@@ -157,6 +157,14 @@ public class TaskTableTests : DataTableTest
 		Invoke(rings, "GetNodesAndRingInfo");
 		Assert.Equal(task.ringCount, RingController.ringCount);
 		Assert.True(RingController.nodeCount >= 4);
+
+		// the path's numbers are written with a dot, and read the same on a phone set to a decimal comma
+		Vector3 node = RingController.nodePos[1];
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { Invoke(rings, "GetNodesAndRingInfo"); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(node, RingController.nodePos[1]);
 	}
 
 	[Fact]
