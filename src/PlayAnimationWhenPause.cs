@@ -99,12 +99,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
             // when it is a continuous animtion would not try to stop it
             if(animTimeFlagList[i] < 0 && !isContinuousAnim(animList[i]))
             {
-                AnimationState endAnim = animList[i];
-                AnimtionEndMethod endMethod = animEndDelegateList[i];
-                animList.RemoveAt(i);
-                animEndDelegateList.RemoveAt(i);
-                animTimeFlagList.RemoveAt(i);
-                onAnimEnd(endAnim,endMethod);
+                stopAnimation(animList[i]);
             }
             else
             {
