@@ -459,18 +459,18 @@ public class TaskData : MonoBehaviour {
 			}
 
 			//*********** get spawn point
-			float maxRadius = 1000f;
-			float minRadius = 5000f;
-			float minHeight = 1000f;
+			float height = 1000f;
+			float range = 5000f;
+			float pointsDistance = 1000f;
 			if(taskID == 9)
 			{
-				maxRadius = 1000f;
+				height = 1000f;
 			}
 			else if(taskID == 10)
 			{
-				maxRadius = 0f;
+				height = 0f;
 			}
-			Vector3[] tempPoints = RandomPointSpawner.pointSpawnInBattle(battlePlaneInitPos,battleTask[i].goalNum,maxRadius,minRadius,minHeight);
+			Vector3[] tempPoints = RandomPointSpawner.pointSpawnInBattle(battlePlaneInitPos,battleTask[i].goalNum,height,range,pointsDistance);
 
 			battleTask[i].goalsPoint = new Vector3[battleTask[i].goalNum];
 			// The spawner's array replaces the one just made, so its length decides how many goal
