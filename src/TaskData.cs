@@ -246,16 +246,16 @@ public class TaskData : MonoBehaviour {
 			//******* get airports
 			string airports = passengerTaskLine.Split(',')[6];
 			string[] airportArray = airports.Split('-');
-			int num = airportArray.Length;
-			passengerTask[i].airports = new int[num];
-			for(int j = 0; j<num; j++)
+			int airportCount = airportArray.Length;
+			passengerTask[i].airports = new int[airportCount];
+			for(int j = 0; j<airportCount; j++)
 			{
 				passengerTask[i].airports[j] = int.Parse(airportArray[j]);
 			}
 
 			//******* get distance
 			float distance = 0;
-			for(int j = 0;j<num-1;j++)
+			for(int j = 0;j<airportCount-1;j++)
 			{
 				Vector3 apPos = AirportAndPlaneData.airportPos[passengerTask[i].airports[j]-1];
 				Vector3 nextApPos = AirportAndPlaneData.airportPos[passengerTask[i].airports[j+1]-1];
@@ -359,9 +359,9 @@ public class TaskData : MonoBehaviour {
 				//******* get airports
 				string airports = battleTaskLine.Split(',')[6];
 				string[] airportArray = airports.Split('-');
-				int num = airportArray.Length;
-				battleTask[i].airports = new int[num];
-				for(int j = 0; j<num; j++)
+				int airportCount = airportArray.Length;
+				battleTask[i].airports = new int[airportCount];
+				for(int j = 0; j<airportCount; j++)
 				{
 					battleTask[i].airports[j] = int.Parse(airportArray[j]);
 				}
@@ -423,11 +423,11 @@ public class TaskData : MonoBehaviour {
 				description = taskDescription;
 			}
 
-			string[] temp = description.Split('+');
+			string[] descriptionLines = description.Split('+');
 			description = string.Empty;
-			for(int j = 0; j<temp.Length;j++)
+			for(int j = 0; j<descriptionLines.Length;j++)
 			{
-				description += temp[j]+"\n";
+				description += descriptionLines[j]+"\n";
 			}
 			battleTask[i].description = description;
 
