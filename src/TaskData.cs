@@ -98,16 +98,14 @@ public class TaskData : MonoBehaviour {
 	{
 		string line = taskData.Split('\n')[lineNum];
 		string method = line.Split(',')[1];
-		int method_int = int.Parse(method);
-		return (PlayingMethod.Method)method_int;
+		return (PlayingMethod.Method)int.Parse(method);
 	}
 
 	public static int getMethodID(int lineNum)
 	{
 		string line = taskData.Split('\n')[lineNum];
 		string method = line.Split(',')[1];
-		int method_int = int.Parse(method);
-		return method_int;
+		return int.Parse(method);
 	}
 
 	static int currentLevelStart = 1;
