@@ -38,8 +38,7 @@ public class PlaneData : MonoBehaviour
 		// Each plane takes a block of 11 lines: its header line at (id-1)*10+id, followed by ten
 		// level lines. Plane 2 has its header on line 12 and level 3 on line 15.
 		String planeData = PassengerPlaneOriginData.Split('\n')[(planeID - 1) * 10 + planeID];
-		String planelist = planeData.Split(',')[1];
-		return planelist;
+		return planeData.Split(',')[1];
 	}
 	
 	public static float GetPassengerMaxOil(int planeID, int levelID)
@@ -125,8 +124,7 @@ public class PlaneData : MonoBehaviour
 	public static String GetBattleName(int planeID)
 	{
 		String planeData = BattlePlaneOriginData.Split('\n')[( planeID - 1) * 10  + planeID];
-		String planelist = planeData.Split(',')[1];
-		return planelist;
+		return planeData.Split(',')[1];
 	}
 	
 	public static float GetBattleMaxSpeed(int planeID, int levelID)
