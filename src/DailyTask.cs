@@ -108,12 +108,11 @@ public class DailyTask : MonoBehaviour {
 		for (int i = 0; i < 3; i++)
 		{
 			string s = dailyTaskData.Split('\n')[id[i]];
-			string temp_ = s.Split(',')[2];
-			int min = int.Parse(temp_.Split('-')[0]);
-			int max = int.Parse(temp_.Split('-')[1]);
+			string range = s.Split(',')[2];
+			int min = int.Parse(range.Split('-')[0]);
+			int max = int.Parse(range.Split('-')[1]);
 			// Random.Range with ints excludes max, so a "5-10" range yields 5 to 9.
-			int temp = Random.Range(min, max);
-			data[i] = temp;
+			data[i] = Random.Range(min, max);
 		}
 		return data;
 	}
@@ -130,15 +129,15 @@ public class DailyTask : MonoBehaviour {
 		for (int i = 0; i < 3; i++)
 		{
 			string s = dailyTaskData.Split('\n')[id[i]];
-			string temp_ = s.Split(',')[3];
+			string moneyField = s.Split(',')[3];
 			// An empty money field means no money reward.
-			if (temp_.CompareTo(string.Empty) == 0)
+			if (moneyField.CompareTo(string.Empty) == 0)
 			{
 				money[i] = 0;
 			}
 			else
 			{
-				money[i] = int.Parse(temp_);
+				money[i] = int.Parse(moneyField);
 			}
 		}
 		return money;
@@ -156,23 +155,23 @@ public class DailyTask : MonoBehaviour {
 		for (int i = 0; i < 3; i++)
 		{
 			string s = dailyTaskData.Split('\n')[id[i]];
-			string temp_ = s.Split(',')[4];
+			string goldField = s.Split(',')[4];
 			// Strips control characters such as a trailing carriage return, since the gold field
 			// is last on its line.
-			for (int j = 0; j < temp_.Length; j++)
+			for (int j = 0; j < goldField.Length; j++)
 			{
-				if (temp_[j] < 32)
+				if (goldField[j] < 32)
 				{
-					temp_ = temp_.Replace(temp_[j].ToString(), string.Empty);
+					goldField = goldField.Replace(goldField[j].ToString(), string.Empty);
 				}
 			}
-			if (temp_.CompareTo(string.Empty) == 0)
+			if (goldField.CompareTo(string.Empty) == 0)
 			{
 				gold[i] = 0;
 			}
 			else
 			{
-				gold[i] = int.Parse(temp_);
+				gold[i] = int.Parse(goldField);
 			}
 		}
 		return gold;
