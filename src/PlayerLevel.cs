@@ -84,6 +84,6 @@ public class PlayerLevel : MonoBehaviour {
 		int currentLevelExp = GetLevelUpExp(playerLevel);
         //totalExpForNow
 		int totalExpForNow = GameData.exp;
-        return (float)totalExpForNow / (float)currentLevelExp;
+        return (float)totalExpForNow / currentLevelExp;
     }
 }
