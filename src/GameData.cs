@@ -718,8 +718,8 @@ public class GameData : MonoBehaviour
 	{
         // Player level is capped at 30 on every save, so a value of 35 is stored as 30. There is
         // no lower bound.
-        if(level>30)
-            level = 30;
+        if(level>PlayerLevel.maxLevel)
+            level = PlayerLevel.maxLevel;
         
 		player_level = level;
 		PlayerPrefs.SetInt(PLAYER_LEVEL,player_level);
