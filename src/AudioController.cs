@@ -110,7 +110,7 @@ public class AudioController : MonoInstance<AudioController>
             if (audioSources[i] != null)
             {
                 // Sources 1, 20 and 21 are never paused and so are not restarted by resume.
-                if (audioSources[i].isPlaying && i != 1 && i != 20 && i != 21)
+                if (audioSources[i].isPlaying && i != (int)AudioType.Button_Press && i != (int)AudioType.AddSpeed && i != (int)AudioType.MaxSpeed)
                 {
                     audioSources[i].Pause();
                     isCurrentPlaying[i] = true;
