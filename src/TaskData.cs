@@ -98,16 +98,14 @@ public class TaskData : MonoBehaviour {
 	{
 		string line = taskData.Split('\n')[lineNum];
 		string method = line.Split(',')[1];
-		int method_int = int.Parse(method);
-		return (PlayingMethod.Method)method_int;
+		return (PlayingMethod.Method)int.Parse(method);
 	}
 
 	public static int getMethodID(int lineNum)
 	{
 		string line = taskData.Split('\n')[lineNum];
 		string method = line.Split(',')[1];
-		int method_int = int.Parse(method);
-		return method_int;
+		return int.Parse(method);
 	}
 
 	static int currentLevelStart = 1;
@@ -246,16 +244,16 @@ public class TaskData : MonoBehaviour {
 			//******* get airports
 			string airports = passengerTaskLine.Split(',')[6];
 			string[] airportArray = airports.Split('-');
-			int num = airportArray.Length;
-			passengerTask[i].airports = new int[num];
-			for(int j = 0; j<num; j++)
+			int airportCount = airportArray.Length;
+			passengerTask[i].airports = new int[airportCount];
+			for(int j = 0; j<airportCount; j++)
 			{
 				passengerTask[i].airports[j] = int.Parse(airportArray[j]);
 			}
 
 			//******* get distance
 			float distance = 0;
-			for(int j = 0;j<num-1;j++)
+			for(int j = 0;j<airportCount-1;j++)
 			{
 				Vector3 apPos = AirportAndPlaneData.airportPos[passengerTask[i].airports[j]-1];
 				Vector3 nextApPos = AirportAndPlaneData.airportPos[passengerTask[i].airports[j+1]-1];
@@ -359,9 +357,9 @@ public class TaskData : MonoBehaviour {
 				//******* get airports
 				string airports = battleTaskLine.Split(',')[6];
 				string[] airportArray = airports.Split('-');
-				int num = airportArray.Length;
-				battleTask[i].airports = new int[num];
-				for(int j = 0; j<num; j++)
+				int airportCount = airportArray.Length;
+				battleTask[i].airports = new int[airportCount];
+				for(int j = 0; j<airportCount; j++)
 				{
 					battleTask[i].airports[j] = int.Parse(airportArray[j]);
 				}
@@ -390,9 +388,9 @@ public class TaskData : MonoBehaviour {
 				// Reads the ring path file: line 0 gives a count n, and line n+1 holds the ring
 				// count.
 				string pointFile = "Path"+path;
-				TextAsset taskOriginData = Resources.Load("gameData/"+pointFile) as TextAsset;
-				string taskPathData = taskOriginData.text;
-				Resources.UnloadAsset(taskOriginData);
+				TextAsset pathOriginData = Resources.Load("gameData/"+pointFile) as TextAsset;
+				string taskPathData = pathOriginData.text;
+				Resources.UnloadAsset(pathOriginData);
 
 				string baseInfo = taskPathData.Split('\n')[0];
 				int baseLineNum = int.Parse(baseInfo);
@@ -423,11 +421,11 @@ public class TaskData : MonoBehaviour {
 				description = taskDescription;
 			}
 
-			string[] temp = description.Split('+');
+			string[] descriptionLines = description.Split('+');
 			description = string.Empty;
-			for(int j = 0; j<temp.Length;j++)
+			for(int j = 0; j<descriptionLines.Length;j++)
 			{
-				description += temp[j]+"\n";
+				description += descriptionLines[j]+"\n";
 			}
 			battleTask[i].description = description;
 
@@ -459,18 +457,18 @@ public class TaskData : MonoBehaviour {
 			}
 
 			//*********** get spawn point
-			float maxRadius = 1000f;
-			float minRadius = 5000f;
-			float minHeight = 1000f;
+			float height = 1000f;
+			float range = 5000f;
+			float pointsDistance = 1000f;
 			if(taskID == 9)
 			{
-				maxRadius = 1000f;
+				height = 1000f;
 			}
 			else if(taskID == 10)
 			{
-				maxRadius = 0f;
+				height = 0f;
 			}
-			Vector3[] tempPoints = RandomPointSpawner.pointSpawnInBattle(battlePlaneInitPos,battleTask[i].goalNum,maxRadius,minRadius,minHeight);
+			Vector3[] tempPoints = RandomPointSpawner.pointSpawnInBattle(battlePlaneInitPos,battleTask[i].goalNum,height,range,pointsDistance);
 
 			battleTask[i].goalsPoint = new Vector3[battleTask[i].goalNum];
 			// The spawner's array replaces the one just made, so its length decides how many goal
