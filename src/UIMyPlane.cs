@@ -958,15 +958,15 @@ public class UIMyPlane : MonoBehaviour
 		
 		// Outside a drag the target stays within -1.4..0. During a drag it may go 0.15 past each
 		// end, and it clamps back once the drag ends.
-		float maxx=-1.4f;
-		float minx=0;
+		float minX=-1.4f;
+		float maxX=0;
 		if(slide.isMove)
 		{
-			float std=0.15f;
-			maxx-=std;
-			minx+=std;
+			float overshoot=0.15f;
+			minX-=overshoot;
+			maxX+=overshoot;
 		}
-		targetPosx = Mathf.Clamp(targetPosx,maxx,minx);
+		targetPosx = Mathf.Clamp(targetPosx,minX,maxX);
 		float tempx=planeBt.transform.position.x;
 		// Eases toward the target at a frame-rate-independent rate. Once the result is within
 		// 0.001 of a 0.2 step, it snaps exactly onto that step.
@@ -1382,8 +1382,8 @@ public class UIMyPlane : MonoBehaviour
 			persent=(float)GameData.readBattlePlaneDurability(tempBattlePlane)/
 				(float)PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
 		}
-		float fullWidth=maintainceFullWidth*persent*UIadjustScreen.screenScale.x;
-		maintainceValue.pixelInset=new Rect(0,0,fullWidth,maintainceValue.pixelInset.height);
+		float barWidth=maintainceFullWidth*persent*UIadjustScreen.screenScale.x;
+		maintainceValue.pixelInset=new Rect(0,0,barWidth,maintainceValue.pixelInset.height);
 	}
 	
 	private void MaintainceValueAndBackHide()
