@@ -297,16 +297,16 @@ public class UIMyPlane : MonoBehaviour
 			else if(buy.isClick==true)			//点击购买
 			{
 				buy.isClick=false;
-				int Num=0;					//货币的数量
+				int price=0;					//货币的数量
 				bool isBuy=false;
-				bool isMoney = false;
-				bool isGold = false;
+				bool enoughMoney = false;
+				bool enoughGold = false;
 				// A gold price of 0 means the plane is sold for money. Otherwise it is sold for
 				// gold.
 				if(PlaneData.GetPassengerGoldPrice(tempPassengerPlane)==0)		//表示使用金钱购买
 				{
-					Num=PlaneData.GetPassengerMoneyPrice(tempPassengerPlane);
-					if(GameData.readMoney()>=Num)
+					price=PlaneData.GetPassengerMoneyPrice(tempPassengerPlane);
+					if(GameData.readMoney()>=price)
 					{
 						GameData.money-=PlaneData.GetPassengerMoneyPrice(tempPassengerPlane);
 						isBuy=true;
@@ -314,17 +314,17 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						// Too little money leaves isMoney false, which sends the player to
-						// BuyMoney. Too little gold sets isMoney true and isGold false, which
+						// Too little money leaves enoughMoney false, which sends the player to
+						// BuyMoney. Too little gold sets enoughMoney true and enoughGold false, which
 						// sends them to BuyCoin.
-						isMoney = false;
-						isGold = true;
+						enoughMoney = false;
+						enoughGold = true;
 					}
 				}
 				else
 				{
-					Num=PlaneData.GetPassengerGoldPrice(tempPassengerPlane);
-					if(GameData.readGold()>=Num)
+					price=PlaneData.GetPassengerGoldPrice(tempPassengerPlane);
+					if(GameData.readGold()>=price)
 					{
 						GameData.gold-=PlaneData.GetPassengerGoldPrice(tempPassengerPlane);
 						isBuy=true;
@@ -332,8 +332,8 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						isMoney = true;
-						isGold = false;
+						enoughMoney = true;
+						enoughGold = false;
 					}
 				}
 				//如果上下两步扣款操作都成功，那么购买操作与显示当前拥有的飞机
@@ -374,7 +374,7 @@ public class UIMyPlane : MonoBehaviour
 					uictrl.isClick=true;
 					isBuy=false;
 				}
-				else if(!isMoney){
+				else if(!enoughMoney){
 					// preState is recorded only when entering the shop, so a repeated redirect
 					// does not overwrite the state to return to with Shop.
 					if (GameState.state != GameState.State.Shop) {
@@ -383,7 +383,7 @@ public class UIMyPlane : MonoBehaviour
 					}
 					uictrl.BuyMoney();
 				}
-				else if(!isGold){
+				else if(!enoughGold){
 					if (GameState.state != GameState.State.Shop) {
 						GameState.preState = GameState.state;
 						GameState.state = GameState.State.Shop;
@@ -605,14 +605,14 @@ public class UIMyPlane : MonoBehaviour
 			else if(buy.isClick==true)			//点击购买
 			{
 				buy.isClick=false;
-				int Num=0;					//货币的数量
+				int price=0;					//货币的数量
 				bool isBuy=false;
-				bool isMoney = false;
-				bool isGold = false;
+				bool enoughMoney = false;
+				bool enoughGold = false;
 				if(PlaneData.GetBattleGoldPrice(tempBattlePlane)==0)		//表示使用金钱购买
 				{
-					Num=PlaneData.GetBattleMoneyPrice(tempBattlePlane);
-					if(GameData.readMoney()>=Num)
+					price=PlaneData.GetBattleMoneyPrice(tempBattlePlane);
+					if(GameData.readMoney()>=price)
 					{
 						GameData.money-=PlaneData.GetBattleMoneyPrice(tempBattlePlane);
 						isBuy=true;
@@ -620,14 +620,14 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						isMoney = false;
-						isGold = true;
+						enoughMoney = false;
+						enoughGold = true;
 					}
 				}
 				else
 				{
-					Num=PlaneData.GetBattleGoldPrice(tempBattlePlane);
-					if(GameData.readGold()>=Num)
+					price=PlaneData.GetBattleGoldPrice(tempBattlePlane);
+					if(GameData.readGold()>=price)
 					{
 						GameData.gold-=PlaneData.GetBattleGoldPrice(tempBattlePlane);
 						isBuy=true;
@@ -635,8 +635,8 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						isMoney = true;
-						isGold = false;
+						enoughMoney = true;
+						enoughGold = false;
 					}
 				}
 				//如果上下两步扣款操作都成功，那么购买操作与显示当前拥有的飞机
@@ -675,14 +675,14 @@ public class UIMyPlane : MonoBehaviour
 					uictrl.isClick=true;
 					isBuy=false;
 				}
-				else if(!isMoney){
+				else if(!enoughMoney){
 					if (GameState.state != GameState.State.Shop) {
 						GameState.preState = GameState.state;
 						GameState.state = GameState.State.Shop;
 					}
 					uictrl.BuyMoney();
 				}
-				else if(!isGold){
+				else if(!enoughGold){
 					if (GameState.state != GameState.State.Shop) {
 						GameState.preState = GameState.state;
 						GameState.state = GameState.State.Shop;
@@ -1255,10 +1255,10 @@ public class UIMyPlane : MonoBehaviour
 		levelUpPrice.gameObject.active=true;
 		if(isPassengerShow==true)
 		{
-			int moneyNum=PlaneData.GetPassengerLevelUpPrice(tempPassengerPlane,GameData.passengerLevelId[tempPassengerPlane-1]);
+			int price=PlaneData.GetPassengerLevelUpPrice(tempPassengerPlane,GameData.passengerLevelId[tempPassengerPlane-1]);
 			// An upgrade price below 200 is shown with the gold icon. 200 and above is shown with
 			// the money icon.
-			if(moneyNum < 200)
+			if(price < 200)
 			{
 				moneyUpdate.gameObject.SetActiveRecursively(false);
 				goldUpdate.gameObject.SetActiveRecursively(true);
@@ -1268,12 +1268,12 @@ public class UIMyPlane : MonoBehaviour
 				moneyUpdate.gameObject.SetActiveRecursively(true);
 				goldUpdate.gameObject.SetActiveRecursively(false);
 			}
-			levelUpPrice.text=moneyNum.ToString();
+			levelUpPrice.text=price.ToString();
 		}
 		else if(isBattleShow==true)
 		{
-			int moneyNum=PlaneData.GetBattleLevelUpPrice(tempBattlePlane,GameData.battlePlaneLevelId[tempBattlePlane-1]);
-			if(moneyNum < 200)
+			int price=PlaneData.GetBattleLevelUpPrice(tempBattlePlane,GameData.battlePlaneLevelId[tempBattlePlane-1]);
+			if(price < 200)
 			{
 				moneyUpdate.gameObject.SetActiveRecursively(false);
 				goldUpdate.gameObject.SetActiveRecursively(true);
@@ -1283,7 +1283,7 @@ public class UIMyPlane : MonoBehaviour
 				moneyUpdate.gameObject.SetActiveRecursively(true);
 				goldUpdate.gameObject.SetActiveRecursively(false);
 			}
-			levelUpPrice.text=moneyNum.ToString();
+			levelUpPrice.text=price.ToString();
 		}
 	}
 	
