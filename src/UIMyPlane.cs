@@ -503,11 +503,11 @@ public class UIMyPlane : MonoBehaviour
 					// Whole durability points earned since the timer last restarted. Example: 95 s
 					// passed at 30 s per point gives 3 points. The speed is cast to int before
 					// dividing, so a fractional speed is truncated.
-					int bloodAdd = (int)passedTime/(int)PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));
-					if(bloodAdd >0)
+					int durabilityGain = (int)passedTime/(int)PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));
+					if(durabilityGain >0)
 					{
-						GameData.passengerPlaneDurability[tempPassengerPlane-1]=GameData.readPassengerPlaneDurability(tempPassengerPlane)+bloodAdd;
-						bloodAdd=0;
+						GameData.passengerPlaneDurability[tempPassengerPlane-1]=GameData.readPassengerPlaneDurability(tempPassengerPlane)+durabilityGain;
+						durabilityGain=0;
 						// Durability is capped at the plane's current maximum.
 						if(GameData.passengerPlaneDurability[tempPassengerPlane-1] >
 							PlaneData.GetPassengerMaxDurability(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane)))
@@ -800,11 +800,11 @@ public class UIMyPlane : MonoBehaviour
 					float passedTime = PlaneMaintainTiming.instance.GetBattlePassedTime(tempBattlePlane);
 					// Whole points earned since the last timer restart. Example: 95 s passed at 30
 					// s per point gives 3.
-					int bloodAdd = (int)passedTime/(int)PlaneData.GetBattleMaintainSpeed(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
-					if(bloodAdd >0)
+					int durabilityGain = (int)passedTime/(int)PlaneData.GetBattleMaintainSpeed(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
+					if(durabilityGain >0)
 					{
-						GameData.battlePlaneDurability[tempBattlePlane-1]=GameData.readBattlePlaneDurability(tempBattlePlane)+bloodAdd;
-						bloodAdd=0;
+						GameData.battlePlaneDurability[tempBattlePlane-1]=GameData.readBattlePlaneDurability(tempBattlePlane)+durabilityGain;
+						durabilityGain=0;
 						if(GameData.battlePlaneDurability[tempBattlePlane-1] >
 							PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane)))
 							GameData.battlePlaneDurability[tempBattlePlane-1]=
