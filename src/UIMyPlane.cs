@@ -1150,19 +1150,16 @@ public class UIMyPlane : MonoBehaviour
 		oil_picture.gameObject.active=true;
 		oilValue.gameObject.active=true;
 		//判断此时的飞机ID是多少,然后显示此飞机上所对应的读取的数据
-		string tempName=PlaneData.GetPassengerName(planeID);
-		planeName.text=tempName;
+		planeName.text=PlaneData.GetPassengerName(planeID);
 		
 		int tempLevel=GameData.readPassengerPlaneLevelId(planeID);
 		// Speed data is in m/s, and ×3.6 gives km/h. Example: 50 becomes 180 km/h.
 		int tempSpeed=(int)(PlaneData.GetPassengerMaxSpeed(planeID,tempLevel)*3.6f);
 		speedValue.text=tempSpeed.ToString()+"km/h";
 		
-		int tempDurability=PlaneData.GetPassengerMaxDurability(planeID,tempLevel);
-		durabilityValue.text=tempDurability.ToString();
+		durabilityValue.text=PlaneData.GetPassengerMaxDurability(planeID,tempLevel).ToString();
 		
-		float tempOil=PlaneData.GetPassengerMaxOil(planeID,tempLevel);
-		oilValue.text=tempOil.ToString();
+		oilValue.text=PlaneData.GetPassengerMaxOil(planeID,tempLevel).ToString();
 	}
 	
 	/// <summary>
@@ -1181,15 +1178,13 @@ public class UIMyPlane : MonoBehaviour
 		passengerTitle.gameObject.active=false;
 		battleTitle.gameObject.active=true;
 		
-		string tempName=PlaneData.GetBattleName(planeID);
-		planeName.text=tempName;
+		planeName.text=PlaneData.GetBattleName(planeID);
 		
 		int tempLevel=GameData.readBattlePlaneLevelId(planeID);
 		int tempSpeed=(int)(PlaneData.GetBattleMaxSpeed(planeID,tempLevel)*3.6f);
 		speedValue.text=tempSpeed.ToString()+"km/h";
 		
-		int tempDurability=PlaneData.GetBattleMaxDurability(planeID,tempLevel);
-		durabilityValue.text=tempDurability.ToString();
+		durabilityValue.text=PlaneData.GetBattleMaxDurability(planeID,tempLevel).ToString();
 		
 	}
 	
@@ -1375,12 +1370,12 @@ public class UIMyPlane : MonoBehaviour
 		if(isPassengerShow==true)
 		{
 			persent=(float)GameData.readPassengerPlaneDurability(tempPassengerPlane)/
-				(float)PlaneData.GetPassengerMaxDurability(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));	
+				PlaneData.GetPassengerMaxDurability(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));	
 		}
 		else if(isBattleShow==true)
 		{
 			persent=(float)GameData.readBattlePlaneDurability(tempBattlePlane)/
-				(float)PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
+				PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
 		}
 		float barWidth=maintainceFullWidth*persent*UIadjustScreen.screenScale.x;
 		maintainceValue.pixelInset=new Rect(0,0,barWidth,maintainceValue.pixelInset.height);
