@@ -124,14 +124,12 @@ public class UIPlaneShow : MonoBehaviour
             oil_picture.gameObject.active = true;
             int planeId = GameData.currentPassengerPlane;
             int levelId = GameData.readPassengerPlaneLevelId(planeId);
-            float maxOil = PlaneData.GetPassengerMaxOil(planeId, levelId);
-            oilValue.text = maxOil.ToString();
+            oilValue.text = PlaneData.GetPassengerMaxOil(planeId, levelId).ToString();
             // Speed is stored in metres per second and multiplied by 3.6 to get km/h, truncated
             // toward zero; for example, 50 becomes 180 km/h.
             int maxSpeed = (int)(PlaneData.GetPassengerMaxSpeed(planeId, levelId) * 3.6f);
             speedValue.text = maxSpeed.ToString() + "km/h";
-            int maxDura = PlaneData.GetPassengerMaxDurability(planeId, levelId);
-            durabilityValue.text = maxDura.ToString();
+            durabilityValue.text = PlaneData.GetPassengerMaxDurability(planeId, levelId).ToString();
 
             // The background width depends on plane type, 546 for passenger planes and 313 for
             // battle planes, with the same height of 40, and both are scaled to the screen.
@@ -151,8 +149,7 @@ public class UIPlaneShow : MonoBehaviour
             int levelId = GameData.readBattlePlaneLevelId(planeId);
             int maxSpeed = (int)(PlaneData.GetBattleMaxSpeed(planeId, levelId) * 3.6f);
             speedValue.text = maxSpeed.ToString() + "km/h";
-            int maxDura = PlaneData.GetBattleMaxDurability(planeId, levelId);
-            durabilityValue.text = maxDura.ToString();
+            durabilityValue.text = PlaneData.GetBattleMaxDurability(planeId, levelId).ToString();
 
             float tempPixelX = UIadjustScreen.screenScale.x * 313;
             float tempPixelY = UIadjustScreen.screenScale.y * 40f;
