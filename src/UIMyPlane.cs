@@ -297,16 +297,16 @@ public class UIMyPlane : MonoBehaviour
 			else if(buy.isClick==true)			//点击购买
 			{
 				buy.isClick=false;
-				int Num=0;					//货币的数量
+				int price=0;					//货币的数量
 				bool isBuy=false;
-				bool isMoney = false;
-				bool isGold = false;
+				bool enoughMoney = false;
+				bool enoughGold = false;
 				// A gold price of 0 means the plane is sold for money. Otherwise it is sold for
 				// gold.
 				if(PlaneData.GetPassengerGoldPrice(tempPassengerPlane)==0)		//表示使用金钱购买
 				{
-					Num=PlaneData.GetPassengerMoneyPrice(tempPassengerPlane);
-					if(GameData.readMoney()>=Num)
+					price=PlaneData.GetPassengerMoneyPrice(tempPassengerPlane);
+					if(GameData.readMoney()>=price)
 					{
 						GameData.money-=PlaneData.GetPassengerMoneyPrice(tempPassengerPlane);
 						isBuy=true;
@@ -314,17 +314,17 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						// Too little money leaves isMoney false, which sends the player to
-						// BuyMoney. Too little gold sets isMoney true and isGold false, which
+						// Too little money leaves enoughMoney false, which sends the player to
+						// BuyMoney. Too little gold sets enoughMoney true and enoughGold false, which
 						// sends them to BuyCoin.
-						isMoney = false;
-						isGold = true;
+						enoughMoney = false;
+						enoughGold = true;
 					}
 				}
 				else
 				{
-					Num=PlaneData.GetPassengerGoldPrice(tempPassengerPlane);
-					if(GameData.readGold()>=Num)
+					price=PlaneData.GetPassengerGoldPrice(tempPassengerPlane);
+					if(GameData.readGold()>=price)
 					{
 						GameData.gold-=PlaneData.GetPassengerGoldPrice(tempPassengerPlane);
 						isBuy=true;
@@ -332,8 +332,8 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						isMoney = true;
-						isGold = false;
+						enoughMoney = true;
+						enoughGold = false;
 					}
 				}
 				//如果上下两步扣款操作都成功，那么购买操作与显示当前拥有的飞机
@@ -374,7 +374,7 @@ public class UIMyPlane : MonoBehaviour
 					uictrl.isClick=true;
 					isBuy=false;
 				}
-				else if(!isMoney){
+				else if(!enoughMoney){
 					// preState is recorded only when entering the shop, so a repeated redirect
 					// does not overwrite the state to return to with Shop.
 					if (GameState.state != GameState.State.Shop) {
@@ -383,7 +383,7 @@ public class UIMyPlane : MonoBehaviour
 					}
 					uictrl.BuyMoney();
 				}
-				else if(!isGold){
+				else if(!enoughGold){
 					if (GameState.state != GameState.State.Shop) {
 						GameState.preState = GameState.state;
 						GameState.state = GameState.State.Shop;
@@ -503,11 +503,11 @@ public class UIMyPlane : MonoBehaviour
 					// Whole durability points earned since the timer last restarted. Example: 95 s
 					// passed at 30 s per point gives 3 points. The speed is cast to int before
 					// dividing, so a fractional speed is truncated.
-					int bloodAdd = (int)passedTime/(int)PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));
-					if(bloodAdd >0)
+					int durabilityGain = (int)passedTime/(int)PlaneData.GetPassengerMaintainSpeed(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));
+					if(durabilityGain >0)
 					{
-						GameData.passengerPlaneDurability[tempPassengerPlane-1]=GameData.readPassengerPlaneDurability(tempPassengerPlane)+bloodAdd;
-						bloodAdd=0;
+						GameData.passengerPlaneDurability[tempPassengerPlane-1]=GameData.readPassengerPlaneDurability(tempPassengerPlane)+durabilityGain;
+						durabilityGain=0;
 						// Durability is capped at the plane's current maximum.
 						if(GameData.passengerPlaneDurability[tempPassengerPlane-1] >
 							PlaneData.GetPassengerMaxDurability(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane)))
@@ -605,14 +605,14 @@ public class UIMyPlane : MonoBehaviour
 			else if(buy.isClick==true)			//点击购买
 			{
 				buy.isClick=false;
-				int Num=0;					//货币的数量
+				int price=0;					//货币的数量
 				bool isBuy=false;
-				bool isMoney = false;
-				bool isGold = false;
+				bool enoughMoney = false;
+				bool enoughGold = false;
 				if(PlaneData.GetBattleGoldPrice(tempBattlePlane)==0)		//表示使用金钱购买
 				{
-					Num=PlaneData.GetBattleMoneyPrice(tempBattlePlane);
-					if(GameData.readMoney()>=Num)
+					price=PlaneData.GetBattleMoneyPrice(tempBattlePlane);
+					if(GameData.readMoney()>=price)
 					{
 						GameData.money-=PlaneData.GetBattleMoneyPrice(tempBattlePlane);
 						isBuy=true;
@@ -620,14 +620,14 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						isMoney = false;
-						isGold = true;
+						enoughMoney = false;
+						enoughGold = true;
 					}
 				}
 				else
 				{
-					Num=PlaneData.GetBattleGoldPrice(tempBattlePlane);
-					if(GameData.readGold()>=Num)
+					price=PlaneData.GetBattleGoldPrice(tempBattlePlane);
+					if(GameData.readGold()>=price)
 					{
 						GameData.gold-=PlaneData.GetBattleGoldPrice(tempBattlePlane);
 						isBuy=true;
@@ -635,8 +635,8 @@ public class UIMyPlane : MonoBehaviour
 					else
 					{
 						isBuy=false;
-						isMoney = true;
-						isGold = false;
+						enoughMoney = true;
+						enoughGold = false;
 					}
 				}
 				//如果上下两步扣款操作都成功，那么购买操作与显示当前拥有的飞机
@@ -675,14 +675,14 @@ public class UIMyPlane : MonoBehaviour
 					uictrl.isClick=true;
 					isBuy=false;
 				}
-				else if(!isMoney){
+				else if(!enoughMoney){
 					if (GameState.state != GameState.State.Shop) {
 						GameState.preState = GameState.state;
 						GameState.state = GameState.State.Shop;
 					}
 					uictrl.BuyMoney();
 				}
-				else if(!isGold){
+				else if(!enoughGold){
 					if (GameState.state != GameState.State.Shop) {
 						GameState.preState = GameState.state;
 						GameState.state = GameState.State.Shop;
@@ -800,11 +800,11 @@ public class UIMyPlane : MonoBehaviour
 					float passedTime = PlaneMaintainTiming.instance.GetBattlePassedTime(tempBattlePlane);
 					// Whole points earned since the last timer restart. Example: 95 s passed at 30
 					// s per point gives 3.
-					int bloodAdd = (int)passedTime/(int)PlaneData.GetBattleMaintainSpeed(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
-					if(bloodAdd >0)
+					int durabilityGain = (int)passedTime/(int)PlaneData.GetBattleMaintainSpeed(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
+					if(durabilityGain >0)
 					{
-						GameData.battlePlaneDurability[tempBattlePlane-1]=GameData.readBattlePlaneDurability(tempBattlePlane)+bloodAdd;
-						bloodAdd=0;
+						GameData.battlePlaneDurability[tempBattlePlane-1]=GameData.readBattlePlaneDurability(tempBattlePlane)+durabilityGain;
+						durabilityGain=0;
 						if(GameData.battlePlaneDurability[tempBattlePlane-1] >
 							PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane)))
 							GameData.battlePlaneDurability[tempBattlePlane-1]=
@@ -958,15 +958,15 @@ public class UIMyPlane : MonoBehaviour
 		
 		// Outside a drag the target stays within -1.4..0. During a drag it may go 0.15 past each
 		// end, and it clamps back once the drag ends.
-		float maxx=-1.4f;
-		float minx=0;
+		float minX=-1.4f;
+		float maxX=0;
 		if(slide.isMove)
 		{
-			float std=0.15f;
-			maxx-=std;
-			minx+=std;
+			float overshoot=0.15f;
+			minX-=overshoot;
+			maxX+=overshoot;
 		}
-		targetPosx = Mathf.Clamp(targetPosx,maxx,minx);
+		targetPosx = Mathf.Clamp(targetPosx,minX,maxX);
 		float tempx=planeBt.transform.position.x;
 		// Eases toward the target at a frame-rate-independent rate. Once the result is within
 		// 0.001 of a 0.2 step, it snaps exactly onto that step.
@@ -1150,19 +1150,16 @@ public class UIMyPlane : MonoBehaviour
 		oil_picture.gameObject.active=true;
 		oilValue.gameObject.active=true;
 		//判断此时的飞机ID是多少,然后显示此飞机上所对应的读取的数据
-		string tempName=PlaneData.GetPassengerName(planeID);
-		planeName.text=tempName;
+		planeName.text=PlaneData.GetPassengerName(planeID);
 		
 		int tempLevel=GameData.readPassengerPlaneLevelId(planeID);
 		// Speed data is in m/s, and ×3.6 gives km/h. Example: 50 becomes 180 km/h.
 		int tempSpeed=(int)(PlaneData.GetPassengerMaxSpeed(planeID,tempLevel)*3.6f);
 		speedValue.text=tempSpeed.ToString()+"km/h";
 		
-		int tempDurability=PlaneData.GetPassengerMaxDurability(planeID,tempLevel);
-		durabilityValue.text=tempDurability.ToString();
+		durabilityValue.text=PlaneData.GetPassengerMaxDurability(planeID,tempLevel).ToString();
 		
-		float tempOil=PlaneData.GetPassengerMaxOil(planeID,tempLevel);
-		oilValue.text=tempOil.ToString();
+		oilValue.text=PlaneData.GetPassengerMaxOil(planeID,tempLevel).ToString();
 	}
 	
 	/// <summary>
@@ -1181,15 +1178,13 @@ public class UIMyPlane : MonoBehaviour
 		passengerTitle.gameObject.active=false;
 		battleTitle.gameObject.active=true;
 		
-		string tempName=PlaneData.GetBattleName(planeID);
-		planeName.text=tempName;
+		planeName.text=PlaneData.GetBattleName(planeID);
 		
 		int tempLevel=GameData.readBattlePlaneLevelId(planeID);
 		int tempSpeed=(int)(PlaneData.GetBattleMaxSpeed(planeID,tempLevel)*3.6f);
 		speedValue.text=tempSpeed.ToString()+"km/h";
 		
-		int tempDurability=PlaneData.GetBattleMaxDurability(planeID,tempLevel);
-		durabilityValue.text=tempDurability.ToString();
+		durabilityValue.text=PlaneData.GetBattleMaxDurability(planeID,tempLevel).ToString();
 		
 	}
 	
@@ -1255,10 +1250,10 @@ public class UIMyPlane : MonoBehaviour
 		levelUpPrice.gameObject.active=true;
 		if(isPassengerShow==true)
 		{
-			int moneyNum=PlaneData.GetPassengerLevelUpPrice(tempPassengerPlane,GameData.passengerLevelId[tempPassengerPlane-1]);
+			int price=PlaneData.GetPassengerLevelUpPrice(tempPassengerPlane,GameData.passengerLevelId[tempPassengerPlane-1]);
 			// An upgrade price below 200 is shown with the gold icon. 200 and above is shown with
 			// the money icon.
-			if(moneyNum < 200)
+			if(price < 200)
 			{
 				moneyUpdate.gameObject.SetActiveRecursively(false);
 				goldUpdate.gameObject.SetActiveRecursively(true);
@@ -1268,12 +1263,12 @@ public class UIMyPlane : MonoBehaviour
 				moneyUpdate.gameObject.SetActiveRecursively(true);
 				goldUpdate.gameObject.SetActiveRecursively(false);
 			}
-			levelUpPrice.text=moneyNum.ToString();
+			levelUpPrice.text=price.ToString();
 		}
 		else if(isBattleShow==true)
 		{
-			int moneyNum=PlaneData.GetBattleLevelUpPrice(tempBattlePlane,GameData.battlePlaneLevelId[tempBattlePlane-1]);
-			if(moneyNum < 200)
+			int price=PlaneData.GetBattleLevelUpPrice(tempBattlePlane,GameData.battlePlaneLevelId[tempBattlePlane-1]);
+			if(price < 200)
 			{
 				moneyUpdate.gameObject.SetActiveRecursively(false);
 				goldUpdate.gameObject.SetActiveRecursively(true);
@@ -1283,7 +1278,7 @@ public class UIMyPlane : MonoBehaviour
 				moneyUpdate.gameObject.SetActiveRecursively(true);
 				goldUpdate.gameObject.SetActiveRecursively(false);
 			}
-			levelUpPrice.text=moneyNum.ToString();
+			levelUpPrice.text=price.ToString();
 		}
 	}
 	
@@ -1375,15 +1370,15 @@ public class UIMyPlane : MonoBehaviour
 		if(isPassengerShow==true)
 		{
 			persent=(float)GameData.readPassengerPlaneDurability(tempPassengerPlane)/
-				(float)PlaneData.GetPassengerMaxDurability(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));	
+				PlaneData.GetPassengerMaxDurability(tempPassengerPlane,GameData.readPassengerPlaneLevelId(tempPassengerPlane));	
 		}
 		else if(isBattleShow==true)
 		{
 			persent=(float)GameData.readBattlePlaneDurability(tempBattlePlane)/
-				(float)PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
+				PlaneData.GetBattleMaxDurability(tempBattlePlane,GameData.readBattlePlaneLevelId(tempBattlePlane));
 		}
-		float fullWidth=maintainceFullWidth*persent*UIadjustScreen.screenScale.x;
-		maintainceValue.pixelInset=new Rect(0,0,fullWidth,maintainceValue.pixelInset.height);
+		float barWidth=maintainceFullWidth*persent*UIadjustScreen.screenScale.x;
+		maintainceValue.pixelInset=new Rect(0,0,barWidth,maintainceValue.pixelInset.height);
 	}
 	
 	private void MaintainceValueAndBackHide()
