@@ -65,18 +65,18 @@ public class PlaneShowGameManager : MonoBehaviour {
                 UIHomePage.instance.Show();
             }
 
-            long leaveTime = System.DateTime.Now.Ticks / 10000000;
+            long currentTime = System.DateTime.Now.Ticks / 10000000;
             // Refill runs only when the current time is earlier than the stored leave time, so in
             // the normal case where time has moved forward it is skipped.
-            if (leaveTime < GameData.readLeaveTime())
+            if (currentTime < GameData.readLeaveTime())
             {
                 if (GameData.readEnergy() < 10)
                 {
                     // Energy caps at 10. If the elapsed span covers the whole remaining wait,
                     // energy is filled at once.
-                    float energyUsedTime = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime());
+                    float energyTimeLeft = GameData.readEnergyNeedTime() - (GameData.readLeaveTime() - GameData.readStartCountTime());
 
-                    if (energyUsedTime <= 0)
+                    if (energyTimeLeft <= 0)
                     {
                         GameData.currentEnergy = 10;
 
@@ -84,10 +84,10 @@ public class PlaneShowGameManager : MonoBehaviour {
                     }
                     else
                     {
-                        float score = GameData.readLeaveTime() - GameData.readStartCountTime();
+                        float elapsedTime = GameData.readLeaveTime() - GameData.readStartCountTime();
                         // One energy per 20 minutes elapsed: 3,000 seconds gives 2. The result is
                         // clamped to 10.
-                        int addEnergy = (int)score / 20 / 60;
+                        int addEnergy = (int)elapsedTime / 20 / 60;
                         if (addEnergy > 0)
                         {
                             GameData.currentEnergy = GameData.readEnergy() + addEnergy;
@@ -97,7 +97,7 @@ public class PlaneShowGameManager : MonoBehaviour {
                             }
                             GameData.setEnergy(GameData.currentEnergy);
                         }
-                        GameData.energyNeedTime = (int)energyUsedTime;
+                        GameData.energyNeedTime = (int)energyTimeLeft;
                         GameData.setEnergyNeedTime(GameData.energyNeedTime);
 
                         // The count restarts from the leave time, and the partial leftover is kept
