@@ -41,11 +41,11 @@ public class Loading : MonoBehaviour
 		else	//enter
 		{
 			long currentTime = DateTime.Now.Ticks/ 10000000;
-			long enterTime = GameData.readLeaveTime();
+			long leaveTime = GameData.readLeaveTime();
 			
 			// Energy is restored only when the stored leave time is later than now, and only while
 			// energy is below the cap of 10.
-			if(currentTime < enterTime && GameData.readEnergy() < 10)
+			if(currentTime < leaveTime && GameData.readEnergy() < 10)
 			{
 				// Remaining wait equals the needed time minus what elapsed between count start and
 				// leave; at zero or less, energy is filled to 10.
