@@ -349,18 +349,18 @@ public class TempButton : MonoBehaviour {
 		TaskData.battleTask[TaskData.currentBattleTask].pathID = int.Parse(pathID);
 		
 		string tempPath = "Path" + pathID;
-		TextAsset temp = Resources.Load("gameData/" + tempPath) as TextAsset;
-		string tempString2 = temp.text;
-		Resources.UnloadAsset(temp);
+		TextAsset pathAsset = Resources.Load("gameData/" + tempPath) as TextAsset;
+		string pathText = pathAsset.text;
+		Resources.UnloadAsset(pathAsset);
 		
 		//保存的类型是Long形，获取的应当为Int形
-		string count = tempString2.Split('\n')[0];
+		string count = pathText.Split('\n')[0];
 		
 		// The path file's first line holds n, the next n lines are skipped, and line n+1 holds the
 		// ring count.
-		int count2 = int.Parse(count);
+		int pathPointCount = int.Parse(count);
 		
-		 count = tempString2.Split('\n')[count2 + 1];
+		 count = pathText.Split('\n')[pathPointCount + 1];
 		
 		TaskData.battleTask[TaskData.currentBattleTask].ringCount = int.Parse(count);
 		
