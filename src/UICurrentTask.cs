@@ -164,8 +164,8 @@ public class UICurrentTask : MonoBehaviour {
 			title.text = taskAirports;
 			// The distance is shown in whole kilometres using integer division, so 2500 shows as
 			// 2Km.
-			int distanceCanUse = TaskData.passengerTask[TaskData.currentPassengerTask].distance/1000;
-			distance.text = distanceCanUse .ToString()+"Km";
+			int distanceKm = TaskData.passengerTask[TaskData.currentPassengerTask].distance/1000;
+			distance.text = distanceKm .ToString()+"Km";
 			description.text=TaskData.passengerTask[TaskData.currentPassengerTask].description;
 			minOilOrSpeed.text=TaskData.passengerTask[TaskData.currentPassengerTask].require_oil.ToString()+"L";
 			reward_cash.text = TaskData.passengerTask[TaskData.currentPassengerTask].reward_cash.ToString();
