@@ -354,9 +354,9 @@ public class UITask : MonoBehaviour
                 int minute = (int)maxtime / 60;
                 int second = (int)(maxtime) % 60;
                 // Hundredths of a second. For example, 95.37 shows as 01:35:37.
-                int millisecond = (int)(maxtime * 100) % 100;
+                int hundredths = (int)(maxtime * 100) % 100;
 
-                taskRequire[i].text = minute.ToString("00") + ":" + second.ToString("00") + ":" + millisecond.ToString("00");
+                taskRequire[i].text = minute.ToString("00") + ":" + second.ToString("00") + ":" + hundredths.ToString("00");
                 
             }
         }
