@@ -22,14 +22,14 @@ public class UITask : MonoBehaviour
     public Texture2D passengerPlane;
     public Texture2D battlePlane;
 
-    public GUITexture[] battleOrPassengerIcon = new GUITexture[6];
-    public GUITexture[] playingMethodFlag = new GUITexture[6];
-    public GUIText[] taskTitle = new GUIText[6];
-    public GUIText[] taskDescription = new GUIText[6];
-    public GUIText[] taskRewardCash = new GUIText[6];
-    public GUIText[] taskRewardExp = new GUIText[6]; 
-    public GUIText[] taskRequire = new GUIText[6];
-    public GUIText[] taskRequireTitle = new GUIText[6];
+    public GUITexture[] battleOrPassengerIcon = new GUITexture[TASK_NUM];
+    public GUITexture[] playingMethodFlag = new GUITexture[TASK_NUM];
+    public GUIText[] taskTitle = new GUIText[TASK_NUM];
+    public GUIText[] taskDescription = new GUIText[TASK_NUM];
+    public GUIText[] taskRewardCash = new GUIText[TASK_NUM];
+    public GUIText[] taskRewardExp = new GUIText[TASK_NUM]; 
+    public GUIText[] taskRequire = new GUIText[TASK_NUM];
+    public GUIText[] taskRequireTitle = new GUIText[TASK_NUM];
     public GUITexture[] taskRequireIcon = new GUITexture[3];
 
     public Vector2[] playingMethodFlagSize = new Vector2[10];
@@ -49,7 +49,7 @@ public class UITask : MonoBehaviour
     public int taskIndex;
     public Transform taskList;
 
-    public GameObject[] tasks = new GameObject[6];
+    public GameObject[] tasks = new GameObject[TASK_NUM];
 
     public float maxHitDis;
     private bool lockSlide;
@@ -365,14 +365,14 @@ public class UITask : MonoBehaviour
         // and the list jumps straight to it.
         if (!GameData.readHasPassTurtorial(2))
         {
-            for (int i = 1; i < 6; i++)
+            for (int i = 1; i < TASK_NUM; i++)
             {
                 tasks[i].gameObject.SetActiveRecursively(false);
             }
         }
         else if (!GameData.readHasPassTurtorial(6))
         {
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < TASK_NUM; i++)
             {
                 tasks[i].gameObject.SetActiveRecursively(false);
                 if (i == 1)
