@@ -278,7 +278,7 @@ public class TaskPreview : MonoBehaviour
               if (hasPassenTime >= setRouteTimeInterval)
               {
                     hasPassenTime = 0f;
-                    if ((RouteController.instance.hasShowCursor < 200) && (plane != null))
+                    if ((RouteController.instance.hasShowCursor < RouteController.routeNum) && (plane != null))
                     {
                
                       RouteController.instance.setRoute(RouteController.instance.hasShowCursor, plane);

@@ -5,7 +5,7 @@ public class UnLoadSceneOnPreview : MonoBehaviour {
 	public static void unloadAssets()
 	{
 
-		for(int i=0;i<200;++i)
+		for(int i=0;i<RouteController.routeNum;++i)
 		{
 			
 			if(RouteController.instance.route[i]!=null)
