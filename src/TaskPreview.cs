@@ -235,7 +235,7 @@ public class TaskPreview : MonoBehaviour
 	
 	public float rotateSpeed;
 	
-	float timeFlag;
+	float legTime;
 	
 	float lerpTime;
 	
@@ -269,9 +269,9 @@ public class TaskPreview : MonoBehaviour
 			
 				UpdatePlaneAngle(start,end);
 			
-				timeFlag+=Time.deltaTime;
+				legTime+=Time.deltaTime;
 
-				planeHolder.rotation=Quaternion.Lerp(originRotation,targetRotation,timeFlag/(lerpTime+0.1f));
+				planeHolder.rotation=Quaternion.Lerp(originRotation,targetRotation,legTime/(lerpTime+0.1f));
 
               hasPassenTime += Time.deltaTime;
 
@@ -289,13 +289,13 @@ public class TaskPreview : MonoBehaviour
 
               }
 
-				if(timeFlag>=lerpTime)
+				if(legTime>=lerpTime)
 				{
 					hasInitCurrentMove=false;
 
 					targetNum++;
 
-					timeFlag=0;
+					legTime=0;
 
 					// A battle route's first leg starts at the aircraft carrier, so its airports
 					// stand one leg later than a passenger route's.
@@ -334,7 +334,7 @@ public class TaskPreview : MonoBehaviour
 	void PlaneScale()
 	{
 		
-		float firstDis=Mathf.Abs((Vector3.Distance(plane.position,startPoint.position)-Vector3.Distance(plane.position, endPoint.position)));
+		float disDifference=Mathf.Abs((Vector3.Distance(plane.position,startPoint.position)-Vector3.Distance(plane.position, endPoint.position)));
 		
 		float disBetweenTwoAirPort=Vector3.Distance(startPoint.position, endPoint.position);
 		float maxTimes,minTimes;
@@ -351,7 +351,7 @@ public class TaskPreview : MonoBehaviour
 			
 			maxTimes=this.maxScale;
 		}
-		planeScale=Mathf.Lerp(maxTimes,minTimes,firstDis/disBetweenTwoAirPort);
+		planeScale=Mathf.Lerp(maxTimes,minTimes,disDifference/disBetweenTwoAirPort);
 		
 		plane.transform.localScale=new Vector3(planeScale,planeScale,planeScale);
 		
