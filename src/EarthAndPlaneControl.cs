@@ -101,20 +101,20 @@ public class EarthAndPlaneControl : MonoBehaviour {
 		
 		// The same random index picks the globe rotation, holder pose and plane pose, so all these
 		// arrays must stay aligned in length.
-		int ran = UnityEngine.Random.Range(0,randomPosNum);
-		wantedEulerAngle = earthRandomRotation[ran];
+		int randomIndex = UnityEngine.Random.Range(0,randomPosNum);
+		wantedEulerAngle = earthRandomRotation[randomIndex];
 
-		planeHolderWhenSpiral.transform.localPosition = planeHolderPos[ran];
-		planeHolderWhenSpiral.transform.localEulerAngles = planeHolderRotation[ran];
+		planeHolderWhenSpiral.transform.localPosition = planeHolderPos[randomIndex];
+		planeHolderWhenSpiral.transform.localEulerAngles = planeHolderRotation[randomIndex];
 		if(isPassengerTask)
 		{
-			passengerPlane.transform.localPosition = planePos[ran];
-			passengerPlane.transform.localEulerAngles = planeRotation[ran];
+			passengerPlane.transform.localPosition = planePos[randomIndex];
+			passengerPlane.transform.localEulerAngles = planeRotation[randomIndex];
 		}
 		else
 		{
-			battlePlane.transform.localPosition = planePos[ran];
-			battlePlane.transform.localEulerAngles = planeRotation[ran];
+			battlePlane.transform.localPosition = planePos[randomIndex];
+			battlePlane.transform.localEulerAngles = planeRotation[randomIndex];
 		}
 	}
 
