@@ -38,8 +38,8 @@ public class UIEnergy : MonoBehaviour {
 	
     // Update is called once per frame
 	void Update () {
-        int currentNum = 10 - GameData.currentEnergy;
-        if (currentNum > 0)
+        int missingEnergy = 10 - GameData.currentEnergy;
+        if (missingEnergy > 0)
         {
             float leftTime = EnergyTiming.instance.GetTimeLeft();
             int leftMinute = (int)(leftTime / 60);
