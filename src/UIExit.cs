@@ -40,7 +40,7 @@ public class UIExit : MonoBehaviour {
         if (yes.isClick) {
             yes.isClick = false;
             // Ticks are 100 ns, so dividing by 10,000,000 stores the leave time in whole seconds.
-            GameData.leaveTime = System.DateTime.Now.Ticks / (long)10000000;
+            GameData.leaveTime = System.DateTime.Now.Ticks / 10000000;
             GameData.setLeaveTime(GameData.leaveTime);
             GameData.saveData();
             GameData.isFirstPlay = false;
