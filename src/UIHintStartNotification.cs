@@ -35,10 +35,10 @@ public class UIHintStartNotification : MonoBehaviour {
 			
 			// Platform.setNotification takes delays in milliseconds; a negative timer is clamped
 			// to fire immediately.
-			long time1 = ((long)EnergyTiming.instance.GetTimeLeft())*1000; //important
-			if(time1 <0)
-				time1 = 0;
-			Platform.setNotification(0,false,time1,"Plane Simulator",Platform.notification[0]);
+			long energyFullDelay = ((long)EnergyTiming.instance.GetTimeLeft())*1000; //important
+			if(energyFullDelay <0)
+				energyFullDelay = 0;
+			Platform.setNotification(0,false,energyFullDelay,"Plane Simulator",Platform.notification[0]);
 			Platform.setNotification(1,GameData.readHasGetTodayReward(),0,"Plane Simulator",Platform.notification[1]);
 			
 			// Slot 2 fires after 72 hours.
@@ -47,11 +47,11 @@ public class UIHintStartNotification : MonoBehaviour {
 			long saleTime = ((long)SaleTiming.instance.GetTimeLeft())*1000;
 			// The sale reminder fires 6 hours before the sale ends; if less than 6 hours remain it
 			// is scheduled for the sale end instead, and none is set when no sale is on.
-			long time2 = saleTime - (6*60*60*1000);
-			if(time2 < 0 && saleTime >0 && GameData.isOnSale)
-				time2 = saleTime;
-			if(time2 >0 && GameData.isOnSale)
-				Platform.setNotification(4,false,time2,"Plane Simulator",Platform.notification[4]);
+			long saleAlertDelay = saleTime - (6*60*60*1000);
+			if(saleAlertDelay < 0 && saleTime >0 && GameData.isOnSale)
+				saleAlertDelay = saleTime;
+			if(saleAlertDelay >0 && GameData.isOnSale)
+				Platform.setNotification(4,false,saleAlertDelay,"Plane Simulator",Platform.notification[4]);
 			
 			hide();
 		}
