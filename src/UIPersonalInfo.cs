@@ -81,8 +81,8 @@ public class UIPersonalInfo : MonoBehaviour {
         float rate =PlayerLevel.GetLevelUpRate(GameData.player_level);
         // Bar width scales with level progress and screen scale; a rate of 0.5 with fullWidth 200
         // and scale 1 gives 100 pixels.
-        float scale = rate * fullWidth *UIadjustScreen.screenScale.x;
-        levelProcess.pixelInset = new Rect(0, 0, scale, levelProcess.pixelInset.height);
+        float barWidth = rate * fullWidth *UIadjustScreen.screenScale.x;
+        levelProcess.pixelInset = new Rect(0, 0, barWidth, levelProcess.pixelInset.height);
 
 
         //set title
@@ -95,12 +95,12 @@ public class UIPersonalInfo : MonoBehaviour {
         }
 
         // Each space-separated word of the title goes on its own line.
-        string[] separator =GameData.playerTitle.Split(new char[] {' '});
+        string[] titleWords =GameData.playerTitle.Split(new char[] {' '});
         string title_copy=string.Empty;
-        if(separator.Length>0){
-            for(int i=0;i<separator.Length;i++){
-                title_copy+=separator[i];
-                if(i<separator.Length-1){
+        if(titleWords.Length>0){
+            for(int i=0;i<titleWords.Length;i++){
+                title_copy+=titleWords[i];
+                if(i<titleWords.Length-1){
                     title_copy+="\n";
                 }
             }
