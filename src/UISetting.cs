@@ -111,15 +111,15 @@ public class UISetting : MonoBehaviour
 
                 // Turning notifications back on reschedules every alert. Times are in milliseconds
                 // from now.
-                long passedtime, alerttime;
+                long timeLeftMs, alerttime;
 
               
 
                 // The cast applies to the time left before the multiply, so fractions of a second
                 // are dropped. For example, 12.7 s becomes 12000 ms.
-                passedtime = (long)EnergyTiming.instance.GetTimeLeft() * (1000);
+                timeLeftMs = (long)EnergyTiming.instance.GetTimeLeft() * (1000);
 
-                alerttime = passedtime;
+                alerttime = timeLeftMs;
 
                 // A negative time left becomes 0, so the energy alert fires at once instead of
                 // being given a negative delay.
@@ -134,13 +134,13 @@ public class UISetting : MonoBehaviour
                 Platform.setNotification(2, false, 3 * 24 * 60 * 60 * 1000, "Plane Simulator", Platform.notification[2]);
 
 
-                passedtime = (long)SaleTiming.instance.GetTimeLeft() * (1000);
+                timeLeftMs = (long)SaleTiming.instance.GetTimeLeft() * (1000);
                 // The sale alert is aimed six hours (21600000 ms) before the sale ends. If less
                 // than six hours remain, it falls back to the end of the sale.
-                alerttime = passedtime - (6 * 60 * 60 * 1000);
-                if (alerttime < 0 && passedtime > 0 && GameData.isOnSale)
+                alerttime = timeLeftMs - (6 * 60 * 60 * 1000);
+                if (alerttime < 0 && timeLeftMs > 0 && GameData.isOnSale)
                 {
-                    alerttime = passedtime;
+                    alerttime = timeLeftMs;
                 }
 
                 // The sale alert is only set while a sale is on and the alert time is still in the
