@@ -175,16 +175,16 @@ public class UIDailyTask : MonoBehaviour {
     /// <summary>
     /// Progress is capped at the goal, so the text never reads more than, for example, 5/5.
     /// </summary>
-    private void ShowProcessAndBt(int i, int num) {
-        if (num > GameData.readTodayTaskData()[i])
+    private void ShowProcessAndBt(int i, int progress) {
+        if (progress > GameData.readTodayTaskData()[i])
         {
-            num = GameData.readTodayTaskData()[i];
+            progress = GameData.readTodayTaskData()[i];
         }
-        proccess[i].text = num.ToString() + "/" + GameData.readTodayTaskData()[i];
+        proccess[i].text = progress.ToString() + "/" + GameData.readTodayTaskData()[i];
 
         // The button stays disabled below the goal, or when the reward was already claimed (stored
         // flag index i + 1).
-        if (num < GameData.readTodayTaskData()[i] || GameData.readIsGetDailyTaskReward(i + 1))
+        if (progress < GameData.readTodayTaskData()[i] || GameData.readIsGetDailyTaskReward(i + 1))
         {
             disableBt[i].gameObject.active = true;
             getReward[i].GetComponent<Button>().enabled = false;
