@@ -8,7 +8,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
 
     private System.Collections.Generic.List<AnimtionEndMethod> animEndDelegateList = new System.Collections.Generic.List<AnimtionEndMethod>();
     //when anim is overdue,the anim should end
-    private System.Collections.Generic.List<float> animTimeFlagList = new System.Collections.Generic.List<float>();
+    private System.Collections.Generic.List<float> animTimeLeftList = new System.Collections.Generic.List<float>();
 
     private float lastRealTime;
 
@@ -47,7 +47,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
     {
         if(playAnimImp(anim))
         {
-            animTimeFlagList.Add(anim.length - anim.time);
+            animTimeLeftList.Add(anim.length - anim.time);
             animEndDelegateList.Add(null);
         }
     }
@@ -56,7 +56,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
     {
         if(playAnimImp(anim))
         {
-            animTimeFlagList.Add(anim.length - anim.time);
+            animTimeLeftList.Add(anim.length - anim.time);
             animEndDelegateList.Add(method);
         }
     }
@@ -70,7 +70,7 @@ public class PlayAnimationWhenPause : MonoBehaviour
                 AnimtionEndMethod endMethod = animEndDelegateList[i];
                 animList.RemoveAt(i);
                 animEndDelegateList.RemoveAt(i);
-                animTimeFlagList.RemoveAt(i);
+                animTimeLeftList.RemoveAt(i);
                 onAnimEnd(anim,endMethod);
                 return;
             }
@@ -97,14 +97,14 @@ public class PlayAnimationWhenPause : MonoBehaviour
         for(int i=animList.Count-1;i>=0;--i)
         {
             // when it is a continuous animtion would not try to stop it
-            if(animTimeFlagList[i] < 0 && !isContinuousAnim(animList[i]))
+            if(animTimeLeftList[i] < 0 && !isContinuousAnim(animList[i]))
             {
                 stopAnimation(animList[i]);
             }
             else
             {
                 animList[i].time += timeoffset;
-                animTimeFlagList[i] -= timeoffset;
+                animTimeLeftList[i] -= timeoffset;
             }
         }
     }
