@@ -213,9 +213,9 @@ public class PlaneShowGameManager : MonoBehaviour {
 		if(GameData.isNotification)
 		{
 			// Reminder 2 uses 259,200,000 ms, which is 72 hours.
-			Platform.setNotification(1, GameData.readHasGetTodayReward(), 0, "Plane Simulator", Platform.notification[1]);
+			Platform.setNotification((int)NotificationType.DailyReward, GameData.readHasGetTodayReward(), 0, "Plane Simulator", Platform.notification[(int)NotificationType.DailyReward]);
 			//user have not open this app in 72 hours, so will get a notification to play again
-			Platform.setNotification(2, false, 259200000, "Plane Simulator", Platform.notification[2]);
+			Platform.setNotification((int)NotificationType.HintLogin, false, 259200000, "Plane Simulator", Platform.notification[(int)NotificationType.HintLogin]);
 		}
         Platform.hideFeatureView();
 	}

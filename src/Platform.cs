@@ -222,7 +222,7 @@ public class Platform : MonoBehaviour
     {
         if(Platform.currentActivity != null)
         {
-            int maxId = 5;
+            int maxId = (int)NotificationType.END;
             for(int i=0;i<maxId;++i)
             {
                 cancleNotification(i);

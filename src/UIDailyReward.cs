@@ -207,7 +207,7 @@ public class UIDailyReward : MonoBehaviour {
             GameData.saveData();
 
             if (GameData.isNotification) {
-                Platform.setNotification(1, GameData.readHasGetTodayReward(), 0, "Plane Simulator", Platform.notification[1]);
+                Platform.setNotification((int)NotificationType.DailyReward, GameData.readHasGetTodayReward(), 0, "Plane Simulator", Platform.notification[(int)NotificationType.DailyReward]);
             }
 
             isGetReward = true;

@@ -49,7 +49,7 @@ public class UIExit : MonoBehaviour {
             if (GameData.isNotification)
             {
                 // 259,200,000 ms is 3 days.
-                Platform.setNotification(2, false, 259200000,"Plane Simulator", Platform.notification[2]);
+                Platform.setNotification((int)NotificationType.HintLogin, false, 259200000,"Plane Simulator", Platform.notification[(int)NotificationType.HintLogin]);
             }
             Application.Quit();
         }

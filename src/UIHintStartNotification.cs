@@ -38,11 +38,11 @@ public class UIHintStartNotification : MonoBehaviour {
 			long energyFullDelay = ((long)EnergyTiming.instance.GetTimeLeft())*1000; //important
 			if(energyFullDelay <0)
 				energyFullDelay = 0;
-			Platform.setNotification(0,false,energyFullDelay,"Plane Simulator",Platform.notification[0]);
-			Platform.setNotification(1,GameData.readHasGetTodayReward(),0,"Plane Simulator",Platform.notification[1]);
+			Platform.setNotification((int)NotificationType.Energy,false,energyFullDelay,"Plane Simulator",Platform.notification[(int)NotificationType.Energy]);
+			Platform.setNotification((int)NotificationType.DailyReward,GameData.readHasGetTodayReward(),0,"Plane Simulator",Platform.notification[(int)NotificationType.DailyReward]);
 			
 			// Slot 2 fires after 72 hours.
-			Platform.setNotification(2,false,72*60*60*1000,"Plane Simulator",Platform.notification[2]);
+			Platform.setNotification((int)NotificationType.HintLogin,false,72*60*60*1000,"Plane Simulator",Platform.notification[(int)NotificationType.HintLogin]);
 			
 			long saleTime = ((long)SaleTiming.instance.GetTimeLeft())*1000;
 			// The sale reminder fires 6 hours before the sale ends; if less than 6 hours remain it
@@ -51,7 +51,7 @@ public class UIHintStartNotification : MonoBehaviour {
 			if(saleAlertDelay < 0 && saleTime >0 && GameData.isOnSale)
 				saleAlertDelay = saleTime;
 			if(saleAlertDelay >0 && GameData.isOnSale)
-				Platform.setNotification(4,false,saleAlertDelay,"Plane Simulator",Platform.notification[4]);
+				Platform.setNotification((int)NotificationType.Sale,false,saleAlertDelay,"Plane Simulator",Platform.notification[(int)NotificationType.Sale]);
 			
 			hide();
 		}

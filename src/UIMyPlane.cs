@@ -431,7 +431,7 @@ public class UIMyPlane : MonoBehaviour
 				if(GameData.isNotification) {
 					// The notification delay is in milliseconds, hence ×1000. Example: 900 s
 					// becomes 900000.
-					Platform.setNotification(3,false,GameData.passengerMaintainNeedTime[tempPassengerPlane-1]*1000,"Plane Simulator",Platform.notification[3]);
+					Platform.setNotification((int)NotificationType.Maintenance,false,GameData.passengerMaintainNeedTime[tempPassengerPlane-1]*1000,"Plane Simulator",Platform.notification[(int)NotificationType.Maintenance]);
 				}
                 Platform.flurryEvent_onMaintenance(true, tempPassengerPlane);
 			}
@@ -458,7 +458,7 @@ public class UIMyPlane : MonoBehaviour
 					GameData.setIsPassengerPlaneMaintaining(tempPassengerPlane,false);
 					if(GameData.isNotification) {
 						// A delay of 0 is passed here once the repair is finished by paying.
-						Platform.setNotification(3,false,0,"Plane Simulator",Platform.notification[3]);
+						Platform.setNotification((int)NotificationType.Maintenance,false,0,"Plane Simulator",Platform.notification[(int)NotificationType.Maintenance]);
 					}
 					//显示新的数据
 					if(UIPlanShowPublic.instance!=null)
@@ -729,7 +729,7 @@ public class UIMyPlane : MonoBehaviour
 				GameData.saveData();
 				PlaneMaintainTiming.instance.StartBattleCountTime(tempBattlePlane);
 				if(GameData.isNotification) {
-					Platform.setNotification(3,false,GameData.battleMaintainNeedTime[tempBattlePlane-1]*1000,"Plane Simulator",Platform.notification[3]);
+					Platform.setNotification((int)NotificationType.Maintenance,false,GameData.battleMaintainNeedTime[tempBattlePlane-1]*1000,"Plane Simulator",Platform.notification[(int)NotificationType.Maintenance]);
 				}
                 Platform.flurryEvent_onMaintenance(false, tempBattlePlane);
 			}
@@ -755,7 +755,7 @@ public class UIMyPlane : MonoBehaviour
 					GameData.isBattlePlaneMaintain[tempBattlePlane-1]=false;
 					GameData.setIsBattlePlaneMaintaining(tempBattlePlane,false);
 					if(GameData.isNotification) {
-						Platform.setNotification(3,false,0,"Plane Simulator",Platform.notification[3]);
+						Platform.setNotification((int)NotificationType.Maintenance,false,0,"Plane Simulator",Platform.notification[(int)NotificationType.Maintenance]);
 					}
 					//显示新的数据
 					if(UIPlanShowPublic.instance!=null)

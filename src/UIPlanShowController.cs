@@ -203,7 +203,7 @@ public class UIPlanShowController : MonoBehaviour {
 			
 			if(GameData.isNotification)
 			{
-				Platform.setNotification(4,false,151200000L,"Plane Simulator",Platform.notification[4]);
+				Platform.setNotification((int)NotificationType.Sale,false,151200000L,"Plane Simulator",Platform.notification[(int)NotificationType.Sale]);
 			}
 		}
 		

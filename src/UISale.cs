@@ -80,7 +80,7 @@ public class UISale : MonoBehaviour
                 GameData.setGold(GameData.gold);
                 GameData.saveData();
 
-                Platform.cancleNotification(4);
+                Platform.cancleNotification((int)NotificationType.Sale);
                 Platform.flurryEvent_onSale();
 
                 if (MonoInstance<AudioController>.instance != null)

@@ -128,10 +128,10 @@ public class UISetting : MonoBehaviour
                     alerttime = 0;
                 }
 
-                Platform.setNotification(0, false, alerttime, "Plane Simulator", Platform.notification[0]);
-                Platform.setNotification(1, GameData.readHasGetTodayReward(), 0, "Plane Simulator", Platform.notification[1]);
+                Platform.setNotification((int)NotificationType.Energy, false, alerttime, "Plane Simulator", Platform.notification[(int)NotificationType.Energy]);
+                Platform.setNotification((int)NotificationType.DailyReward, GameData.readHasGetTodayReward(), 0, "Plane Simulator", Platform.notification[(int)NotificationType.DailyReward]);
                 // Slot 2 fires three days out: 3*24*60*60*1000 = 259200000 ms.
-                Platform.setNotification(2, false, 3 * 24 * 60 * 60 * 1000, "Plane Simulator", Platform.notification[2]);
+                Platform.setNotification((int)NotificationType.HintLogin, false, 3 * 24 * 60 * 60 * 1000, "Plane Simulator", Platform.notification[(int)NotificationType.HintLogin]);
 
 
                 timeLeftMs = (long)SaleTiming.instance.GetTimeLeft() * (1000);
@@ -147,7 +147,7 @@ public class UISetting : MonoBehaviour
                 // future.
                 if (alerttime > 0 && GameData.isOnSale)
                 {
-                    Platform.setNotification(4, false, alerttime, "Plane Simulator", Platform.notification[4]);
+                    Platform.setNotification((int)NotificationType.Sale, false, alerttime, "Plane Simulator", Platform.notification[(int)NotificationType.Sale]);
                 }
             }
         }

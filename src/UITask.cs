@@ -132,7 +132,7 @@ public class UITask : MonoBehaviour
 
                 if (GameData.isNotification)
                 {
-                    Platform.setNotification(0, false, nextfreetime, "Plane Simulator", Platform.notification[0]);
+                    Platform.setNotification((int)NotificationType.Energy, false, nextfreetime, "Plane Simulator", Platform.notification[(int)NotificationType.Energy]);
                 }
             }
 
