@@ -362,19 +362,19 @@ public class PlaneShowGameManager : MonoBehaviour {
 
 				// First-time players get their reward and sale pop-ups in the hangar only after
 				// the first tutorial step.
-				if(GameData.isFirstPlay && !UIPlanShowController.hasPopDailyReward && canShowDailyBonus && !Platform.hasGetTodayBonus() && GameData.hasPassTurtorial[0])
+				if(GameData.isFirstPlay && !UIPlanShowController.hasPopDailyReward && canShowDailyBonus && !Platform.hasGetTodayBonus() && GameData.hasPassTurtorial[(int)TurtorialType.PlaneShowNext])
 				{
                     SetState(GameState.State.DailyReward);
 					UIPlanShowController.hasPopDailyReward = true;
 				}
 				else
 				{
-					if(GameData.isFirstPlay && (UIPlanShowController.hasPopDailyReward || !canShowDailyBonus || Platform.hasGetTodayBonus()) && GameData.isOnSale && !UIPlanShowController.hasPopSale && GameData.hasPassTurtorial[0])
+					if(GameData.isFirstPlay && (UIPlanShowController.hasPopDailyReward || !canShowDailyBonus || Platform.hasGetTodayBonus()) && GameData.isOnSale && !UIPlanShowController.hasPopSale && GameData.hasPassTurtorial[(int)TurtorialType.PlaneShowNext])
 					{
 						Sale();
                         UIPlanShowController.hasPopSale = true;
 					}
-                    else if (!instance.uicontroller.isHintStartNotification && GameData.hasPassTurtorial[2])
+                    else if (!instance.uicontroller.isHintStartNotification && GameData.hasPassTurtorial[(int)TurtorialType.HintEnterPassenger])
                     {
                         //hint to select battle plane
                         if (MonoInstance<TurtorialManager>.instance != null)

@@ -306,7 +306,7 @@ public class UIDailyReward : MonoBehaviour {
                 getBt[currentDay].guiTexture.color = hasGetColor;
             }
 
-            if (TurtorialManager.instance != null && currentDay == 0 && !GameData.hasPassTurtorial[9])
+            if (TurtorialManager.instance != null && currentDay == 0 && !GameData.hasPassTurtorial[(int)TurtorialType.HintDailyReward])
             {
                 TurtorialManager.instance.onHintFirstDailyReward();
             }

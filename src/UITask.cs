@@ -208,7 +208,7 @@ public class UITask : MonoBehaviour
     public void slideTaskList()
     {
         // Swiping is disabled until tutorials 2 and 6 are both done.
-        if (!GameData.readHasPassTurtorial(2) || !GameData.readHasPassTurtorial(6))
+        if (!GameData.readHasPassTurtorial((int)TurtorialType.HintEnterPassenger) || !GameData.readHasPassTurtorial((int)TurtorialType.EnterBattlePlane))
         {
             return;
         }
@@ -363,14 +363,14 @@ public class UITask : MonoBehaviour
 
         // Before tutorial 2 only the first card is shown. Before tutorial 6 only card 1 is shown,
         // and the list jumps straight to it.
-        if (!GameData.readHasPassTurtorial(2))
+        if (!GameData.readHasPassTurtorial((int)TurtorialType.HintEnterPassenger))
         {
             for (int i = 1; i < TASK_NUM; i++)
             {
                 tasks[i].gameObject.SetActiveRecursively(false);
             }
         }
-        else if (!GameData.readHasPassTurtorial(6))
+        else if (!GameData.readHasPassTurtorial((int)TurtorialType.EnterBattlePlane))
         {
             for (int i = 0; i < TASK_NUM; i++)
             {
