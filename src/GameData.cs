@@ -241,9 +241,9 @@ public class GameData : MonoBehaviour
     //========================================================================
     // this is for tutorial
 
-	public static string[] HAS_PASS_CURRENTTURTORIAL = new string[19];  // every tutorial there is only one key, the key is "haspassturtorial"
-	public static int[] hasTurTorialSwitch = new int[19];
-	public static bool[] hasPassTurtorial = new bool[19];
+	public static string[] HAS_PASS_CURRENTTURTORIAL = new string[TurtorialManager.TurtorialCount];  // every tutorial there is only one key, the key is "haspassturtorial"
+	public static int[] hasTurTorialSwitch = new int[TurtorialManager.TurtorialCount];
+	public static bool[] hasPassTurtorial = new bool[TurtorialManager.TurtorialCount];
 
 	public static string TASK_SUCCESS_NUM = "tasksuccessnum";
 	public static int taskSuccessNum = 0;
