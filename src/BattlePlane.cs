@@ -851,14 +851,14 @@ public class BattlePlane : AirPlane
 
         isTurn = false;
 
-        up_speed = FailDownSpeed;
+        up_speed = 10;
         wantedUpAngleLerpSpeed = 35;
 
         maxTranslateSpeed = 1;
         angleyLerpSpeed = 100;
         translateRatio = 0.1f;
         directionLerpSpeed = 1;
-        planeBackSpeed = FailRotatedSpeed;
+        planeBackSpeed = 20;
         anglexLerpSpeedWhenBack = 5;
         maxAngleBetweenPlaneAndPath = 40;
 
@@ -997,7 +997,7 @@ public class BattlePlane : AirPlane
             OnPlaneDestroy();
         }
         // Take-off acceleration grows by 10 each frame until it reaches at least 20.
-        if (addspeed < FailRotatedSpeed) addspeed += FailDownSpeed;
+        if (addspeed < 20) addspeed += 10;
         if (showSpeed < maxFlySpeed)
         {
             showSpeed += addspeed * GameManager.deltaTime;
@@ -1006,7 +1006,7 @@ public class BattlePlane : AirPlane
         
         if (isAutoTurn)
         {
-            originAngley = Mathf.Lerp(originAngley, 0, FailDownSpeed * GameManager.deltaTime);
+            originAngley = Mathf.Lerp(originAngley, 0, 10 * GameManager.deltaTime);
             myTransform.eulerAngles = new Vector3(0, originAngley, 0);
             if (isFloatEquel(originAngley , 0))
             {
@@ -1016,7 +1016,7 @@ public class BattlePlane : AirPlane
 
         if (isWillFly)
         {
-            originAnglex = Mathf.Lerp(originAnglex, willFlyanglex, FailRotatedSpeed * GameManager.deltaTime);
+            originAnglex = Mathf.Lerp(originAnglex, willFlyanglex, 20 * GameManager.deltaTime);
             myTransform.eulerAngles = new Vector3(originAnglex, originAngley, 0);
         }
 
