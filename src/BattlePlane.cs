@@ -18,7 +18,7 @@ public class BattlePlane : AirPlane
     float failRotateAnglez = 10;
     float willFlyanglex = -10;
     float startFlyanglex = -15;
-    bool Fly_mark;
+    bool hasReachedClimbAngle;
 
     private Vector3[] keyPoint = new Vector3[0];
     private int keyCount = 0;
@@ -73,8 +73,8 @@ public class BattlePlane : AirPlane
     bool hasSetOriginSpeed;
     float timeFactor;
     float ySpeed;
-    float diff1;
-    float diff2;
+    float heightCorrection;
+    float heightError;
     float wantedHeight;
     Vector3 previousToPlane;
     Vector2 previousToCurrent;
@@ -194,7 +194,7 @@ public class BattlePlane : AirPlane
         for (int i = 0; i < keyCount; i++)
         {
 
-            keyPoint[i] = Interp(nodes, (float)i / (float)(keyCount - 1));
+            keyPoint[i] = Interp(nodes, (float)i / (keyCount - 1));
 
         }
 
@@ -817,7 +817,7 @@ public class BattlePlane : AirPlane
         willFlyanglex = -10;
         startFlyanglex = -15;
         isControlled = false;
-        Fly_mark = false;
+        hasReachedClimbAngle = false;
         isOnRunway = true;
         isWill_landing = false;
         isLanding = false;
@@ -890,18 +890,17 @@ public class BattlePlane : AirPlane
 
             posy = myTransform.position.y;
 
-            float x = posy;
             wantedHeight = Mathf.Lerp(planeOriginPos.y, keyPoint[heightCursor].y, timeFactor);
-            diff2 = wantedHeight - x;
+            heightError = wantedHeight - posy;
             // The correction is smoothed at a tenth of frame time, so the height closes slowly and
             // does not jump.
-            diff1 = Mathf.Lerp(diff1, diff2, GameManager.deltaTime * 0.1f);
+            heightCorrection = Mathf.Lerp(heightCorrection, heightError, GameManager.deltaTime * 0.1f);
             if (isFloatEquel(0, Time.timeScale))
             {
-                diff1 = 0;
+                heightCorrection = 0;
             }
 
-            posy += diff1;
+            posy += heightCorrection;
             myTransform.position = new Vector3(myTransform.position.x, posy, myTransform.position.z);
 
         }
@@ -1022,7 +1021,7 @@ public class BattlePlane : AirPlane
 
         if (isFlySuccess && isExitRunway)
         {
-            if (!Fly_mark)
+            if (!hasReachedClimbAngle)
             {
                 originAnglex = Mathf.Lerp(originAnglex, startFlyanglex, 5 * GameManager.deltaTime);
                 myTransform.eulerAngles = new Vector3(originAnglex, 0, 0);
@@ -1030,7 +1029,7 @@ public class BattlePlane : AirPlane
                 // tolerance to end the climb stage.
                 if (isFloatEquel(originAnglex , startFlyanglex))
                 {
-                    Fly_mark = true;
+                    hasReachedClimbAngle = true;
                 }
             }
             else
