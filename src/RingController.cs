@@ -24,7 +24,7 @@ public class RingController : MonoBehaviour
 	public Transform planeHead;
 	public static float hit_rate;
 	private float hit_rate_k=-0.09f;
-	private float b=1.36f;
+	private float hit_rate_b=1.36f;
 	public static float[] rate;
 	/// <summary>
 	/// Index of the current target ring; equals ringCount once every ring has been passed.
@@ -284,9 +284,9 @@ public class RingController : MonoBehaviour
 		{
 			Vector2 target=new Vector2(rings[hasGoByCount].transform.position.x,rings[hasGoByCount].transform.position.z);
 			Vector2 plane=new Vector2(planeHead.position.x,planeHead.position.z);
-			// Despite the name, this is the plain horizontal (x,z) distance, not a squared one.
-			float sqrDis=Vector2.Distance(target,plane);
-			if(sqrDis<=4)
+			// This is the plain horizontal (x,z) distance, not a squared one.
+			float horizontalDis=Vector2.Distance(target,plane);
+			if(horizontalDis<=4)
 			{
 				rate[hasGoByCount]=1;
 			}
@@ -294,7 +294,7 @@ public class RingController : MonoBehaviour
 			{
 				// Linear falloff beyond 4 units: at distance 10, -0.09*10+1.36 = 0.46; it reaches
 				// the 0.01 floor near 15 units.
-				rate[hasGoByCount]=hit_rate_k*sqrDis+b;
+				rate[hasGoByCount]=hit_rate_k*horizontalDis+hit_rate_b;
 			}
 			if(rate[hasGoByCount]<=0.01f)
 			{
