@@ -99,12 +99,12 @@ public class RocketManager : MonoBehaviour
 	//目标
 	public bool isLockGoal()
 	{
-		int temp=0;
+		int goalsOutsideReticle=0;
 		for(int i=0;i<GoalController.goalNum;i++)
 		{
 			if(isInUIVisible(GoalController.goals[i].transform,reticle))
 			{
-				temp=0;
+				goalsOutsideReticle=0;
 				// The aim time grows once a frame, whatever the number of goals under the reticle
 				// or of lock checks.
 				if(aimFrame!=Time.frameCount)
@@ -125,12 +125,12 @@ public class RocketManager : MonoBehaviour
 			}
 			else
 			{
-				temp++;
+				goalsOutsideReticle++;
 			}
 		}
 		// Reset aim only when no goal is under the reticle; the old lock is dropped once its goal
 		// leaves view.
-		if(temp>=GoalController.goalNum)
+		if(goalsOutsideReticle>=GoalController.goalNum)
 		{
 			aimTime=0.0f;
 			if(!GoalController.goals[currentGoal].renderer.isVisible)
