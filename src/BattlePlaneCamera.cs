@@ -170,14 +170,14 @@ public class BattlePlaneCamera : MonoBehaviour {
                         float angle = (360f - target.eulerAngles.x) * 0.0174f;
                         // With heightStandard 8, distance 20 and a 30° pitch, this gives about
                         // 8*0.87 - 20*0.5 = -3.
-                        float notPlaneHeight = heightStandard * Mathf.Cos(angle) - distance * Mathf.Sin(angle);
-                        height = Mathf.Lerp(height, notPlaneHeight, GameManager.deltaTime * 5f);
+                        float pitchedHeight = heightStandard * Mathf.Cos(angle) - distance * Mathf.Sin(angle);
+                        height = Mathf.Lerp(height, pitchedHeight, GameManager.deltaTime * 5f);
                     }
                     else
                     {
                         float angle = target.eulerAngles.x * 0.0174f;
-                        float notPlaneHeight = heightStandard * Mathf.Cos(angle) + distance * Mathf.Sin(angle);
-                        height = Mathf.Lerp(height, notPlaneHeight, GameManager.deltaTime * 5f);
+                        float pitchedHeight = heightStandard * Mathf.Cos(angle) + distance * Mathf.Sin(angle);
+                        height = Mathf.Lerp(height, pitchedHeight, GameManager.deltaTime * 5f);
                     }
                     heightDamping = Mathf.Lerp(heightDamping, 100, GameManager.deltaTime);
                 }
