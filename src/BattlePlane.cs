@@ -18,7 +18,7 @@ public class BattlePlane : AirPlane
     float failRotateAnglez = 10;
     float willFlyanglex = -10;
     float startFlyanglex = -15;
-    bool Fly_mark;
+    bool hasReachedClimbAngle;
 
     private Vector3[] keyPoint = new Vector3[0];
     private int keyCount = 0;
@@ -73,8 +73,8 @@ public class BattlePlane : AirPlane
     bool hasSetOriginSpeed;
     float timeFactor;
     float ySpeed;
-    float diff1;
-    float diff2;
+    float heightCorrection;
+    float heightError;
     float wantedHeight;
     Vector3 previousToPlane;
     Vector2 previousToCurrent;
@@ -194,7 +194,7 @@ public class BattlePlane : AirPlane
         for (int i = 0; i < keyCount; i++)
         {
 
-            keyPoint[i] = Interp(nodes, (float)i / (float)(keyCount - 1));
+            keyPoint[i] = Interp(nodes, (float)i / (keyCount - 1));
 
         }
 
@@ -817,7 +817,7 @@ public class BattlePlane : AirPlane
         willFlyanglex = -10;
         startFlyanglex = -15;
         isControlled = false;
-        Fly_mark = false;
+        hasReachedClimbAngle = false;
         isOnRunway = true;
         isWill_landing = false;
         isLanding = false;
@@ -851,14 +851,14 @@ public class BattlePlane : AirPlane
 
         isTurn = false;
 
-        up_speed = FailDownSpeed;
+        up_speed = 10;
         wantedUpAngleLerpSpeed = 35;
 
         maxTranslateSpeed = 1;
         angleyLerpSpeed = 100;
         translateRatio = 0.1f;
         directionLerpSpeed = 1;
-        planeBackSpeed = FailRotatedSpeed;
+        planeBackSpeed = 20;
         anglexLerpSpeedWhenBack = 5;
         maxAngleBetweenPlaneAndPath = 40;
 
@@ -890,18 +890,17 @@ public class BattlePlane : AirPlane
 
             posy = myTransform.position.y;
 
-            float x = posy;
             wantedHeight = Mathf.Lerp(planeOriginPos.y, keyPoint[heightCursor].y, timeFactor);
-            diff2 = wantedHeight - x;
+            heightError = wantedHeight - posy;
             // The correction is smoothed at a tenth of frame time, so the height closes slowly and
             // does not jump.
-            diff1 = Mathf.Lerp(diff1, diff2, GameManager.deltaTime * 0.1f);
+            heightCorrection = Mathf.Lerp(heightCorrection, heightError, GameManager.deltaTime * 0.1f);
             if (isFloatEquel(0, Time.timeScale))
             {
-                diff1 = 0;
+                heightCorrection = 0;
             }
 
-            posy += diff1;
+            posy += heightCorrection;
             myTransform.position = new Vector3(myTransform.position.x, posy, myTransform.position.z);
 
         }
@@ -997,7 +996,7 @@ public class BattlePlane : AirPlane
             OnPlaneDestroy();
         }
         // Take-off acceleration grows by 10 each frame until it reaches at least 20.
-        if (addspeed < FailRotatedSpeed) addspeed += FailDownSpeed;
+        if (addspeed < 20) addspeed += 10;
         if (showSpeed < maxFlySpeed)
         {
             showSpeed += addspeed * GameManager.deltaTime;
@@ -1006,7 +1005,7 @@ public class BattlePlane : AirPlane
         
         if (isAutoTurn)
         {
-            originAngley = Mathf.Lerp(originAngley, 0, FailDownSpeed * GameManager.deltaTime);
+            originAngley = Mathf.Lerp(originAngley, 0, 10 * GameManager.deltaTime);
             myTransform.eulerAngles = new Vector3(0, originAngley, 0);
             if (isFloatEquel(originAngley , 0))
             {
@@ -1016,13 +1015,13 @@ public class BattlePlane : AirPlane
 
         if (isWillFly)
         {
-            originAnglex = Mathf.Lerp(originAnglex, willFlyanglex, FailRotatedSpeed * GameManager.deltaTime);
+            originAnglex = Mathf.Lerp(originAnglex, willFlyanglex, 20 * GameManager.deltaTime);
             myTransform.eulerAngles = new Vector3(originAnglex, originAngley, 0);
         }
 
         if (isFlySuccess && isExitRunway)
         {
-            if (!Fly_mark)
+            if (!hasReachedClimbAngle)
             {
                 originAnglex = Mathf.Lerp(originAnglex, startFlyanglex, 5 * GameManager.deltaTime);
                 myTransform.eulerAngles = new Vector3(originAnglex, 0, 0);
@@ -1030,7 +1029,7 @@ public class BattlePlane : AirPlane
                 // tolerance to end the climb stage.
                 if (isFloatEquel(originAnglex , startFlyanglex))
                 {
-                    Fly_mark = true;
+                    hasReachedClimbAngle = true;
                 }
             }
             else
