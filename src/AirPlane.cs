@@ -565,8 +565,8 @@ public class AirPlane : MonoBehaviour {
 		}
 		next_angley = myTransform.eulerAngles.y;
 		next_anglez =myTransform.eulerAngles.z;
-		float wantt = 0;
-		next_anglex = Mathf.LerpAngle(myTransform.eulerAngles.x,wantt,up_speed*GameManager.deltaTime);
+		float wantedAnglex = 0;
+		next_anglex = Mathf.LerpAngle(myTransform.eulerAngles.x,wantedAnglex,up_speed*GameManager.deltaTime);
 		myTransform.eulerAngles = new Vector3(next_anglex,next_angley,next_anglez);
 	}
 	
