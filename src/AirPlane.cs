@@ -364,7 +364,7 @@ public class AirPlane : MonoBehaviour {
 			}
 			// The ray starts 10 units above the plane so ground at or just above the plane's
 			// height is still hit.
-			if (Physics.Raycast(myTransform.position + Vector3.up*10, -Vector3.up, out hit, shadowVisionDis, (int)layer))
+			if (Physics.Raycast(myTransform.position + Vector3.up*10, -Vector3.up, out hit, shadowVisionDis, layer))
 			{
 				shadow.transform.position = hit.point + Vector3.up * 0.1f;
 				// Ground within 200 units below while airborne switches into the will-land state.
@@ -375,8 +375,7 @@ public class AirPlane : MonoBehaviour {
 			}
 			else
 			{
-				float temp_y = seaHeight + 0.5f;
-				shadow.transform.position = new Vector3(myTransform.position.x,temp_y,myTransform.position.z);
+				shadow.transform.position = new Vector3(myTransform.position.x,seaHeight + 0.5f,myTransform.position.z);
 			}
 			
 
