@@ -249,8 +249,7 @@ public class Radar : MonoBehaviour {
 
         // The dial starts at a random tilt in the range from -89 up to -2 degrees, since
         // Random.Range with ints excludes the upper bound.
-        int n = Random.Range(-89, -1);
-        radarPlaneAnglez = n;
+        radarPlaneAnglez = Random.Range(-89, -1);
         radarPlane.eulerAngles = new Vector3(0, 0, radarPlaneAnglez);
 
         radarCenter.localEulerAngles = radarPlane.eulerAngles;
