@@ -67,26 +67,25 @@ public class SceneLoader : MonoBehaviour {
 				{
 					id = airportsId[0];
 				}
-				TextAsset ta = Resources.Load("ForceLandingPoint/" + AirportAndPlaneData.airportName[id-1]) as TextAsset;
-				string txt = ta.text;
-				string[] lines = txt.Split('\n');
+				TextAsset pointFile = Resources.Load("ForceLandingPoint/" + AirportAndPlaneData.airportName[id-1]) as TextAsset;
+				string[] lines = pointFile.text.Split('\n');
 				// Line 0 of the point file holds the count; the points follow on their own lines,
 				// written as "(x, y, z)".
-				int len = 1;
+				int pointCount = 1;
 				//读取机场附近的点
 				if(lines.Length > 0)
 				{
-					len = int.Parse(lines[0]);
+					pointCount = int.Parse(lines[0]);
 				}
-				// Random.Range with ints excludes the upper bound, so with len 5 a point from
-				// lines 1 to 4 is picked; len 1 always gives line 1.
-				int randInt = Random.Range(1, len);
-				string xandy = lines[randInt];
-				xandy = xandy.Split('(')[1];
-				xandy = xandy.Split(')')[0];
+				// Random.Range with ints excludes the upper bound, so with pointCount 5 a point from
+				// lines 1 to 4 is picked; pointCount 1 always gives line 1.
+				int randInt = Random.Range(1, pointCount);
+				string pointText = lines[randInt];
+				pointText = pointText.Split('(')[1];
+				pointText = pointText.Split(')')[0];
 				//根据机场范围内的任意点确定飞机出现点
-				planeLoadPos = new Vector3(float.Parse(xandy.Split(',')[0], CultureInfo.InvariantCulture), planeOriginHeightOnForceLanding,
-				                           float.Parse(xandy.Split(',')[2], CultureInfo.InvariantCulture));
+				planeLoadPos = new Vector3(float.Parse(pointText.Split(',')[0], CultureInfo.InvariantCulture), planeOriginHeightOnForceLanding,
+				                           float.Parse(pointText.Split(',')[2], CultureInfo.InvariantCulture));
 			}
 		}
 	}
