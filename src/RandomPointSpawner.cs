@@ -67,15 +67,15 @@ public class RandomPointSpawner : MonoBehaviour
 
                 // The upper bound is left out, so only lines 1 to data_num-1 are picked, and
                 // data_num must be at least 2.
-                int data_n = UnityEngine.Random.Range(1, data_num);
+                int lineId = UnityEngine.Random.Range(1, data_num);
 
-                string part_data = split_data[data_n];
+                string part_data = split_data[lineId];
                 part_data = part_data.Split('(')[1];
                 part_data = part_data.Split(')')[0];
                 if (n > 0)
                 {
                     result[0] = new Vector3(float.Parse(part_data.Split(',')[0], CultureInfo.InvariantCulture), height, float.Parse(part_data.Split(',')[2], CultureInfo.InvariantCulture));
-                    resultID[0] = data_n;
+                    resultID[0] = lineId;
                     // Each next point is the first unused line from minDistance up to but not
                     // including maxDistance away from the point before.
                     for (int k = 1; k < n; k++)
@@ -107,23 +107,23 @@ public class RandomPointSpawner : MonoBehaviour
                         // dropped for this point.
                         if (resultID[k] == 0)
                         {
-                            data_n = UnityEngine.Random.Range(1, data_num);
+                            lineId = UnityEngine.Random.Range(1, data_num);
                             int j = 0;
                             while (j < k)
                             {
-                                if (data_n == resultID[j])
+                                if (lineId == resultID[j])
                                 {
-                                    data_n = UnityEngine.Random.Range(1, data_num);
+                                    lineId = UnityEngine.Random.Range(1, data_num);
                                     j = 0;
                                 }
                                 else
                                     j++;
                             }
-                            part_data = split_data[data_n];
+                            part_data = split_data[lineId];
                             part_data = part_data.Split('(')[1];
                             part_data = part_data.Split(')')[0];
                             result[k] = new Vector3(float.Parse(part_data.Split(',')[0], CultureInfo.InvariantCulture), height, float.Parse(part_data.Split(',')[2], CultureInfo.InvariantCulture));
-                            resultID[k] = data_n;
+                            resultID[k] = lineId;
                         }
                     }
                 }
