@@ -288,7 +288,7 @@ public class PassengerPlane : AirPlane {
 					}
 					// The engine loop restarts in the air only when audio source 5 is silent and
 					// the game isn't paused (timeScale 0).
-					if(!isOnRunway && !MonoInstance<AudioController>.instance.audioSources[5].isPlaying && !MonoInstance<AudioController>.instance.isPlayEngine && !isFloatEquel(Time.timeScale , 0f))
+					if(!isOnRunway && !MonoInstance<AudioController>.instance.audioSources[(int)AudioType.PassengerFlyUp].isPlaying && !MonoInstance<AudioController>.instance.isPlayEngine && !isFloatEquel(Time.timeScale , 0f))
 					{
 						MonoInstance<AudioController>.instance.play(AudioType.PassengerPlaneEngine);
 						MonoInstance<AudioController>.instance.isPlayEngine = true;
