@@ -86,11 +86,11 @@ public class GameManager : MonoBehaviour
             {
                 onRateButtonClick();
             }
-            long temp = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
+            long now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond;
             // The current time being earlier than the saved leave time means the clock went
             // backwards; energy is then rebuilt from the stored timestamps instead of the clock.
             // Nothing is done when energy is already at the cap of 10.
-            if (temp < GameData.readLeaveTime() && GameData.readEnergy() < 10)//系统时间回调
+            if (now < GameData.readLeaveTime() && GameData.readEnergy() < 10)//系统时间回调
             {
                 float passed = GameData.readLeaveTime() - GameData.readStartCountTime();
                 float restTime = GameData.readEnergyNeedTime() - passed;
@@ -105,10 +105,10 @@ public class GameManager : MonoBehaviour
                     float passedTime = GameData.readLeaveTime() - GameData.readStartCountTime();
                     // One energy point per 1200 seconds elapsed; for example 2500 s passed gives 2
                     // points, capped at 10.
-                    int timeFor1 = (int)passedTime / 1200;
-                    if (timeFor1 > 0)
+                    int recoveredEnergy = (int)passedTime / 1200;
+                    if (recoveredEnergy > 0)
                     {
-                        GameData.currentEnergy = GameData.readEnergy() + timeFor1;
+                        GameData.currentEnergy = GameData.readEnergy() + recoveredEnergy;
                         if (GameData.currentEnergy > 10)
                         {
                             GameData.currentEnergy = 10;
