@@ -317,7 +317,7 @@ public class GameManager : MonoBehaviour
             uiCtrl.uiplayPassenger.logo.gameObject.SetActiveRecursively(true);
         }
 
-        string temp = "Airplane"
+        string shotName = "Airplane"
             +System.DateTime.Now.Year
             +string.Empty
             +System.DateTime.Now.Month.ToString("00")
@@ -329,11 +329,11 @@ public class GameManager : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            imageName = temp + ".png";
+            imageName = shotName + ".png";
         }
         else
         {
-            imageName = "E:\\AirplaneScreenShot\\" + temp + ".png";
+            imageName = "E:\\AirplaneScreenShot\\" + shotName + ".png";
        }
        
         Application.CaptureScreenshot(imageName); 
