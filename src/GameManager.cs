@@ -476,8 +476,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public bool originComplete()
     {
-        int flag = Random.Range(0, 2);
-        isOriginComplete = (flag == 0);
+        isOriginComplete = (Random.Range(0, 2) == 0);
         if ((TaskData.isPassengerTask && !PassengerPlane.instance.isSuccess)
             || (!TaskData.isPassengerTask && !BattlePlane.instance.isSuccess))
         {
