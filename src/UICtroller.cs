@@ -70,9 +70,9 @@ public class UICtroller : MonoBehaviour {
 			lst.Add(b);
 		}
 		for(int i = 0; i < lst.Count; i++){
-			Button guiR = lst[i];
-			if(guiR!=null){
-				guiR.isAccepetInput =false;
+			Button bt = lst[i];
+			if(bt!=null){
+				bt.isAccepetInput =false;
 			}
 		}
 		
@@ -95,9 +95,9 @@ public class UICtroller : MonoBehaviour {
 			lst.Add(b);
 		}
 		for(int i = 0; i < lst.Count; i++){
-			Button guiR = lst[i];
-			if(guiR!=null){
-				guiR.isAccepetInput =true;
+			Button bt = lst[i];
+			if(bt!=null){
+				bt.isAccepetInput =true;
 			}
 		}
 		
