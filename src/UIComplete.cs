@@ -278,7 +278,7 @@ public class UIComplete : MonoBehaviour
 	
 				GameData.exp += TaskData.passengerTask[TaskData.currentPassengerTask].reward_xp;
 				// At level 30 experience is clamped to 189999, so extra rewards stop adding to it.
-				if(GameData.player_level == 30 && GameData.exp >= 189999)
+				if(GameData.player_level == PlayerLevel.maxLevel && GameData.exp >= 189999)
 				{
 					GameData.exp = 189999;
 				}
@@ -405,7 +405,7 @@ public class UIComplete : MonoBehaviour
 				
 				GameData.exp += TaskData.battleTask[TaskData.currentBattleTask].reward_xp;
 				// Same level-30 clamp as on the passenger path; change both together.
-				if(GameData.player_level == 30 && GameData.exp >= 189999)
+				if(GameData.player_level == PlayerLevel.maxLevel && GameData.exp >= 189999)
 				{
 					GameData.exp = 189999;
 				}
