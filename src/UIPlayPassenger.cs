@@ -111,7 +111,7 @@ public class UIPlayPassenger : MonoBehaviour
     private float oilHintTimeDelay = 0;
     private float timeDelay = 1;
     public bool hasHintAddOil;
-    private float hasDelay = 0;
+    private float oilAudioTimeDelay = 0;
     
     private void Awake()
     {
@@ -271,11 +271,11 @@ public class UIPlayPassenger : MonoBehaviour
         if (PassengerPlane.instance.oil <= startHintValue && !GameManager.instance.isPause && !GameManager.gameOver)
         {
            
-            hasDelay += Time.deltaTime;
+            oilAudioTimeDelay += Time.deltaTime;
             oilHintTimeDelay += Time.deltaTime;
-            if (hasDelay >= timeDelay)
+            if (oilAudioTimeDelay >= timeDelay)
             {
-                hasDelay = 0;
+                oilAudioTimeDelay = 0;
                 playLackOilAudio();
             }
             if (oilHintTimeDelay > 0.5f * timeDelay)
