@@ -116,10 +116,10 @@ public class UIPlayPassenger : MonoBehaviour
     private void Awake()
     {
         //add button to list for disable accept input use    
-        Button[] bt = GetComponentsInChildren<Button>(true);
-        for (int i = 0; i < bt.Length; i++)
+        Button[] btns = GetComponentsInChildren<Button>(true);
+        for (int i = 0; i < btns.Length; i++)
         {
-            allBts.Add(bt[i]);
+            allBts.Add(btns[i]);
         }
     }
 
