@@ -111,15 +111,15 @@ public class UIPlayPassenger : MonoBehaviour
     private float oilHintTimeDelay = 0;
     private float timeDelay = 1;
     public bool hasHintAddOil;
-    private float hasDelay = 0;
+    private float oilAudioTimeDelay = 0;
     
     private void Awake()
     {
         //add button to list for disable accept input use    
-        Button[] bt = GetComponentsInChildren<Button>(true);
-        for (int i = 0; i < bt.Length; i++)
+        Button[] btns = GetComponentsInChildren<Button>(true);
+        for (int i = 0; i < btns.Length; i++)
         {
-            allBts.Add(bt[i]);
+            allBts.Add(btns[i]);
         }
     }
 
@@ -271,11 +271,11 @@ public class UIPlayPassenger : MonoBehaviour
         if (PassengerPlane.instance.oil <= startHintValue && !GameManager.instance.isPause && !GameManager.gameOver)
         {
            
-            hasDelay += Time.deltaTime;
+            oilAudioTimeDelay += Time.deltaTime;
             oilHintTimeDelay += Time.deltaTime;
-            if (hasDelay >= timeDelay)
+            if (oilAudioTimeDelay >= timeDelay)
             {
-                hasDelay = 0;
+                oilAudioTimeDelay = 0;
                 playLackOilAudio();
             }
             if (oilHintTimeDelay > 0.5f * timeDelay)
