@@ -58,7 +58,7 @@ public class FXManager : MonoBehaviour {
 	public float cloudThickness;
 	
 	private Vector3 pos;
-	private float temp;
+	private float layerRoll;
 	private int index;
 	private float posy;
 	private float wantedAngle;
@@ -120,13 +120,13 @@ public class FXManager : MonoBehaviour {
 
 				pos = PassengerPlane.instance.transform.position;    //飞机的位置
 				
-				temp = Random.Range(0f,1f);
+				layerRoll = Random.Range(0f,1f);
 				index = 0;
-				if(temp <= probability[0])
+				if(layerRoll <= probability[0])
 				{
 					index = 0;
 				}
-				else if(temp < probability[1] + probability[0])
+				else if(layerRoll < probability[1] + probability[0])
 				{
 					index = 1;
 				}
@@ -276,7 +276,6 @@ public class FXManager : MonoBehaviour {
 	/// </summary>
 	private Vector3 GetCloudDirect(Vector3 left, Vector3 right)
 	{
-		float tempAngle = Random.Range(0f,1f);
-		return cloudDirect = Vector3.Lerp(left,right,tempAngle);
+		return cloudDirect = Vector3.Lerp(left,right,Random.Range(0f,1f));
 	}
 }
