@@ -230,16 +230,16 @@ public class SpeedPushBt : MonoBehaviour {
 			return false;
 		}
 		Vector3 tempTransform = transform.position;
-		Vector2 topLeft = new Vector2 (tempTransform.x * Screen.width,
+		Vector2 bottomLeft = new Vector2 (tempTransform.x * Screen.width,
 		                              tempTransform.y * Screen.height);
-		Vector2 bottomRight = new Vector2 (tempTransform.x * Screen.width + normalPixelInset.width,
+		Vector2 topRight = new Vector2 (tempTransform.x * Screen.width + normalPixelInset.width,
 		                                  tempTransform.y * Screen.height + normalPixelInset.height);
 
 		// The scale factors stretch each edge of the hit box independently; at 1 the box is
 		// exactly the scaled texture.
-		return pos.x >= topLeft.x * leftScale + normalPixelInset.x && 
-			pos.x <= bottomRight.x * rightScale + normalPixelInset.x && 
-				pos.y >= topLeft.y * bottomScale + normalPixelInset.y && 
-					pos.y <= bottomRight.y * topScale + normalPixelInset.y;
+		return pos.x >= bottomLeft.x * leftScale + normalPixelInset.x && 
+			pos.x <= topRight.x * rightScale + normalPixelInset.x && 
+				pos.y >= bottomLeft.y * bottomScale + normalPixelInset.y && 
+					pos.y <= topRight.y * topScale + normalPixelInset.y;
 	}
 }
