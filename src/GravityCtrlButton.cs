@@ -25,7 +25,7 @@ public class GravityCtrlButton : MonoBehaviour {
 	
 	private float deltaRatiox;			// 运动时的变化比率
 	private float deltaRatioy;
-	private Vector2 tempRatio = Vector2.zero;
+	private Vector2 lastRatio = Vector2.zero;
 	
 	void Start () {
 		isLeft = false;
@@ -159,21 +159,21 @@ public class GravityCtrlButton : MonoBehaviour {
 				ratiox = 0;
 			}
 			
-			deltaRatiox = Mathf.Abs(ratiox - tempRatio.x);
-			deltaRatioy = Mathf.Abs(ratioy - tempRatio.y);
+			deltaRatiox = Mathf.Abs(ratiox - lastRatio.x);
+			deltaRatioy = Mathf.Abs(ratioy - lastRatio.y);
 			
 			// Changes under 0.05 keep the previous ratio, so sensor jitter does not make the speed
 			// flicker.
 			if(deltaRatiox < 0.05f)
 			{
-				ratiox = tempRatio.x;
+				ratiox = lastRatio.x;
 			}
 			if(deltaRatioy < 0.05f)
 			{
-				ratioy = tempRatio.y;
+				ratioy = lastRatio.y;
 			}
 
-			tempRatio = new Vector2(ratiox, ratioy);
+			lastRatio = new Vector2(ratiox, ratioy);
 		}
 		else		// in unityEditor
 		{
