@@ -252,7 +252,7 @@ public class JoyStickCtrlBt : MonoBehaviour {
 		rightBound = originPos.x + leftRightDistance;
 		// Vertical range is scaled by the aspect ratio so the same viewport distance covers equal
 		// pixels; with leftRightDistance 0.1 on 1280x720 it is about 0.178.
-		updownDistance = ((float)Screen.width/(float)Screen.height) * leftRightDistance;
+		updownDistance = ((float)Screen.width/Screen.height) * leftRightDistance;
 		upBound = originPos.y + updownDistance;
 		downBound = originPos.y - updownDistance;
 		
