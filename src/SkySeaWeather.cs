@@ -52,18 +52,18 @@ public class SkySeaWeather : MonoBehaviour {
 		GameManager.instance.sea = sea.transform.GetComponent<Sea> ();
 		// Range with ints excludes the max, so this yields 1 to 99: values up to 15 give evening,
 		// 16 to 85 morning, 86 and above cloudy.
-		int chanceOfCloudy = UnityEngine.Random.Range(1,100);
+		int weatherRoll = UnityEngine.Random.Range(1,100);
 		// Low-end devices always get the morning sky; later overrides can only raise this for
 		// tutorial-incomplete players to the same 60.
 		if (!GameData.isGoodDevice) {
-			chanceOfCloudy = 60;
+			weatherRoll = 60;
 		}
-		Transform planeBodyTextrue;
+		Transform planeBody;
 		if (BattlePlane.instance != null) {
 			// When BattlePlane is absent, PassengerPlane.instance must exist or this throws.
-			planeBodyTextrue = BattlePlane.instance.transform.FindChild ("body");
+			planeBody = BattlePlane.instance.transform.FindChild ("body");
 		}else{
-			planeBodyTextrue = PassengerPlane.instance.transform.FindChild ("body");
+			planeBody = PassengerPlane.instance.transform.FindChild ("body");
 		}
 
 		if (FXManager.instance != null && FXManager.instance.transform.FindChild ("CloudyEffect") != null) {
@@ -73,14 +73,14 @@ public class SkySeaWeather : MonoBehaviour {
 		// This passenger task forces a cloudy sky on good devices, but the tutorial check below
 		// still overrides it back to morning.
 		if (TaskData.isPassengerTask && TaskData.passengerTask [TaskData.currentPassengerTask].taskID == 6 && GameData.isGoodDevice) {
-			chanceOfCloudy = 90;
+			weatherRoll = 90;
 		}
 
 		if (!GameData.hasPassTurtorial [4]) {
-			chanceOfCloudy = 60;
+			weatherRoll = 60;
 		}
 
-		if (chanceOfCloudy <= 85) {
+		if (weatherRoll <= 85) {
 			if (cloudyEffect != null) {
 				cloudyEffect.gameObject.active = false;
 			}
@@ -89,7 +89,7 @@ public class SkySeaWeather : MonoBehaviour {
 			if (LightningControl.instance != null) {
 				LightningControl.instance.gameObject.SetActiveRecursively (false);
 			}
-			if (chanceOfCloudy <= 15) {
+			if (weatherRoll <= 15) {
 				eveningSky = Resources.Load ("pictures/sky_evening") as Texture;
 				// sharedMaterial edits change the asset material itself, so every object sharing
 				// it is tinted and the change persists beyond this scene.
@@ -101,8 +101,8 @@ public class SkySeaWeather : MonoBehaviour {
 				if (fog != null) {
 					fog.renderer.sharedMaterial.color = eveningFogColor;
 				}
-				if (planeBodyTextrue != null) {
-					planeBodyTextrue.gameObject.renderer.sharedMaterial.color = planeColorOnEvening;
+				if (planeBody != null) {
+					planeBody.gameObject.renderer.sharedMaterial.color = planeColorOnEvening;
 				}
 			}else {
 				morningSky = Resources.Load ("pictures/Sky_morning") as Texture;
@@ -114,8 +114,8 @@ public class SkySeaWeather : MonoBehaviour {
 				if (fog != null) {
 					fog.renderer.sharedMaterial.color = morningFogColor;
 				}
-				if (planeBodyTextrue != null) {
-					planeBodyTextrue.gameObject.renderer.sharedMaterial.color = planeColorOnMorning;
+				if (planeBody != null) {
+					planeBody.gameObject.renderer.sharedMaterial.color = planeColorOnMorning;
 				}
 			}
 		} else {
@@ -136,8 +136,8 @@ public class SkySeaWeather : MonoBehaviour {
 			if (fog != null) {
 				fog.renderer.sharedMaterial.color = cloudyFogColor;
 			}
-			if (planeBodyTextrue != null) {
-				planeBodyTextrue.gameObject.renderer.sharedMaterial.color = planeColorOnCloudy;
+			if (planeBody != null) {
+				planeBody.gameObject.renderer.sharedMaterial.color = planeColorOnCloudy;
 			}
 		}
 
