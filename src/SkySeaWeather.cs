@@ -76,7 +76,7 @@ public class SkySeaWeather : MonoBehaviour {
 			weatherRoll = 90;
 		}
 
-		if (!GameData.hasPassTurtorial [4]) {
+		if (!GameData.hasPassTurtorial [(int)TurtorialType.HintFlyUp]) {
 			weatherRoll = 60;
 		}
 
