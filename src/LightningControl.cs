@@ -110,36 +110,36 @@ public class LightningControl : MonoBehaviour
 	
 	public void Hide()
 	{	
-		float a = renderer.sharedMaterial.color.a;
-		float b = 0;
+		float lightningAlpha = renderer.sharedMaterial.color.a;
+		float maskAlpha = 0;
 		if (SkySeaWeather.instance.cloudyEffect != null)
-			b = SkySeaWeather.instance.cloudyEffect.guiTexture.color.a;
+			maskAlpha = SkySeaWeather.instance.cloudyEffect.guiTexture.color.a;
 		
-		if(a <= lightningMinAlpha)
+		if(lightningAlpha <= lightningMinAlpha)
 		{
 			isHide = false;
 		}
 		else
 		{
-			a -= GameManager.deltaTime * hideSpeed;	
+			lightningAlpha -= GameManager.deltaTime * hideSpeed;	
 			
 			// Moves the cloud mask alpha at a rate scaled to the two alpha ranges, so both reach
 			// their ends together. For example, a lightning range of 0.2..1 and a mask range of
 			// 0..0.4 give a ratio of 2, so the mask rises at half the speed.
-			b += GameManager.deltaTime * hideSpeed / ((lightningMaxAlpha - lightningMinAlpha) / 
+			maskAlpha += GameManager.deltaTime * hideSpeed / ((lightningMaxAlpha - lightningMinAlpha) / 
 			                                          (cloudyMaskMaxAlpha - cloudyMaskMinAlpha));
 			
-			if(a <= lightningMinAlpha )
+			if(lightningAlpha <= lightningMinAlpha )
 			{
-				a = lightningMinAlpha;
+				lightningAlpha = lightningMinAlpha;
 				isHide = false;
 				isShow = false;
 			}
 		}
 
-		renderer.sharedMaterial.color = new Color(1,1,1,a);
+		renderer.sharedMaterial.color = new Color(1,1,1,lightningAlpha);
 		
 		if (SkySeaWeather.instance.cloudyEffect != null)
-			SkySeaWeather.instance.cloudyEffect.guiTexture.color = new Color(0,0,0,b);
+			SkySeaWeather.instance.cloudyEffect.guiTexture.color = new Color(0,0,0,maskAlpha);
 	}
 }
