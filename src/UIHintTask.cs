@@ -32,10 +32,10 @@ public class UIHintTask : MonoBehaviour {
 		else
 			des = TaskData.battleTask[TaskData.currentBattleTask].description;
 		// Line breaks are replaced with spaces so the description scrolls as one line.
-		string[] de = des.Split('\n');
-		for(int i=0;i<de.Length;i++)
+		string[] lines = des.Split('\n');
+		for(int i=0;i<lines.Length;i++)
 		{
-			str += de[i] + " ";
+			str += lines[i] + " ";
 		}
 		description.text = str;
 	}
