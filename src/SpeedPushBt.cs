@@ -229,11 +229,11 @@ public class SpeedPushBt : MonoBehaviour {
 		
 			return false;
 		}
-		Vector3 tempTransform = transform.position;
-		Vector2 bottomLeft = new Vector2 (tempTransform.x * Screen.width,
-		                              tempTransform.y * Screen.height);
-		Vector2 topRight = new Vector2 (tempTransform.x * Screen.width + normalPixelInset.width,
-		                                  tempTransform.y * Screen.height + normalPixelInset.height);
+		Vector3 sliderPos = transform.position;
+		Vector2 bottomLeft = new Vector2 (sliderPos.x * Screen.width,
+		                              sliderPos.y * Screen.height);
+		Vector2 topRight = new Vector2 (sliderPos.x * Screen.width + normalPixelInset.width,
+		                                  sliderPos.y * Screen.height + normalPixelInset.height);
 
 		// The scale factors stretch each edge of the hit box independently; at 1 the box is
 		// exactly the scaled texture.
