@@ -300,7 +300,7 @@ public class BattlePlane : AirPlane
 				// Engine sound starts only after leaving the runway and only when the take-off
 				// clip on source 14 has finished, so the two do not overlap.
 				if(isExitRunway && !MonoInstance<AudioController>.instance.isPlayEngine &&
-				   !MonoInstance<AudioController>.instance.audioSources[14].isPlaying){
+				   !MonoInstance<AudioController>.instance.audioSources[(int)AudioType.BattleFlyUp].isPlaying){
 
 					
 					MonoInstance<AudioController>.instance.play(AudioType.BattleEngine);

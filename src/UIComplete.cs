@@ -477,7 +477,7 @@ public class UIComplete : MonoBehaviour
 		GameManager.endCount++;
 		// endCount is reset on every show, so with the >= 1 test the full-screen view shows after
 		// every result once tutorial step 6 has been passed.
-		if(GameManager.endCount >= GameManager.EndCountShowAds && GameData.hasPassTurtorial[6])
+		if(GameManager.endCount >= GameManager.EndCountShowAds && GameData.hasPassTurtorial[(int)TurtorialType.EnterBattlePlane])
 		{
 			GameManager.endCount = 0;
 			Platform.showFullScreenSmall();

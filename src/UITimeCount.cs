@@ -34,13 +34,13 @@ public class UITimeCount : MonoBehaviour {
                 int minute = (int)hasPassedTime / 60;
                 int second = (int)(hasPassedTime) % 60;
                 // Hundredths of a second. For example, 61.25 s shows as 01:01:25.
-                int millisecond = (int)(hasPassedTime * 100) % 100;
+                int hundredths = (int)(hasPassedTime * 100) % 100;
 
                 string minuteString = minute.ToString("00");
                 string secondString = second.ToString("00");
-                string millisecondString = millisecond.ToString("00");
+                string hundredthsString = hundredths.ToString("00");
 
-                gameObject.guiText.text = minuteString + ":" + secondString + ":" + millisecondString;
+                gameObject.guiText.text = minuteString + ":" + secondString + ":" + hundredthsString;
             }
         }
         

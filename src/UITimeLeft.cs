@@ -41,13 +41,13 @@ public class UITimeLeft : MonoBehaviour {
 
                 int minute = (int)timeLeft / 60;
                 int second = (int)(timeLeft) % 60;
-                int millisecond = (int)(timeLeft * 100) % 100;
+                int hundredths = (int)(timeLeft * 100) % 100;
 
                 string minuteString = minute.ToString("00");
                 string secondString = second.ToString("00");
-                string millisecondString = millisecond.ToString("00");
+                string hundredthsString = hundredths.ToString("00");
 
-                gameObject.guiText.text = minuteString + ":" + secondString + ":" + millisecondString;
+                gameObject.guiText.text = minuteString + ":" + secondString + ":" + hundredthsString;
             }
         }
 	
