@@ -127,7 +127,7 @@ public class LightningControl : MonoBehaviour
 			// their ends together. For example, a lightning range of 0.2..1 and a mask range of
 			// 0..0.4 give a ratio of 2, so the mask rises at half the speed.
 			maskAlpha += GameManager.deltaTime * hideSpeed / ((lightningMaxAlpha - lightningMinAlpha) / 
-			                                          (cloudyMaskMaxAlpha - cloudyMaskMinAlpha));
+			                                                  (cloudyMaskMaxAlpha - cloudyMaskMinAlpha));
 			
 			if(lightningAlpha <= lightningMinAlpha )
 			{

@@ -231,9 +231,9 @@ public class SpeedPushBt : MonoBehaviour {
 		}
 		Vector3 sliderPos = transform.position;
 		Vector2 bottomLeft = new Vector2 (sliderPos.x * Screen.width,
-		                              sliderPos.y * Screen.height);
+		                                  sliderPos.y * Screen.height);
 		Vector2 topRight = new Vector2 (sliderPos.x * Screen.width + normalPixelInset.width,
-		                                  sliderPos.y * Screen.height + normalPixelInset.height);
+		                                sliderPos.y * Screen.height + normalPixelInset.height);
 
 		// The scale factors stretch each edge of the hit box independently; at 1 the box is
 		// exactly the scaled texture.
