@@ -388,9 +388,9 @@ public class TaskData : MonoBehaviour {
 				// Reads the ring path file: line 0 gives a count n, and line n+1 holds the ring
 				// count.
 				string pointFile = "Path"+path;
-				TextAsset pathOriginData = Resources.Load("gameData/"+pointFile) as TextAsset;
-				string taskPathData = pathOriginData.text;
-				Resources.UnloadAsset(pathOriginData);
+				TextAsset pathAsset = Resources.Load("gameData/"+pointFile) as TextAsset;
+				string taskPathData = pathAsset.text;
+				Resources.UnloadAsset(pathAsset);
 
 				string baseInfo = taskPathData.Split('\n')[0];
 				int baseLineNum = int.Parse(baseInfo);
